@@ -1,0 +1,9 @@
+namespace DataAdaptor
+{
+	public class CFunction
+	{
+		public CFunction()
+		{
+		}
+	}
+}

@@ -1,0 +1,53 @@
+using Privotec.Core;
+
+namespace Jalsavan.Sdk;
+
+public class CodeDecimalHelper
+{
+    /// <summary>
+    /// 获取证券码小数位数
+    /// </summary>
+    /// <param name="security"></param>
+    /// <returns></returns>
+    public static uint GetCodeDecimal(Privotec.Core.Security security)
+    {
+        uint num;
+        if (security.Market.IsDiyArbitrageMarket())
+        {
+            num = DiyArbitrage.DiyArbitrageContractManager.GetDiyArbitrageCodeDecimal(security);
+        }
+        else
+        {
+            var code = security.Code.ToString();
+            var secMarket = defaults_special_decimal.code_decimal.Keys.FirstOrDefault(p => p.ToString().EndsWith("_" + (security.Market.Info.OldID != 0 ? security.Market.Info.OldID.ToString() : security.Market.ToString())));
+            if (secMarket != null)
+            {
+                var secPriceDict = defaults_special_decimal.code_decimal[secMarket];
+                foreach (var item in secPriceDict)
+                {
+                    if (code.StartsWith(item.Key))
+                    {
+                        num = item.Value;
+                        return num;
+                    }
+                }
+            }
+            num = GetDefaultDecimal(security);
+        }
+        return num;
+    }
+
+    public static uint GetDefaultDecimal(Privotec.Core.Security security)
+    {
+        if (security.Market.Info == null)
+        {
+            return 2;
+        }
+        var secPrice = defaults_special_decimal.price_decimal.Keys.FirstOrDefault(p => p.ToString().EndsWith("_" + (security.Market.Info.OldID != 0 ? security.Market.Info.OldID.ToString() : security.Market.ToString())));
+        if (secPrice != null)
+        {
+            return defaults_special_decimal.price_decimal[secPrice];
+        }
+        return security.Market.Info.DecimalDigits;
+    }
+}
