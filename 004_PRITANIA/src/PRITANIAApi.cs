@@ -97,6 +97,9 @@ namespace PRITANIA
     public delegate void ErrRtnExecOrderAction(ThostFtdcExecOrderActionField pExecOrderAction, ThostFtdcRspInfoField pRspInfo);
     public delegate void ErrRtnForQuoteInsert(ThostFtdcInputForQuoteField pInputForQuote, ThostFtdcRspInfoField pRspInfo);
     public delegate void RtnExecOrder(ThostFtdcExecOrderField pInputExecOrder);
+    public delegate void RspSubMarketData(ThostFtdcSpecificInstrumentField pSpecificInstrument, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAsAttribute(UnmanagedType.U1)] bool bIsLast);
+    public delegate void RspUnSubMarketData(ThostFtdcSpecificInstrumentField pSpecificInstrument, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAsAttribute(UnmanagedType.U1)] bool bIsLast);
+    public delegate void RtnDepthMarketData(ThostFtdcDepthMarketDataField pDepthMarketData);
 
     #endregion
 

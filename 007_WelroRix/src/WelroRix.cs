@@ -135,6 +135,62 @@ namespace WelroRix
 	public delegate void RspQryInstrumentCommissionRate(ThostFtdcInstrumentCommissionRateField pInstrumentCommissionRate, ThostFtdcRspInfoField pRspInfo, Int32 nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
 	public delegate void RspQryInstrumentMarginRate(ThostFtdcInstrumentMarginRateField pInstrumentMarginRate, ThostFtdcRspInfoField pRspInfo, Int32 nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
 	public delegate void RspQryInvestorPositionCombineDetail(ThostFtdcInvestorPositionCombineDetailField pInvestorPositionCombineDetail, ThostFtdcRspInfoField pRspInfo, Int32 nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspUserLogin(ThostFtdcRspUserLoginField pRspUserLogin, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspUserLogout(ThostFtdcUserLogoutField pUserLogout, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspUserPasswordUpdate(ThostFtdcUserPasswordUpdateField pUserPasswordUpdate, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspTradingAccountPasswordUpdate(ThostFtdcTradingAccountPasswordUpdateField pTradingAccountPasswordUpdate, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQueryMaxOrderVolume(ThostFtdcQueryMaxOrderVolumeField pQueryMaxOrderVolume, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspSettlementInfoConfirm(ThostFtdcSettlementInfoConfirmField pSettlementInfoConfirm, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspRemoveParkedOrder(ThostFtdcRemoveParkedOrderField pRemoveParkedOrder, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RtnForQuoteInsert(ThostFtdcForQuoteField pForQuote);
+	public delegate void RspQryOrder(ThostFtdcOrderField pOrder, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQryTrade(ThostFtdcTradeField pTrade, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQryTradingAccount(ThostFtdcTradingAccountField pTradingAccount, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQryTradingCode(ThostFtdcTradingCodeField pTradingCode, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQryProduct(ThostFtdcProductField pProduct, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQrySettlementInfo(ThostFtdcSettlementInfoField pSettlementInfo, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQryTransferBank(ThostFtdcTransferBankField pTransferBank, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQryNotice(ThostFtdcNoticeField pNotice, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQrySettlementInfoConfirm(ThostFtdcSettlementInfoConfirmField pSettlementInfoConfirm, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQryInvestorProductGroupMargin(ThostFtdcInvestorProductGroupMarginField pInvestorProductGroupMargin, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQryProductExchRate(ThostFtdcProductExchRateField pProductExchRate, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQryProductGroup(ThostFtdcProductGroupField pProductGroup, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQryOptionInstrTradeCost(ThostFtdcOptionInstrTradeCostField pOptionInstrTradeCost, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQryOptionInstrCommRate(ThostFtdcOptionInstrCommRateField pOptionInstrCommRate, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQryOptionSelfClose(ThostFtdcOptionSelfCloseField pOptionSelfClose, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQryTransferSerial(ThostFtdcTransferSerialField pTransferSerial, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RtnOrder(ThostFtdcOrderField pOrder);
+	public delegate void RtnTrade(ThostFtdcTradeField pTrade);
+	public delegate void RtnInstrumentStatus(ThostFtdcInstrumentStatusField pInstrumentStatus);
+	public delegate void RtnBulletin(ThostFtdcBulletinField pBulletin);
+	public delegate void RtnTradingNotice(ThostFtdcTradingNoticeInfoField pTradingNoticeInfo);
+	public delegate void RtnErrorConditionalOrder(ThostFtdcErrorConditionalOrderField pErrorConditionalOrder);
+	public delegate void RtnExecOrder(ThostFtdcExecOrderField pExecOrder);
+	public delegate void RtnQuote(ThostFtdcQuoteField pQuote);
+	public delegate void RtnForQuoteRsp(ThostFtdcForQuoteRspField pForQuoteRsp);
+	public delegate void RtnCFMMCTradingAccountToken(ThostFtdcCFMMCTradingAccountTokenField pCFMMCTradingAccountToken);
+	public delegate void RtnOptionSelfClose(ThostFtdcOptionSelfCloseField pOptionSelfClose);
+	public delegate void RtnOptionSelfCloseDetail(ThostFtdcOptionSelfCloseField pOptionSelfClose);
+	public delegate void RtnCancelAutoExecOption(ThostFtdcCancelAutoExecOptionField pCancelAutoExecOption);
+	public delegate void RtnCancelAutoExecOptionDetail(ThostFtdcCancelAutoExecOptionField pCancelAutoExecOption);
+	public delegate void RtnCombAction(ThostFtdcCombActionField pCombAction);
+	public delegate void RspQryTradingNotice(ThostFtdcTradingNoticeField pTradingNotice, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RspQueryCFMMCTradingAccountToken(ThostFtdcCFMMCTradingAccountTokenField pQueryCFMMCTradingAccountToken, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RtnFromBankToFutureByBank(ThostFtdcRspTransferField pRspTransfer);
+	public delegate void RtnFromFutureToBankByBank(ThostFtdcRspTransferField pRspTransfer);
+	public delegate void RtnRepealFromBankToFutureByBank(ThostFtdcRspRepealField pRspRepeal);
+	public delegate void RtnRepealFromFutureToBankByBank(ThostFtdcRspRepealField pRspRepeal);
+	public delegate void RtnFromBankToFutureByFuture(ThostFtdcRspTransferField pRspTransfer);
+	public delegate void RtnFromFutureToBankByFuture(ThostFtdcRspTransferField pRspTransfer);
+	public delegate void RtnRepealFromBankToFutureByFutureManual(ThostFtdcRspRepealField pRspRepeal);
+	public delegate void RtnRepealFromFutureToBankByFutureManual(ThostFtdcRspRepealField pRspRepeal);
+	public delegate void RtnQueryBankBalanceByFuture(ThostFtdcNotifyQueryAccountField pNotifyQueryAccount);
+	public delegate void RtnRepealFromBankToFutureByFuture(ThostFtdcRspRepealField pRspRepeal);
+	public delegate void RtnRepealFromFutureToBankByFuture(ThostFtdcRspRepealField pRspRepeal);
+	public delegate void RspQueryBankAccountMoneyByFuture(ThostFtdcReqQueryAccountField pReqQueryAccount, ThostFtdcRspInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+	public delegate void RtnOpenAccountByBank(ThostFtdcOpenAccountField pOpenAccount);
+	public delegate void RtnCancelAccountByBank(ThostFtdcCancelAccountField pCancelAccount);
+	public delegate void RtnChangeAccountByBank(ThostFtdcChangeAccountField pChangeAccount);
 	/// <summary>
 	/// The enums below all follow one pattern. The underlying type is Byte, and each value is a
 	/// char literal cast to Byte, so Participant is 48 and Administrator is 49. None is marked
@@ -194,8 +250,8 @@ namespace WelroRix
 		Broker = (Byte)'1',
 	}
 	/// <summary>
-	/// Here Out is '0' and In is '1'. EnumCashExchangeDirectionType and EnumFundIOTypeType instead
-	/// use In '1' and Out '2'. Converting between these enums must go by member name, not by raw
+	/// Here Out is '0' and In is '1'. EnumCashExchangeDirectionType instead
+	/// uses In '1' and Out '2'. Converting between these enums must go by member name, not by raw
 	/// byte.
 	/// </summary>
 	public enum EnumTransferDirectionType : Byte
@@ -509,13 +565,6 @@ namespace WelroRix
 		FrgPrmtPRC = (Byte)'L',
 		CorporationCertNo = (Byte)'M',
 		OtherCard = (Byte)'x',
-	}
-	/// <summary>
-	/// Single member, SpecClientID = '1'.
-	/// </summary>
-	public enum EnumClientIDTypeType : Byte
-	{
-		SpecClientID = (Byte)'1',
 	}
 	/// <summary>
 	/// Net '1', Long '2', Short '3'. Direction of a position is coded separately from
@@ -1343,20 +1392,6 @@ namespace WelroRix
 		GenOrderByTrade = (Byte)'1',
 	}
 	/// <summary>
-	/// Eight reasons, '0' NotForceClose to '7'.
-	/// </summary>
-	public enum EnumForceCloseReasonType : Byte
-	{
-		NotForceClose = (Byte)'0',
-		LackDeposit = (Byte)'1',
-		ClientOverPositionLimit = (Byte)'2',
-		MemberOverPositionLimit = (Byte)'3',
-		NotMultiple = (Byte)'4',
-		Violation = (Byte)'5',
-		Other = (Byte)'6',
-		PersonDeliv = (Byte)'7',
-	}
-	/// <summary>
 	/// NotSend is '0' here, while EnumParkedOrderStatusType codes NotSend as '1'. Equal member
 	/// names do not mean equal bytes.
 	/// </summary>
@@ -1367,32 +1402,7 @@ namespace WelroRix
 		Deleted = (Byte)'2',
 	}
 	/// <summary>
-	/// Written with lowercase byte, the same type as Byte. ChangeLimitParam ('3') and the '7'/'8'
-	/// members are declared after the letters. The values cover '1' to '9' plus 'a' (97) and 'b'
-	/// (98).
-	/// </summary>
-	public enum EnumFunctionCodeType : byte
-	{
-		DataSync = (byte)'1',
-		PlateFlow = (byte)'2',
-		PasswordUpdate = (byte)'4',
-		PlateFlowHalf = (byte)'5',
-		FundShift = (byte)'6',
-		PlateAutoFlow = (byte)'9',
-		ExchangeStatus = (byte)'a',
-		FastQuery = (byte)'b',
-		ChangeLimitParam = (byte)'3',
-		GenAgentRelation = (byte)'7',
-		SetAgentRelation = (byte)'8',
-	}
-	public enum EnumFundIOTypeType : byte
-	{
-		In = (byte)'1',
-		Out = (byte)'2',
-	}
-	/// <summary>
-	/// Same codes as EnumInvestorTypeType: '1', '2', '3' and then '5' Market. A '4' byte is unnamed
-	/// in both.
+	/// Codes '1', '2', '3' and then '5' Market. A '4' byte is unnamed.
 	/// </summary>
 	public enum EnumHedgeTypeType : Byte
 	{
@@ -1427,13 +1437,6 @@ namespace WelroRix
 		ArbitrageTrader = (Byte)'1',
 		NormalTrader = (Byte)'2',
 		MarketMaker = (Byte)'3',
-	}
-	public enum EnumInvestorTypeType : Byte
-	{
-		Speculation = (Byte)'1',
-		Arbitrage = (Byte)'2',
-		Hedge = (Byte)'3',
-		Market = (Byte)'5',
 	}
 	public enum EnumIncludeCloseProfitType : Byte
 	{
@@ -1481,11 +1484,6 @@ namespace WelroRix
 		UnUsed = (Byte)'0',
 		Abandon = (Byte)'1',
 		SellClose = (Byte)'2',
-	}
-	public enum EnumOptSelfCloseFlagType : Byte
-	{
-		AutoClose = (Byte)'0',
-		NotToClose = (Byte)'1',
 	}
 	public enum EnumOptionsModeType : Byte
 	{

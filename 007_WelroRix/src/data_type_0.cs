@@ -12,18 +12,6 @@ using System.Runtime.InteropServices;
 using System.IO;
 namespace WelroRix
 {
-	/// <summary>
-	/// Codes run '0' to '3' in declaration order, so comparing values matches the listing order.
-	/// default(EnumAMLCheckStatusType) is 0, not Init (48), so a field that was never set holds no
-	/// named member.
-	/// </summary>
-	public enum EnumAMLCheckStatusType : byte
-	{
-		Init = 48,
-		Checking = 49,
-		Checked = 50,
-		RefuseReport = 51
-	}
 
 	public enum EnumAMLGenStatusType : byte
 	{
@@ -194,31 +182,10 @@ namespace WelroRix
 		IncludeOptValLost = 50
 	}
 
-	public enum EnumBankAccStatusType : byte
-	{
-		Normal = 48,
-		Freeze = 49,
-		ReportLoss = 50
-	}
-
-	public enum EnumBankAccTypeType : byte
-	{
-		BankBook = 49,
-		SavingCard = 50,
-		CreditCard = 51
-	}
-
 	public enum EnumBankAcountOriginType : byte
 	{
 		ByAccProperty = 48,
 		ByFBTransfer = 49
-	}
-
-	public enum EnumBankRepealFlagType : byte
-	{
-		BankNotNeedRepeal = 48,
-		BankWaitingRepeal = 49,
-		BankBeenRepealed = 50
 	}
 
 	public enum EnumBanlanceTypeType : byte
@@ -227,12 +194,6 @@ namespace WelroRix
 		UsableMoney = 49,
 		FetchableMoney = 50,
 		FreezeMoney = 51
-	}
-
-	public enum EnumBasisPriceTypeType : byte
-	{
-		LastSettlement = 49,
-		LaseClose = 50
 	}
 
 	public enum EnumBatchStatusType : byte
@@ -285,13 +246,6 @@ namespace WelroRix
 	{
 		Investor = 49,
 		BrokerUser = 50
-	}
-
-	public enum EnumBusinessClassType : byte
-	{
-		Profit = 48,
-		Loss = 49,
-		Other = 90
 	}
 
 	public enum EnumBusinessTypeType : byte
@@ -371,12 +325,6 @@ namespace WelroRix
 		F = 70,
 		C = 67,
 		M = 77
-	}
-
-	public enum EnumCashExchangeCodeType : byte
-	{
-		Exchange = 49,
-		Cash = 50
 	}
 
 	/// <summary>
@@ -488,12 +436,6 @@ namespace WelroRix
 		ManualEntry = 49
 	}
 
-	public enum EnumCombDirectionType : byte
-	{
-		Comb = 48,
-		UnComb = 49
-	}
-
 	public enum EnumCombinationTypeType : byte
 	{
 		Future = 48,
@@ -526,31 +468,6 @@ namespace WelroRix
 	{
 		ShortConnect = 48,
 		LongConnect = 49
-	}
-
-	/// <summary>
-	/// After '9' (57) the codes continue at 'A' (65) through 'F' (70), then jump to 'H' (72),
-	/// leaving 'G' (71) unnamed. A range test such as 53 &lt;= v &amp;&amp; v &lt;= 72 therefore
-	/// also admits the non-members 58 to 64 and 71.
-	/// </summary>
-	public enum EnumContingentConditionType : byte
-	{
-		Immediately = 49,
-		Touch = 50,
-		TouchProfit = 51,
-		ParkedOrder = 52,
-		LastPriceGreaterThanStopPrice = 53,
-		LastPriceGreaterEqualStopPrice = 54,
-		LastPriceLesserThanStopPrice = 55,
-		LastPriceLesserEqualStopPrice = 56,
-		AskPriceGreaterThanStopPrice = 57,
-		AskPriceGreaterEqualStopPrice = 65,
-		AskPriceLesserThanStopPrice = 66,
-		AskPriceLesserEqualStopPrice = 67,
-		BidPriceGreaterThanStopPrice = 68,
-		BidPriceGreaterEqualStopPrice = 69,
-		BidPriceLesserThanStopPrice = 70,
-		BidPriceLesserEqualStopPrice = 72
 	}
 
 	public enum EnumCurrExDirectionType : byte
@@ -674,24 +591,11 @@ namespace WelroRix
 		PersonDeliv = 50
 	}
 
-	public enum EnumDepartmentRangeType : byte
-	{
-		All = 49,
-		Group = 50,
-		Single = 51
-	}
-
 	/// <summary>
 	/// Holds the same codes as EnumDirectionType (Buy '0', Sell '1'), so a byte cast between the
 	/// two keeps the meaning.
 	/// </summary>
 	public enum EnumDirectionEnType : byte
-	{
-		Buy = 48,
-		Sell = 49
-	}
-
-	public enum EnumDirectionType : byte
 	{
 		Buy = 48,
 		Sell = 49
@@ -755,12 +659,6 @@ namespace WelroRix
 		CFFEX = 74,
 		INE = 78,
 		GFEX = 71
-	}
-
-	public enum EnumExchangePropertyType : byte
-	{
-		Normal = 48,
-		GenOrderByTrade = 49
 	}
 
 	/// <summary>
@@ -1052,16 +950,6 @@ namespace WelroRix
 	}
 
 	/// <summary>
-	/// Uses lowercase letters 'a' to 'c' (97 to 99) instead of digits.
-	/// </summary>
-	public enum EnumForQuoteStatusType : byte
-	{
-		Submitted = 97,
-		Accepted = 98,
-		Rejected = 99
-	}
-
-	/// <summary>
 	/// All ten digits '0' to '9' are taken, with NotForceClose at '0'.
 	/// </summary>
 	public enum EnumForceCloseReasonType : byte
@@ -1086,8 +974,7 @@ namespace WelroRix
 	}
 
 	/// <summary>
-	/// Normal is '1' and Freeze is '0', the reverse of EnumBankAccStatusType, where Normal is '0'
-	/// and Freeze is '1'.
+	/// Normal is '1' and Freeze is '0'.
 	/// </summary>
 	public enum EnumFreezeStatusType : byte
 	{
@@ -1294,46 +1181,6 @@ namespace WelroRix
 		HedgeSpec = 55
 	}
 
-	/// <summary>
-	/// Codes run '0' to '9', then 'A' to 'D' (65 to 68). 'E' (69) is skipped, 'F' to 'L' (70 to 76)
-	/// follow, and OtherCard is 'x' (120).
-	/// </summary>
-	public enum EnumIdCardTypeType : byte
-	{
-		EID = 48,
-		IDCard = 49,
-		OfficerIDCard = 50,
-		PoliceIDCard = 51,
-		SoldierIDCard = 52,
-		HouseholdRegister = 53,
-		Passport = 54,
-		TaiwanCompatriotIDCard = 55,
-		HomeComingCard = 56,
-		LicenseNo = 57,
-		TaxNo = 65,
-		HMMainlandTravelPermit = 66,
-		TwMainlandTravelPermit = 67,
-		DrivingLicense = 68,
-		SocialID = 70,
-		LocalID = 71,
-		BusinessRegistration = 72,
-		HKMCIDCard = 73,
-		AccountsPermits = 74,
-		FrgPrmtRdCard = 75,
-		CptMngPrdLetter = 76,
-		OtherCard = 120
-	}
-
-	/// <summary>
-	/// Include is '0' and NotInclude is '2', and '1' is unused. The next two enums repeat the same
-	/// pair of codes.
-	/// </summary>
-	public enum EnumIncludeCloseProfitType : byte
-	{
-		Include = 48,
-		NotInclude = 50
-	}
-
 	public enum EnumIncludeFloatMarginType : byte
 	{
 		Include = 48,
@@ -1351,28 +1198,6 @@ namespace WelroRix
 		UnInitialize = 48,
 		Initialize = 49,
 		Initialized = 50
-	}
-
-	public enum EnumInstLifePhaseType : byte
-	{
-		NotStart = 48,
-		Started = 49,
-		Pause = 50,
-		Expired = 51
-	}
-
-	public enum EnumInstStatusEnterReasonType : byte
-	{
-		Automatic = 49,
-		Manual = 50,
-		Fuse = 51
-	}
-
-	public enum EnumInstitutionTypeType : byte
-	{
-		Bank = 48,
-		Future = 49,
-		Store = 50
 	}
 
 	public enum EnumInstrumentStatusType : byte
@@ -1424,12 +1249,6 @@ namespace WelroRix
 		Fund = 50,
 		SpecialOrgan = 51,
 		Asset = 52
-	}
-
-	public enum EnumLanguageTypeType : byte
-	{
-		Chinese = 49,
-		English = 50
 	}
 
 	/// <summary>
@@ -1507,12 +1326,6 @@ namespace WelroRix
 		LastPrice = 50
 	}
 
-	public enum EnumMoneyAccountStatusType : byte
-	{
-		Normal = 48,
-		Cancel = 49
-	}
-
 	public enum EnumMonthBillTradeSumType : byte
 	{
 		ByInstrument = 48,
@@ -1526,12 +1339,6 @@ namespace WelroRix
 		Margin = 49,
 		All = 50,
 		CNY3 = 51
-	}
-
-	public enum EnumMortgageTypeType : byte
-	{
-		Out = 48,
-		In = 49
 	}
 
 	public enum EnumNewsUrgencyType : byte
@@ -1598,26 +1405,6 @@ namespace WelroRix
 		LocalForceClose = 54
 	}
 
-	public enum EnumOffsetFlagType : byte
-	{
-		Open = 48,
-		Close = 49,
-		ForceClose = 50,
-		CloseToday = 51,
-		CloseYesterday = 52,
-		ForceOff = 53,
-		LocalForceClose = 54
-	}
-
-	/// <summary>
-	/// Open is '1' and Destroy is '0', declared out of numeric order.
-	/// </summary>
-	public enum EnumOpenOrDestroyType : byte
-	{
-		Open = 49,
-		Destroy = 48
-	}
-
 	public enum EnumOptSelfCloseFlagType : byte
 	{
 		CloseSelfOptionPosition = 49,
@@ -1637,20 +1424,4 @@ namespace WelroRix
 		MaxPreSettlementPrice = 53
 	}
 
-	public enum EnumOptionsTypeType : byte
-	{
-		CallOptions = 49,
-		PutOptions = 50
-	}
-
-	/// <summary>
-	/// Same member names and 'a' to 'c' codes as EnumForQuoteStatusType, so a byte cast between the
-	/// two keeps the meaning.
-	/// </summary>
-	public enum EnumOrderActionStatusType : byte
-	{
-		Submitted = 97,
-		Accepted = 98,
-		Rejected = 99
-	}
 }
