@@ -82,7 +82,7 @@ namespace CSharpAdaptor
         protected virtual void PreClose()
         {
             //调用prepare_close_com
-            if (CallMethodASync("core", "prepare_close_com", null) == -112)
+            if (CallMethodASync("core", "prepare_close_com", new CSharpUIData()) == -112)
             {
                 OnCloseComponent();
             }

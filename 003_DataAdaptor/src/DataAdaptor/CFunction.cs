@@ -1,6 +1,6 @@
 namespace DataAdaptor
 {
-	public class CFunction
+	public partial class CFunction
 	{
 		public CFunction()
 		{

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 
 namespace DataAdaptor
 {
-	public class CSharpJson : IDisposable
+	public partial class CSharpJson : IDisposable
 	{
 		private unsafe CJsonObject* m_pJson;
 
