@@ -1,5 +1,4 @@
 using Privotec.Util;
-using Privotec.Util.Database;
 using System;
 using System.Collections.Generic;
 using System.Data;

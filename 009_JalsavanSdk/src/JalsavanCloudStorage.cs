@@ -127,7 +127,7 @@ namespace Jalsavan.Sdk
                     {
                         APMBussinessLog.CollectFuturesSelfCodeLog($"[FuturesSelfStock]: 云端返回的自选为空。Base64 {cloudBase64}, version {cloudFileVersion}");
                     }                    
-                    return JsonParser.Instanse.DeserializeToStr<List<T>>(jsonStr);
+                    return Privotec.Util.JsonParser.Instanse.DeserializeToStr<List<T>>(jsonStr);
                 }
                 else
                 {

@@ -139,7 +139,7 @@ public class VarietyManager
                         PriceStep = data.min_change,
                     };
                     //品种大小写转换
-                    varietyInfo.Type = (varietyInfo.Market == Exchange_F.CZCE || varietyInfo.Market == Exchange_F.SHFE) ? varietyInfo.Type.ToUpper() : varietyInfo.Type.ToLower();
+                    varietyInfo.Type = (varietyInfo.Market == Exchange_F.CZCE || varietyInfo.Market == Exchange_F.CFFEX) ? varietyInfo.Type.ToUpper() : varietyInfo.Type.ToLower();
                     if (data.trade_time != null && data.trade_time.Count > 0)
                     {
                         varietyInfo.TradeTimeList = new List<TradeTimeSpan>();
@@ -351,7 +351,7 @@ public class VarietyManager
                     {
                         data.varietyCode = data.varietyCode.Substring(0, data.varietyCode.Length - 1);
                     }
-                    data.varietyCode = (fMarket == Exchange_F.CZCE || fMarket == Exchange_F.SHFE) ? data.varietyCode.ToUpper() : data.varietyCode.ToLower();
+                    data.varietyCode = (fMarket == Exchange_F.CZCE || fMarket == Exchange_F.CFFEX) ? data.varietyCode.ToUpper() : data.varietyCode.ToLower();
                     var newCode = "-" + data.varietyCode;
                     if (VarietyInfos.ContainsKey(newCode))
                     {

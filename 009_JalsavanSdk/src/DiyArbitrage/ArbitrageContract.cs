@@ -1,5 +1,4 @@
 using Flight.Base;
-using nsPrivotecGridSheetLib.Utility;
 using Org.BouncyCastle.Utilities;
 using System;
 using System.Linq;

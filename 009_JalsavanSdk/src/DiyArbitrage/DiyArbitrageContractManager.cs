@@ -1,6 +1,5 @@
 using Flight.API;
 using Flight.Base;
-using Privotec.Api.Quotes;
 using Privotec.Core;
 using Privotec.Core.DataModel;
 using Privotec.Core.Protocols;

@@ -210,14 +210,14 @@ namespace Jalsavan.Sdk.DiyArbitrage
                 if (token.IndexOf('*') >= 0 || token.IndexOf('/') >= 0)
                 {
                     // 操作数是否需要加括号，添加括号逻辑如下：
-                    // 1. 操作数含有+-，需要加括号
-                    // 2. 操作数的优先级低于当前操作符，需要加括号
-                    // operand2是前面的，与operand1顺序相反
-                    if (IsNeedBracket(operand1))
+                    // 1. 操作数括号外含有+-，需要加括号
+                    // 2. 除号右侧的操作数括号外含有任何操作符，需要加括号，比如 a / (b * c)
+                    // operand1是左侧操作数，operand2是右侧操作数
+                    if (IsNeedBracket(operand1, GetPrecedence('*')))
                     {
                         operand1 = $"({_whiteSpace}{operand1}{_whiteSpace})";
                     }
-                    if (IsNeedBracket(operand2))
+                    if (IsNeedBracket(operand2, token == "/" ? GetPrecedence('*') + 1 : GetPrecedence('*')))
                     {
                         operand2 = $"({_whiteSpace}{operand2}{_whiteSpace})";
                     }
@@ -225,6 +225,11 @@ namespace Jalsavan.Sdk.DiyArbitrage
                 }
                 else
                 {
+                    // 减号右侧的操作数括号外含有+-，需要加括号，比如 a - (b + c)
+                    if (token == "-" && IsNeedBracket(operand2, GetPrecedence('-') + 1))
+                    {
+                        operand2 = $"({_whiteSpace}{operand2}{_whiteSpace})";
+                    }
                     result = $"{operand1}{_whiteSpace}{token}{_whiteSpace}{operand2}";
                 }
                 // 将新生成的字符串重新入栈
@@ -236,39 +241,33 @@ namespace Jalsavan.Sdk.DiyArbitrage
         }
 
         /// <summary>
-        /// 对运算数是否需要添加括号
-        /// 1. 存在+|-则需要加括号
-        /// 2. 最右侧的括号为右括号时无需加括号
+        /// 对运算数是否需要添加括号：
+        /// 括号外存在优先级低于 minPrecedence 的操作符时需要加括号
         /// </summary>
         /// <param name="operand1"></param>
+        /// <param name="minPrecedence"></param>
         /// <returns></returns>
-        private static bool IsNeedBracket(string operand1)
+        private static bool IsNeedBracket(string operand1, int minPrecedence)
         {
             var expTokens = operand1.Split(' ');
-            // 操作数是否需要增加括号
-            bool addBracket = false;
-            // 如果存在低优先级操作符则需要加括号，否则直接拼接
-            if (expTokens.Any(r => IsOperator(r) && GetPrecedence(r[0]) < GetPrecedence('*')))
+            // 括号深度，只看括号外的操作符
+            int depth = 0;
+            foreach (var token in expTokens)
             {
-                addBracket = true;
-                // 从右向左检索第一个出现的括号
-                for (int j = expTokens.Length - 1; j >= 0; j--)
+                if (token == "(")
                 {
-                    // 先遇到右括号，无需加括号
-                    if (expTokens[j] == ")")
-                    {
-                        addBracket = false;
-                        break;
-                    }
-                    // 先遇到左括号，需加括号
-                    if (expTokens[j] == "(")
-                    {
-                        addBracket = true;
-                        break;
-                    }
+                    depth++;
+                }
+                else if (token == ")")
+                {
+                    depth--;
+                }
+                else if (depth == 0 && IsOperator(token) && GetPrecedence(token[0]) < minPrecedence)
+                {
+                    return true;
                 }
             }
-            return addBracket;
+            return false;
         }
     }
 }

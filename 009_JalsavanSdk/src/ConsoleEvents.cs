@@ -1,0 +1,68 @@
+using System;
+using Privotec.Interface.CustomizedArgs;
+
+namespace Jalsavan.Sdk
+{
+    /// <summary>
+    /// 全局事件中心: 控制台各模块之间的广播事件
+    /// </summary>
+    public static partial class ConsoleEvents
+    {
+        /// <summary>
+        /// 推送的指标云端参数(json)
+        /// </summary>
+        public static event Action<string> IndicatorExtrasPushEvent;
+
+        /// <summary>
+        /// 指标参数被修改(指标id)
+        /// </summary>
+        public static event Action<string> IndicatorParameterUpdateEvent;
+
+        /// <summary>
+        /// 重绘指标
+        /// </summary>
+        public static event Action<IndicatorSettingArgs> ReplotIndicatorHandler;
+
+        /// <summary>
+        /// 布局窗口关闭(窗口id)
+        /// </summary>
+        public static event Action<string> LayoutWindowClosed;
+
+        /// <summary>
+        /// 切换账号
+        /// </summary>
+        public static event Action ChangeAccout;
+
+        public static void InvokeIndicatorExtrasPush(string indicatorExtrasData)
+        {
+            IndicatorExtrasPushEvent?.Invoke(indicatorExtrasData);
+        }
+
+        public static void InvokeIndicatorParameterUpdate(string indicatorId)
+        {
+            IndicatorParameterUpdateEvent?.Invoke(indicatorId);
+        }
+
+        public static void InvokeReplotIndicator(IndicatorSettingArgs args)
+        {
+            ReplotIndicatorHandler?.Invoke(args);
+        }
+
+        public static void InvokeLayoutWindowClosed(string windowId)
+        {
+            LayoutWindowClosed?.Invoke(windowId);
+        }
+
+        public static event Action MainCodeLoaded;
+
+        public static void InvokeMainCodeLoaded()
+        {
+            MainCodeLoaded?.Invoke();
+        }
+
+        public static void InvokeChangeAccout()
+        {
+            ChangeAccout?.Invoke();
+        }
+    }
+}

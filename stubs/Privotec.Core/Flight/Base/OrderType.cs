@@ -1,0 +1,15 @@
+// Stand-in for the maker's framework: only the members the program calls.
+
+namespace Flight.Base
+{
+    public enum OrderType
+    {
+        Limit,
+        LMT,
+        MKT,
+        FAK,
+        FOK,
+        Opponent,
+        Stop,
+    }
+}

@@ -1,0 +1,57 @@
+// Stand-in for the maker's framework: only the members the program calls.
+using System;
+using System.Collections.Generic;
+using Flight.Base;
+
+namespace Flight.TradeCenter
+{
+    /// <summary>
+    /// 已登录的交易会话. 会话退出时发 TraderChanged
+    /// </summary>
+    public static class TradeCallerManager
+    {
+        private static readonly List<TradeCaller> s_callers = new List<TradeCaller>();
+
+        public static event Action<BrokerAccount, bool> TraderChanged;
+
+        public static TradeCaller Main
+        {
+            get { lock (s_callers) { return s_callers.Count > 0 ? s_callers[0] : null; } }
+        }
+
+        public static string KeyOf(BrokerAccount account)
+        {
+            return account.CompanyID + "/" + account.CounterID + "/" + account.AccountID;
+        }
+
+        public static TradeCaller Get(BrokerAccount account)
+        {
+            lock (s_callers)
+            {
+                return s_callers.Find(c => KeyOf(c.BrokerAccount) == KeyOf(account));
+            }
+        }
+
+        public static void Add(TradeCaller caller)
+        {
+            lock (s_callers)
+            {
+                s_callers.RemoveAll(c => KeyOf(c.BrokerAccount) == KeyOf(caller.BrokerAccount));
+                s_callers.Add(caller);
+            }
+        }
+
+        public static void RemoveTradeCaller(BrokerAccount account, UseTraderMember member, bool byOther)
+        {
+            int removed;
+            lock (s_callers)
+            {
+                removed = s_callers.RemoveAll(c => KeyOf(c.BrokerAccount) == KeyOf(account));
+            }
+            if (removed > 0)
+            {
+                TraderChanged?.Invoke(account, byOther);
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the maker's framework: only the members the program calls.
+using System.Net;
+
+namespace Privotec.Core
+{
+    /// <summary>
+    /// 一个行情会话
+    /// </summary>
+    public interface IDataSession
+    {
+        IPEndPoint ConnectedEndPoint { get; }
+    }
+}

@@ -1,0 +1,20 @@
+// Stand-in for the maker's framework: only the members the program calls.
+using System.Net.Http;
+
+namespace Privotec.Core
+{
+    /// <summary>
+    /// 网络设置: 客户端证书和代理. 这里直连, 不用代理
+    /// </summary>
+    public class NetworkManager
+    {
+        public static NetworkManager Current { get; } = new NetworkManager();
+
+        public HttpClientHandler ProxyProvider { get; private set; }
+
+        public void CreateProxyProvider()
+        {
+            ProxyProvider = new HttpClientHandler { UseProxy = false };
+        }
+    }
+}

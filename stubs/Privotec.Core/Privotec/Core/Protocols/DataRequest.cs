@@ -1,0 +1,34 @@
+// Stand-in for the maker's framework: only the members the program calls.
+using System.Collections.Generic;
+
+namespace Privotec.Core.Protocols
+{
+    /// <summary>
+    /// 发往行情数据中心的一次请求: 请求名和参数; Parameters 是请求报文里的键值参数
+    /// </summary>
+    public class DataRequest
+    {
+        public DataRequest(string name, params object[] args)
+        {
+            Name = name;
+            Args = args ?? new object[0];
+        }
+
+        public string Name { get; }
+
+        private string _requestString;
+
+        /// <summary>请求报文; 没有给出时由请求名和参数组成</summary>
+        public string RequestString
+        {
+            get => _requestString ?? (Args.Length == 0 ? Name : Name + " " + string.Join(",", Args));
+            set => _requestString = value;
+        }
+
+        public object[] Args { get; }
+
+        public Dictionary<string, string> Parameters { get; } = new Dictionary<string, string>();
+
+        public RequestStatus Status { get; } = new RequestStatus();
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in for the maker's framework: only the members the program calls.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Privotec.Core.Protocols
+{
+    /// <summary>
+    /// 分时应答: 每行一个点的字段值
+    /// </summary>
+    public class TrendReplyData
+    {
+        public TrendReplyData(DataResponseV2 response)
+        {
+            data = ReplyText.Rows(response).Select(r => r.values).ToList();
+        }
+
+        public List<Dictionary<QuoteField, object>> data { get; }
+    }
+}

@@ -1,0 +1,45 @@
+// Stand-in for the maker's framework: only the members the program calls.
+using System;
+
+namespace Privotec.Core
+{
+    /// <summary>
+    /// 证券: 市场加代码; 市场和代码都相同即同一证券
+    /// </summary>
+    public class Security
+    {
+        public static readonly Security BadSecurity = new Security(Market.BadMarket, new Code(string.Empty));
+
+        public Security(Market market, Code code)
+        {
+            Market = market ?? Market.BadMarket;
+            Code = code ?? new Code(string.Empty);
+        }
+
+        public Security(string market, string code) : this(Market.Parse(market), new Code(code))
+        {
+        }
+
+        public Market Market { get; }
+
+        public Code Code { get; }
+
+        public bool IsBad => Market.IsBad || string.IsNullOrEmpty(Code.ToString());
+
+        public bool IsOtcFund() => Market.IsOtcFund();
+
+        public static bool IsNullOrBad(Security security) => security is null || security.IsBad;
+
+        public static bool IsGood(Security security) => !IsNullOrBad(security);
+
+        public override bool Equals(object obj) => obj is Security s && s.Market.Equals(Market) && s.Code.Equals(Code);
+
+        public override int GetHashCode() => Market.GetHashCode() * 31 + Code.GetHashCode();
+
+        public static bool operator ==(Security lhs, Security rhs) => ReferenceEquals(lhs, rhs) || (lhs is not null && lhs.Equals(rhs));
+
+        public static bool operator !=(Security lhs, Security rhs) => !(lhs == rhs);
+
+        public override string ToString() => $"{Market}:{Code}";
+    }
+}

@@ -1,0 +1,23 @@
+// Stand-in for the maker's framework: only the members the program calls.
+using System;
+using Privotec.Core;
+
+namespace Privotec.Interface.CustomizedArgs
+{
+    /// <summary>
+    /// 打开指标管理窗口: 发起者, 页面, 周期
+    /// </summary>
+    public class IndicatorManageArgs : EventArgs
+    {
+        public IndicatorManageArgs(object owner, string pageName, Period period)
+        {
+            Owner = owner;
+            PageName = pageName;
+            Period = period;
+        }
+
+        public object Owner { get; }
+        public string PageName { get; }
+        public Period Period { get; }
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in for the maker's framework: only the members the program calls.
+using System;
+
+namespace Privotec.Sdk
+{
+    /// <summary>
+    /// 网页回调分发: 网页报来订单号或要求打开支付结果时, 交给登记的处理者
+    /// </summary>
+    public class WebCallBackBusinessManager
+    {
+        public static WebCallBackBusinessManager Instance { get; } = new WebCallBackBusinessManager();
+
+        public event Action<string, WebCallBackBusinessKey> SetOrderHandler;
+
+        public event Action<WebCallBackBusinessKey> OpenPaidResultHandler;
+
+        public void SetOrder(string orderId, WebCallBackBusinessKey businessKey)
+        {
+            this.SetOrderHandler?.Invoke(orderId, businessKey);
+        }
+
+        public void OpenPaidResult(WebCallBackBusinessKey businessKey)
+        {
+            this.OpenPaidResultHandler?.Invoke(businessKey);
+        }
+    }
+}

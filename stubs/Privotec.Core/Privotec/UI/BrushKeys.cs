@@ -1,0 +1,33 @@
+// Stand-in for the maker's framework: only the members the program calls.
+namespace Privotec.UI
+{
+    /// <summary>
+    /// 主题画刷的键
+    /// </summary>
+    public static class BrushKeys
+    {
+        public const string C1 = "Brush.C1";
+        public const string Cyan8 = "Brush.Cyan8";
+        public const string DataRise = "Brush.DataRise";
+        public const string DataFall = "Brush.DataFall";
+        public const string DataUnchanged = "Brush.DataUnchanged";
+        public const string F1 = "Brush.F1";
+        public const string Gray1 = "Brush.Gray1";
+        public const string Blue4 = "Brush.Blue4";
+        public const string Blue5 = "Brush.Blue5";
+        public const string C2 = "Brush.C2";
+        public const string C5 = "Brush.C5";
+        public const string F0 = "Brush.F0";
+        public const string F2 = "Brush.F2";
+        public const string F3 = "Brush.F3";
+        public const string Gold7 = "Brush.Gold7";
+        public const string Gray5 = "Brush.Gray5";
+        public const string Gray7 = "Brush.Gray7";
+        public const string Gray9 = "Brush.Gray9";
+        public const string L1 = "Brush.L1";
+        public const string L2 = "Brush.L2";
+        public const string L3 = "Brush.L3";
+        public const string Red6 = "Brush.Red6";
+        public const string Transparent = "Brush.Transparent";
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the maker's framework: only the members the program calls.
+namespace Privotec.UI
+{
+    /// <summary>主题字体资源的键</summary>
+    public static class FontKeys
+    {
+        public const string Family = "Font.Family";
+        public const string Smaller = "Font.Smaller";
+        public const string Small = "Font.Small";
+        public const string Normal = "Font.Normal";
+    }
+}

@@ -1,0 +1,131 @@
+// Stand-in for the maker's framework: only the members the program calls.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace Privotec.UI.Theming
+{
+    /// <summary>
+    /// Windows 接口的托管替身
+    /// </summary>
+    public static class WinApi
+    {
+        /// <summary>
+        /// 写 ini 文件的一个键: key 为 null 时删去整节, value 为 null 时删去这个键; 文件或节不存在时新建
+        /// </summary>
+        public static bool WritePrivateProfileString(string section, string key, string value, string filePath)
+        {
+            if (section == null || filePath == null)
+            {
+                return false;
+            }
+            var lines = File.Exists(filePath) ? new List<string>(File.ReadAllLines(filePath)) : new List<string>();
+            int start = -1, end = lines.Count;
+            for (int i = 0; i < lines.Count; i++)
+            {
+                var line = lines[i].Trim();
+                if (line.StartsWith("[") && line.EndsWith("]"))
+                {
+                    if (start >= 0)
+                    {
+                        end = i;
+                        break;
+                    }
+                    if (string.Equals(line.Substring(1, line.Length - 2).Trim(), section, StringComparison.OrdinalIgnoreCase))
+                    {
+                        start = i;
+                    }
+                }
+            }
+            if (key == null)
+            {
+                if (start >= 0)
+                {
+                    lines.RemoveRange(start, end - start);
+                }
+            }
+            else
+            {
+                if (start < 0)
+                {
+                    lines.Add("[" + section + "]");
+                    start = lines.Count - 1;
+                    end = lines.Count;
+                }
+                int found = -1;
+                for (int i = start + 1; i < end; i++)
+                {
+                    int eq = lines[i].IndexOf('=');
+                    if (eq > 0 && string.Equals(lines[i].Substring(0, eq).Trim(), key, StringComparison.OrdinalIgnoreCase))
+                    {
+                        found = i;
+                        break;
+                    }
+                }
+                if (value == null)
+                {
+                    if (found >= 0) lines.RemoveAt(found);
+                }
+                else if (found >= 0)
+                {
+                    lines[found] = key + "=" + value;
+                }
+                else
+                {
+                    int at = end;
+                    while (at > start + 1 && lines[at - 1].Trim().Length == 0) at--;
+                    lines.Insert(at, key + "=" + value);
+                }
+            }
+            var dir = Path.GetDirectoryName(filePath);
+            if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
+            File.WriteAllLines(filePath, lines);
+            return true;
+        }
+
+        /// <summary>当前进程的伪句柄</summary>
+        public static IntPtr GetCurrentProcess()
+        {
+            return new IntPtr(-1);
+        }
+
+        /// <summary>结束进程: 只能结束当前进程</summary>
+        public static bool TerminateProcess(IntPtr process, uint exitCode)
+        {
+            if (process != new IntPtr(-1))
+            {
+                return false;
+            }
+            Environment.Exit((int)exitCode);
+            return true;
+        }
+
+        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SetParent")]
+        private static extern IntPtr NativeSetParent(IntPtr child, IntPtr newParent);
+
+        /// <summary>把窗口嵌进宿主窗口; 不是 Windows 时不做</summary>
+        public static IntPtr SetParent(IntPtr child, IntPtr newParent)
+        {
+            return OperatingSystem.IsWindows() ? NativeSetParent(child, newParent) : IntPtr.Zero;
+        }
+    
+
+        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "FindWindow", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        private static extern IntPtr NativeFindWindow(string className, string windowName);
+
+        /// <summary>按类名或标题找顶层窗口, 返回句柄; 找不到(或不是 Windows)为 0</summary>
+        public static int FindWindow(string className, string windowName)
+        {
+            return OperatingSystem.IsWindows() ? NativeFindWindow(className, windowName).ToInt32() : 0;
+        }
+
+        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SwitchToThisWindow")]
+        private static extern void NativeSwitchToThisWindow(IntPtr hWnd, bool altTab);
+
+        /// <summary>把窗口切到前台; 不是 Windows 时不做</summary>
+        public static void SwitchToThisWindow(IntPtr hWnd, bool altTab)
+        {
+            if (OperatingSystem.IsWindows()) NativeSwitchToThisWindow(hWnd, altTab);
+        }
+    }
+}

@@ -1,0 +1,58 @@
+// Stand-in for the maker's framework: only the members the program calls.
+
+namespace Privotec.Util
+{
+    /// <summary>
+    /// 网络接口地址. 地址的主机部分是一项设置(Host), 默认指向本机.
+    /// </summary>
+    public static class HttpManager
+    {
+        /// <summary>接口服务器地址</summary>
+        public static string Host { get; set; } = "http://127.0.0.1";
+
+        /// <summary>取接口地址: 有替换配置时用替换的地址, 否则用默认地址; 带 {0} 的地址由调用方填参数</summary>
+        public static string GetReplaceUrl(UrlType type)
+        {
+            var replaced = HttpReplaceConfig?.Find(c => c.MatchKeyString == type)?.NewUrlString;
+            return string.IsNullOrEmpty(replaced) ? GetDefaultUrl(type) : replaced;
+        }
+
+        /// <summary>默认地址: 把其中的主机占位换成设置的主机</summary>
+        public static string GetDefaultUrl(UrlType type)
+        {
+            string template = type == UrlType.DownloadFile || type == UrlType.GetFileInfo ? "{host}/" + type + "?key={0}" : "{host}/" + type;
+            return template.Replace("{host}", Host.TrimEnd('/'));
+        }
+
+        /// <summary>替换配置文件: 程序目录下 config/http_replace.json</summary>
+        public static string ConfigFilePath => System.IO.Path.Combine(ApplicationHelper.BaseDirectory, "config", "http_replace.json");
+
+        private static System.Collections.Generic.List<ReplaceConfig> _httpReplaceConfig;
+
+        /// <summary>接口地址替换配置; 第一次用时从配置文件读</summary>
+        public static System.Collections.Generic.List<ReplaceConfig> HttpReplaceConfig
+        {
+            get
+            {
+                if (_httpReplaceConfig == null)
+                {
+                    string path = ConfigFilePath;
+                    _httpReplaceConfig = System.IO.File.Exists(path)
+                        ? JsonParser.Instanse.DeserializeToObjectWithNoLog<System.Collections.Generic.List<ReplaceConfig>>(System.IO.File.ReadAllText(path))
+                        : null;
+                    _httpReplaceConfig ??= new System.Collections.Generic.List<ReplaceConfig>();
+                }
+                return _httpReplaceConfig;
+            }
+            set => _httpReplaceConfig = value;
+        }
+
+        /// <summary>把替换配置写回配置文件</summary>
+        public static void SaveDefalutConfigFile()
+        {
+            string path = ConfigFilePath;
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            System.IO.File.WriteAllText(path, JsonParser.Instanse.Serialize(HttpReplaceConfig ?? new System.Collections.Generic.List<ReplaceConfig>()));
+        }
+    }
+}

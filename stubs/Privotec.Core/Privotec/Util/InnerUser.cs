@@ -1,0 +1,27 @@
+// Stand-in for the maker's framework: only the members the program calls.
+namespace Privotec.Util
+{
+    /// <summary>
+    /// 登录用户; 这里没有内部(调试)用户
+    /// </summary>
+    public static class InnerUser
+    {
+        public static string UserID { get; private set; }
+
+        public static string InputUserName { get; private set; }
+
+        public static string Account { get; private set; }
+
+        public static void Init(string userId, string inputUserName, string account)
+        {
+            UserID = userId;
+            InputUserName = inputUserName;
+            Account = account;
+        }
+
+        public static bool IsInner()
+        {
+            return false;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the maker's framework: only the members the program calls.
+
+namespace Privotec.Util
+{
+    public static class StringExtension
+    {
+        /// <summary>转为整数; 不是整数时为 0</summary>
+        public static int ToInt(this string text) => int.TryParse(text, out int value) ? value : 0;
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the CefSharp browser (the package is not served): no engine, shows nothing, loads nothing.
+namespace CefSharp
+{
+    public interface IFrame
+    {
+        string Url { get; }
+
+        void ExecuteJavaScriptAsync(string code);
+    }
+}

@@ -1,0 +1,37 @@
+// Stand-in for the maker's framework: the quote widgets (watch list, header, bid/ask, brief board, trades, keyboard elf) show as blank placeholders that keep what is set on them.
+using System.Collections.Generic;
+using Privotec.Core;
+using Privotec.Interface;
+
+namespace Privotec.Sdk.ModuleModel
+{
+    public class BlankWidget : Widget, IKeyboardElf, IDiySecurityGridListType, IDiyWidget, ISecuritySettable, IkeyboardHandle
+    {
+        public BlankWidget(string key)
+        {
+            Key = key;
+        }
+
+        public string Key { get; }
+
+        public LayoutWindow BoundWindow { get; private set; }
+
+        public double TransformWidth { get; set; }
+
+        public List<WatchListType> WatchListTypes { get; set; }
+
+        public bool IsDiyWidget { get; set; } = true;
+
+        public Security security { get; set; }
+
+        public void BindToWindow(LayoutWindow window)
+        {
+            BoundWindow = window;
+        }
+
+        public void OnkeyboardHandle(object sender, KeyboardElfResultCastArgs args)
+        {
+            security = args?.new_security;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the maker's framework: only the members the program calls.
+using System.Windows.Controls;
+
+namespace Privotec.UI.Controls
+{
+    /// <summary>
+    /// 确认按钮
+    /// </summary>
+    public class OkButton : Button
+    {
+    }
+}

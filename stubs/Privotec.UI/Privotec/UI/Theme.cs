@@ -1,0 +1,140 @@
+// Stand-in for the maker's framework: only the members the program calls.
+using System;
+using System.Collections.Generic;
+using System.Windows.Media;
+using Privotec.Sdk;
+
+namespace Privotec.UI
+{
+    /// <summary>
+    /// 当前主题的画刷和画笔, 按画刷键取用; 没有的键取到 null
+    /// </summary>
+    public static class Theme
+    {
+        private static readonly Dictionary<string, SolidColorBrush> s_brushes = CreateBrushes();
+
+        private static readonly string[] s_palette =
+        {
+            "#FFFFFFFF", "#FFFFD400", "#FFFF00FF", "#FF00FF00", "#FF3FA9F5", "#FFFF7F27", "#FFB97A57", "#FF7F7FFF",
+            "#FFFF5050", "#FF00C0C0", "#FFC0C0C0", "#FF8080FF", "#FFFFA0A0", "#FFA0FFA0", "#FFFFFF80", "#FF8B8BFF",
+        };
+
+        private static Dictionary<string, SolidColorBrush> CreateBrushes()
+        {
+            var colors = new Dictionary<string, string>
+            {
+                { BrushKeys.C1, "#FFD0D0D0" },
+                { BrushKeys.Cyan8, "#FF00BCD4" },
+                { BrushKeys.DataRise, "#FFFF3B3B" },
+                { BrushKeys.DataFall, "#FF00C853" },
+                { BrushKeys.DataUnchanged, "#FFB0B0B0" },
+                { BrushKeys.F1, "#FF1E1E1E" },
+                { BrushKeys.Gray1, "#FF808080" },
+            };
+            var result = new Dictionary<string, SolidColorBrush>();
+            foreach (var pair in colors)
+            {
+                result[pair.Key] = MakeBrush((Color)ColorConverter.ConvertFromString(pair.Value));
+            }
+            return result;
+        }
+
+        static Theme()
+        {
+            for (int i = 0; i < s_palette.Length; i++)
+            {
+                s_brushes[IndexedPalette.IndexToBrushKey(i)] = MakeBrush((Color)ColorConverter.ConvertFromString(s_palette[i]));
+            }
+        }
+
+        private static SolidColorBrush MakeBrush(Color color)
+        {
+            var brush = new SolidColorBrush(color);
+            brush.Freeze();
+            return brush;
+        }
+
+        public static BrushSet Brushes { get; } = new BrushSet();
+
+        public static SolidColorBrushSet SolidColorBrushes { get; } = new SolidColorBrushSet();
+
+        public static PenSet Pens { get; } = new PenSet();
+
+        public class BrushSet
+        {
+            public Brush this[string key] => SolidColorBrushes[key];
+        }
+
+        public class SolidColorBrushSet
+        {
+            public const string TempBrushKeyPrefix = "TempBrushKey.";
+
+            public SolidColorBrush this[string key]
+            {
+                get
+                {
+                    if (key == null) return null;
+                    lock (s_brushes)
+                    {
+                        return s_brushes.TryGetValue(key, out var brush) ? brush : null;
+                    }
+                }
+            }
+
+            /// <summary>
+            /// 为颜色字符串(如 #FF0000)登记一个临时画刷键; 不是颜色的字符串不登记
+            /// </summary>
+            public string GetTempBrushKeyFromColorStr(string colorStr)
+            {
+                var key = TempBrushKeyPrefix + colorStr;
+                try
+                {
+                    var color = (Color)ColorConverter.ConvertFromString(colorStr);
+                    lock (s_brushes)
+                    {
+                        if (!s_brushes.ContainsKey(key))
+                        {
+                            s_brushes[key] = MakeBrush(color);
+                        }
+                    }
+                }
+                catch (FormatException)
+                {
+                }
+                return key;
+            }
+        }
+
+        public class PenSet
+        {
+            /// <summary>
+            /// 用键对应的画刷做画笔; 没有这个画刷时返回 null
+            /// </summary>
+            public Pen MakePen(string key, double thickness = 1, DashStyle dashstyle = null)
+            {
+                var brush = SolidColorBrushes[key];
+                if (brush == null) return null;
+                var pen = new Pen(brush, thickness);
+                if (dashstyle != null) pen.DashStyle = dashstyle;
+                pen.Freeze();
+                return pen;
+            }
+        }
+
+        /// <summary>主题配色改变</summary>
+        public static event System.Action ThemeColorChanged;
+
+        public static void RaiseThemeColorChanged()
+        {
+            ThemeColorChanged?.Invoke();
+        }
+
+        /// <summary>
+        /// 复制一套配色 (ResourcesManager 载入的); 没有这个名字时为 null
+        /// </summary>
+        public static Theming.ThemeColorScheme CloneColorScheme(string themeName)
+        {
+            return Theming.ResourcesManager.Current.ColorSchemes.Find(s => s.UniqueName.Zh_Cn == themeName)?.Clone();
+        }
+    }
+}
