@@ -52,6 +52,11 @@ public static class JalsavanSdkHelper
         return iYear * 100000000L + iMonth * 1000000L + iDay * 10000L + iMin * 100L + iSec;
     }
 
+    /// <summary>
+    /// 不换算到交易所时间 (按本地时间显示) 的时间参数
+    /// </summary>
+    public static ConvertTimeArg GetTimeConvertArg(Security sourceSecurity) => GetTimeConvertArg(sourceSecurity, false, sourceSecurity);
+
     public static ConvertTimeArg GetTimeConvertArg(Security sourceSecurity, bool showExchangeTime, Security targetSecurity)
     {
         var arg = new ConvertTimeArg();

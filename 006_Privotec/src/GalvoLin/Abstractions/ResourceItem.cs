@@ -3,7 +3,7 @@
  * pen directly and keeps an empty key. ElementPosition stores an element's intended canvas place,
  * layer and visibility, and Render applies them all at once.
  */
-using Privotec.UI.Theme;
+using static Privotec.UI.Theme;
 using System;
 using System.Windows;
 using System.Windows.Media;

@@ -1,5 +1,5 @@
 using Privotec.Interface;
-using Jalsavan.Sdk.NewProtocol;
+using static Jalsavan.Sdk.NewProtocol;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -44,7 +44,7 @@ namespace Privotec.BusinessModule
                         else
                         {
                             var pt = polyLineDataSet.points.LastOrDefault(f => f.XDateTime < i);
-                            if (pt.XDateTime != DateTime.MinValue && DataCenter.ServerTimeV2 > i)
+                            if (pt.XDateTime != DateTime.MinValue && Jalsavan.Sdk.NewProtocol.DataCenter.ServerTimeV2 > i)
                             {
                                 var noticePt = new PolyLinePoint(pt.YValue, i);
                                 polyLineDataSet.points.Add(noticePt);

@@ -124,7 +124,7 @@ namespace Privotec.BusinessModule
         {
             CbasControl.SendActionInPage(25147, CbasKeyInput.NoneKey, CbasMouseInput.LeftButtonDown, new string[] { "自定义套利", "新建" });
             CloseGuideTip();
-            DiyArbitrageEditControl.ShowDiyArbitrageEditWindow(Window.GetWindow(this), DiyArbitrageOperation.New);
+            DiyArbitrageEditControl.ShowDiyArbitrageEditWindow(Window.GetWindow(this), DiyArbitrageOperation.Add);
         }
 
         private void DiyArbitrageGridControl_SecuritySelectionChanged(object sender, EventArgs e)

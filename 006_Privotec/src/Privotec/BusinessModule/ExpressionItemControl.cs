@@ -17,13 +17,9 @@ namespace Privotec.BusinessModule
             {
                 _itemType = value;
 
-                if (_itemType == ExpItemType.Leg)
+                if (_itemType == ExpItemType.Security)
                 {
                     this.SetBackgroundKey(BrushKeys.Blue4);
-                }
-                else if(_itemType == ExpItemType.Final)
-                {
-                    this.SetBackgroundKey(BrushKeys.Gold4);
                 }
                 else
                 {

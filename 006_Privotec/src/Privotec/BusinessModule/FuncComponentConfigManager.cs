@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Privotec.Core;
 using Privotec.Interface;
-using Jalsavan.Sdk.NewProtocol;
+using static Jalsavan.Sdk.NewProtocol;
 using Flight.API;
 
 namespace Privotec.BusinessModule

@@ -2,7 +2,7 @@ using System.Windows.Media;
 using System;
 using Privotec.Sdk;
 using Privotec.Util;
-using Privotec.UI.Theme;
+using static Privotec.UI.Theme;
 using Privotec.UI;
 
 /// <summary>

@@ -4,7 +4,7 @@ using Privotec.Sdk;
 using Privotec.Util;
 using Privotec.Sdk.Helper;
 using Privotec.Interface.CustomizedArgs;
-using Privotec.Sdk.IndicatorCloudModel;
+using static Privotec.Sdk.IndicatorCloudModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;

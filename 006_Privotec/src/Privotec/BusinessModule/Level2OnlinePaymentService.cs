@@ -18,7 +18,7 @@ using Privotec.UI.StandardWindows;
 using Privotec.UI.Theming;
 using Privotec.Util;
 using Jalsavan.Sdk;
-using Jalsavan.Sdk.NewProtocol;
+using static Jalsavan.Sdk.NewProtocol;
 
 namespace Privotec.BusinessModule
 {
@@ -459,7 +459,7 @@ namespace Privotec.BusinessModule
         {
             try
             {
-                var L2EnableConfigs = await OperationManager.Getinstance().GetOperationConfig(FutureOperationType.Level2QuoteConfig);
+                var L2EnableConfigs = await OperationManager.Getinstance().GetOperationConfig(FutureOperationType.Level2ButtonEnable);
                 string url = L2EnableConfigs?.Value;
                 if (L2EnableConfigs?.IsAvailable == 1 && !string.IsNullOrEmpty(url))
                 {

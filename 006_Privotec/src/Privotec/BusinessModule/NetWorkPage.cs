@@ -13,6 +13,7 @@ using Privotec.Sdk;
 using Privotec.Core;
 using Privotec.Core.Data;
 using Privotec.Core.Protocols;
+using Privotec.BusinessModule.Support;
 using Privotec.Cbas;
 using Privotec.Interface;
 using Privotec.UI;

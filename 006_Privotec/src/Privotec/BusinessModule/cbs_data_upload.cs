@@ -7,7 +7,7 @@ using System.Windows.Controls;
 using System.Linq;
 using Privotec.Util;
 using Jalsavan.Sdk;
-using Jalsavan.Sdk.NewProtocol;
+using static Jalsavan.Sdk.NewProtocol;
 using System.Text;
 using Privotec.Cbas;
 using Privotec.Interface;

@@ -84,7 +84,7 @@ namespace Privotec.BusinessModule
             this.BindData();
 
 
-            SetLockState(operation == DiyArbitrageOperation.Edit);
+            SetLockState(operation == DiyArbitrageOperation.Modify);
 
             if (!DiyArbitrageHelper.IsArbitrageTradeEnable())
             {
@@ -338,7 +338,7 @@ namespace Privotec.BusinessModule
         // 加载数据
         private async Task LoadDataAsync()
         {
-            if (this._operation == DiyArbitrageOperation.Edit)
+            if (this._operation == DiyArbitrageOperation.Modify)
             {
                 ArbitrageContract arbitrage = await DiyArbitrageContractManager.GetDiyArbitrageInfo(this._security);
                 this._tbName.Text = arbitrage.Name;
@@ -416,7 +416,7 @@ namespace Privotec.BusinessModule
                 }
                 else if (double.TryParse(text, out _))
                 {
-                    item = this.GetExpressionItemControl(text, ExpItemType.Num);
+                    item = this.GetExpressionItemControl(text, ExpItemType.Coefficient);
                 }
                 else
                 {
@@ -450,7 +450,7 @@ namespace Privotec.BusinessModule
                         {
                             var arg = new ExpItemInfo
                             {
-                                ItemType = ExpItemType.Num,
+                                ItemType = ExpItemType.Coefficient,
                                 Content = "-1"
                             };
                             parseInfo.AddItem(arg);
@@ -937,7 +937,7 @@ namespace Privotec.BusinessModule
                             this._diyArbitrageContractVM.LegDic.Add(await this.GetLegSecurity(security));
 
                             // 更新主动腿
-                            if (this._diyArbitrageContractVM.LegDic.Count == 1 && this._diyArbitrageContractVM.SelectedStrategy == ArbitrageTradeStrategy.InitiativeFollow)
+                            if (this._diyArbitrageContractVM.LegDic.Count == 1 && this._diyArbitrageContractVM.SelectedStrategy == ArbitrageTradeStrategy.Initiative)
                             {
                                 this._diyArbitrageContractVM.InitiativeLeg = this._diyArbitrageContractVM.LegDic.First();
                                 argVM.IsInitiative = true;
@@ -1037,7 +1037,7 @@ namespace Privotec.BusinessModule
 
         private bool IsConfirmModifyExp(DiyArbitrageParseInfo newParseInfo)
         {
-            if (this._operation == DiyArbitrageOperation.Edit)
+            if (this._operation == DiyArbitrageOperation.Modify)
             {
                 var oldParseInfo = DiyArbitrageContractManager.TryGetDiyArbitrageInfo(this._security);
                 // 真实公式变化
@@ -1066,7 +1066,7 @@ namespace Privotec.BusinessModule
             this._iconInitiativeFollowType.Visibility = Visibility.Collapsed;
             if (this._diyArbitrageContractVM.InitiativeOrderType == OrderType.GFD)
             {
-                if (this._diyArbitrageContractVM.InitiativeFollow == InitiativeFollowType.NotFollow)
+                if (this._diyArbitrageContractVM.InitiativeFollow == InitiativeFollowType.PartialFillNoFollow)
                 {
                     this._iconInitiativeFollowType.Visibility = Visibility.Visible;
                     this._iconInitiativeFollowType.ToolTip = new TextBlock() { Text = "GFD指令下单，部分成交时，剩余部分撤单后，按照排队价重新挂单。", MaxWidth = 400, TextWrapping = TextWrapping.Wrap };
@@ -1075,7 +1075,7 @@ namespace Privotec.BusinessModule
 
             if (this._diyArbitrageContractVM.InitiativeOrderType == OrderType.GFD7)
             {
-                if (this._diyArbitrageContractVM.InitiativeFollow == InitiativeFollowType.NotFollow)
+                if (this._diyArbitrageContractVM.InitiativeFollow == InitiativeFollowType.PartialFillNoFollow)
                 {
                     this._iconInitiativeFollowType.Visibility = Visibility.Visible;
                     this._iconInitiativeFollowType.ToolTip = new TextBlock() { Text = "GFD指令下单，部分成交时，剩余部分撤单后，按照排队价重新挂单，这种情况可能会造成多次撤单。", MaxWidth = 400, TextWrapping = TextWrapping.Wrap };
@@ -1085,11 +1085,11 @@ namespace Privotec.BusinessModule
             if (this._diyArbitrageContractVM.InitiativeOrderType == OrderType.FAK)
             {
                 this._iconInitiativeFollowType.Visibility = Visibility.Visible;
-                if (this._diyArbitrageContractVM.InitiativeFollow == InitiativeFollowType.NotFollow)
+                if (this._diyArbitrageContractVM.InitiativeFollow == InitiativeFollowType.PartialFillNoFollow)
                 {
                     this._iconInitiativeFollowType.ToolTip = new TextBlock() { Text = "使用FAK指令，根据套利组合盘口数量进行报单。部分成交时剩余部分不追单，等待下一次价差满足时再继续挂单。", MaxWidth = 400, TextWrapping = TextWrapping.Wrap };
                 }
-                else if (this._diyArbitrageContractVM.InitiativeFollow == InitiativeFollowType.Follow)
+                else if (this._diyArbitrageContractVM.InitiativeFollow == InitiativeFollowType.PartialFillFollow)
                 {
                     this._iconInitiativeFollowType.ToolTip = new TextBlock() { Text = "使用FAK指令，根据套利组合盘口数量进行报单。部分成交时立即追单，追单次数可由用户进行设置。", MaxWidth = 400, TextWrapping = TextWrapping.Wrap };
                 }
@@ -1104,11 +1104,11 @@ namespace Privotec.BusinessModule
         {
             if (this._diyArbitrageContractVM == null) return;
 
-            if (this._diyArbitrageContractVM.UnInitiativeFollow == UnInitiativeFollowType.NotFollow)
+            if (this._diyArbitrageContractVM.UnInitiativeFollow == UnInitiativeFollowType.Follow)
             {
                 this._iconUnInitiativeFollowType.ToolTip = new TextBlock() { Text = "非主动腿合约使用对手价报单未成交时，立即根据之前的委托价格超价挂单，未成交立即撤单反复超价挂单，直到成交为止。追单次数可由用户进行设置。", MaxWidth = 400, TextWrapping = TextWrapping.Wrap };
             }
-            else if (this._diyArbitrageContractVM.UnInitiativeFollow == UnInitiativeFollowType.Follow)
+            else if (this._diyArbitrageContractVM.UnInitiativeFollow == UnInitiativeFollowType.FollowConditionally)
             {
                 this._iconUnInitiativeFollowType.ToolTip = new TextBlock() { Text = "非主动腿合约未成交时，报单保持不变，若对手盘朝不利的方向偏移指定个TICK(用户设定)，则立即撤单，按照\"立即追单\"方式进行委托。追单次数可由用户进行设置。支持叠加时间条件撤单保护。", MaxWidth = 400, TextWrapping = TextWrapping.Wrap };
             }
@@ -1208,7 +1208,7 @@ namespace Privotec.BusinessModule
                         if (run != null)
                         {
                             this._isTextChanging = true;
-                            var item1 = this.GetExpressionItemControl(preText, ExpItemType.Num);
+                            var item1 = this.GetExpressionItemControl(preText, ExpItemType.Coefficient);
                             InlineUIContainer container1 = new InlineUIContainer(item1) { BaselineAlignment = BaselineAlignment.Center };
                             this._paExp.Inlines.InsertBefore(run, container1);
 

@@ -7,5 +7,9 @@ namespace Flight.Base
         Open,
         Close,
         CloseToday,
+        /// <summary>市价</summary>
+        Market,
+        /// <summary>限价</summary>
+        Limit,
     }
 }

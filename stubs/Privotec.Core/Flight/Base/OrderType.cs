@@ -11,5 +11,9 @@ namespace Flight.Base
         FOK,
         Opponent,
         Stop,
+        /// <summary>当日有效</summary>
+        GFD,
+        /// <summary>七日有效</summary>
+        GFD7,
     }
 }

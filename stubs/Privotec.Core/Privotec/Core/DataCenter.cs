@@ -119,6 +119,12 @@ namespace Privotec.Core
         /// <summary>行情掉线</summary>
         public event Action Offlined;
 
+        /// <summary>按关键字查询证券 (代码或拼音)</summary>
+        public Task<DataResponseV2> RequestQuerySecuritiesV2(string queryKey) => V2(nameof(RequestQuerySecuritiesV2), queryKey);
+
+        /// <summary>当前全部行情会话; 这里没有连上的会话</summary>
+        public List<IDataSession> CurrentAllSessions { get; } = new List<IDataSession>();
+
         /// <summary>按服务标签找在线会话; 没有连上的会话</summary>
         public IDataSession FindSessionByTags(string tags) => null;
 

@@ -14,6 +14,9 @@ namespace Privotec.Core
         /// <summary>向资讯服务器请求一个文件(按路径), 应答正文是文件内容</summary>
         public static Task<DataResponseV2> RequestInfoServerFileV2(this DataCenter dataCenter, string path) => dataCenter.V2(nameof(RequestInfoServerFileV2), path);
 
+        /// <summary>向资讯服务器请求一个文件(按编号)</summary>
+        public static Task<DataResponseV2> RequestInfoServerFileV2(this DataCenter dataCenter, int fileId) => dataCenter.V2(nameof(RequestInfoServerFileV2), fileId);
+
         public static Task<DataResponseV2> RequestSortedCollectionV2(this DataCenter dataCenter, string blockId, SortArgs args) => dataCenter.RequestSortedCollectionV2(blockId, args);
     }
 }

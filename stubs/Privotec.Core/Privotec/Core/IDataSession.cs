@@ -9,5 +9,10 @@ namespace Privotec.Core
     public interface IDataSession
     {
         IPEndPoint ConnectedEndPoint { get; }
+
+        /// <summary>
+        /// 会话上的全部推送订阅
+        /// </summary>
+        System.Collections.Generic.List<Protocols.DataPushJob> GetAllPushjobs();
     }
 }

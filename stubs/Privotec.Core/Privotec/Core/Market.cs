@@ -77,6 +77,27 @@ namespace Privotec.Core
         /// <summary>香港市场</summary>
         public bool IsOneOfHongkong() => (_kind & Kind.Hongkong) != 0;
 
+        /// <summary>期货或现货市场 (这里只有国内期货)</summary>
+        public bool IsFutureOrSpot() => IsHomeFutures();
+
+        /// <summary>国内期货市场</summary>
+        public bool IsChinaFutures() => IsHomeFutures();
+
+        /// <summary>有秒级周期的国内期货市场</summary>
+        public bool IsHasSecondPeriodChinaFutures() => IsHomeFutures();
+
+        public bool IsOneOfStockB() => IsOneOf(Markets.ShenzhenStockB);
+
+        public bool IsForeignExchange() => Equals(Markets.foreign_exchange);
+
+        /// <summary>外盘 (境外期货与美股指数)</summary>
+        public bool IsOneOfForeign() => IsOneOf(Markets.ForeignFutures, Markets.UsaIndex, Markets.UsaAmes, Markets.UsaNasdaqQ, Markets.UsaNasdaqS, Markets.UsaNyse) || IsCMERealtimeMarket();
+
+        /// <summary>CME 集团的实时行情市场</summary>
+        public bool IsCMERealtimeMarket() => IsOneOf(Markets.UCTF, Markets.UNXF, Markets.UCXF, Markets.UMEF);
+
+        public static bool IsNullOrBad(Market market) => market is null || market.IsBad;
+
         public bool IsOneOf(params Market[] markets) => markets != null && Array.IndexOf(markets, this) >= 0;
 
         /// <summary>期货类市场 (期货, 期权, 套利)</summary>

@@ -55,6 +55,17 @@ namespace Privotec.Core
         public static readonly Market NewThreeBoardB = Add(nameof(NewThreeBoardB), Market.Kind.None);
         public static readonly Market NewThreeBoardT = Add(nameof(NewThreeBoardT), Market.Kind.None);
         public static readonly Market UKQBYG = Add(nameof(UKQBYG), Market.Kind.None);
+        public static readonly Market UCTF = Add(nameof(UCTF), Market.Kind.None);
+        public static readonly Market UNXF = Add(nameof(UNXF), Market.Kind.None);
+        public static readonly Market UCXF = Add(nameof(UCXF), Market.Kind.None);
+        public static readonly Market UMEF = Add(nameof(UMEF), Market.Kind.None);
+        public static readonly Market SHANGFOption = Add(nameof(SHANGFOption), Market.Kind.Option);
+        public static readonly Market SHENFOption = Add(nameof(SHENFOption), Market.Kind.Option);
+        public static readonly Market USHA = Add(nameof(USHA), Market.Kind.None);
+        public static readonly Market USZA = Add(nameof(USZA), Market.Kind.None);
+        public static readonly Market USTM = Add(nameof(USTM), Market.Kind.None);
+        public static readonly Market USHT = Add(nameof(USHT), Market.Kind.None);
+        public static readonly Market StockOff = Add(nameof(StockOff), Market.Kind.None);
         public static readonly Market UZZI = Add(nameof(UZZI), Market.Kind.None);
         public static readonly Market UCMI = Add(nameof(UCMI), Market.Kind.None);
 

@@ -23,6 +23,13 @@ namespace Privotec.Core
 
         public bool IsBad => _id <= 0 || string.IsNullOrEmpty(name);
 
+        /// <summary>秒级周期(5秒到30秒)</summary>
+        public bool IsSecond => _id >= 3 && _id <= 6;
+
+        /// <summary>周期在页面路径里的键</summary>
+        public string Key => _id.ToString();
+
+
         public override bool Equals(object obj) => obj is Period p && p._id == _id;
 
         public override int GetHashCode() => _id;

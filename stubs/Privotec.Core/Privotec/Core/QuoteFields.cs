@@ -18,5 +18,12 @@ namespace Privotec.Core
         public static readonly QuoteField rise_percentage = new QuoteField("rise_percentage");
         public static readonly QuoteField transaction_amount = new QuoteField("transaction_amount");
         public static readonly QuoteField ZHANGDIFU_5D = new QuoteField("ZHANGDIFU_5D");
+        public static readonly QuoteField sign = new QuoteField("sign");
+        public static readonly QuoteField futures_rise_amount = new QuoteField("futures_rise_amount");
+        public static readonly QuoteField futures_rise_percentage = new QuoteField("futures_rise_percentage");
+        public static readonly QuoteField rise_amount = new QuoteField("rise_amount");
+        public static readonly QuoteField rise_amount_byOpen = new QuoteField("rise_amount_byOpen");
+        public static readonly QuoteField rise_percentage_byOpen = new QuoteField("rise_percentage_byOpen");
+        public static readonly QuoteField position_increase_daily = new QuoteField("position_increase_daily");
     }
 }

@@ -41,5 +41,14 @@ namespace Privotec.Core
         public static bool operator !=(Security lhs, Security rhs) => !(lhs == rhs);
 
         public override string ToString() => $"{Market}:{Code}";
+
+        /// <summary>解析 ToString 的格式 "市场:代码"; 格式不对时为 BadSecurity</summary>
+        public static Security FromString(string text)
+        {
+            if (string.IsNullOrEmpty(text)) return BadSecurity;
+            int i = text.IndexOf(':');
+            if (i <= 0 || i == text.Length - 1) return BadSecurity;
+            return new Security(text.Substring(0, i).Trim(), text.Substring(i + 1).Trim());
+        }
     }
 }

@@ -8,5 +8,7 @@ namespace Privotec.Interface
         DiyFutures,
         MultiPeriod,
         Intelli,
+        发注画面,
+        交易画面,
     }
 }

@@ -23,7 +23,7 @@ namespace Privotec.Interface
 
         bool ShowSimpleCandleTitle { get; set; }
 
-        void SetTitleEmptyWidth(double width, bool isLeft);
+        void SetTitleEmptyWidth(double width, bool isLeft = true);
 
         /// <summary>十字线所在时间; 没有十字线时为 DateTime.MinValue</summary>
         DateTime GetCrossDateTime();

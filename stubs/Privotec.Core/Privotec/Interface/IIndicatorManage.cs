@@ -6,5 +6,7 @@ namespace Privotec.Interface
     /// </summary>
     public interface IIndicatorManage
     {
+        /// <summary>恢复成给定的默认指标</summary>
+        void RestoreDefaultIndicators(System.Collections.Generic.HashSet<string> indicatorKeys);
     }
 }

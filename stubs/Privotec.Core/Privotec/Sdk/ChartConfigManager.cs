@@ -23,6 +23,14 @@ namespace Privotec.Sdk
             return JsonSerializer.Deserialize<ChartShowConfig>(File.ReadAllText(ConfigPath)) ?? new ChartShowConfig();
         }
 
+        /// <summary>图表设置的某一项变了(订阅者据此刷新)</summary>
+        public static event System.Action<ChartConfigEunm> ConfigChanged;
+
+        public static void ExecuteEvent(ChartConfigEunm type)
+        {
+            ConfigChanged?.Invoke(type);
+        }
+
         public static void SaveChartConfigFile()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(ConfigPath));

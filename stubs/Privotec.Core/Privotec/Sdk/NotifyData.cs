@@ -12,7 +12,7 @@ namespace Privotec.Sdk
         {
         }
 
-        public NotifyData(int type, string title, string message, string url, string buildTime, string pushId, string validTime, string funcation, string expand1, string expand2)
+        public NotifyData(int type, string title, string message, string url, string buildTime = "", string pushId = "none", string validTime = "", string funcation = "", string expand1 = "", string expand2 = "")
         {
             this.Type = type;
             this.Title = title;

@@ -29,5 +29,16 @@ namespace Privotec.UI
         public const string L3 = "Brush.L3";
         public const string Red6 = "Brush.Red6";
         public const string Transparent = "Brush.Transparent";
+
+        public const string Blue6 = "Brush.Blue6";
+        public const string Blue8 = "Brush.Blue8";
+        public const string C4 = "Brush.C4";
+        public const string CandleFall = "Brush.CandleFall";
+        public const string DataFieldValue = "Brush.DataFieldValue";
+        public const string F4 = "Brush.F4";
+        public const string Gray2 = "Brush.Gray2";
+        public const string L4 = "Brush.L4";
+        public const string SecurityName = "Brush.SecurityName";
+        public const string T1 = "Brush.T1";
     }
 }

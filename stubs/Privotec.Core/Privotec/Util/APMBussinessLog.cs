@@ -7,7 +7,7 @@ namespace Privotec.Util
     /// </summary>
     public static class APMBussinessLog
     {
-        public static void CollectDiyArbitrageLog(string operation, string message, string code = "", int errorNo = 0) => LogHelper.Quote.LogInfo($"DiyArbitrage {operation} {code} {errorNo} {message}");
+        public static void CollectDiyArbitrageLog(string operation, string message, string name = "", string expression = "", string code = "", int errorNo = 0) => LogHelper.Quote.LogInfo($"DiyArbitrage {operation} {name} {expression} {code} {errorNo} {message}");
 
         public static void CollectFuturesSelfCodeLog(string message) => LogHelper.Quote.LogInfo(message);
     }

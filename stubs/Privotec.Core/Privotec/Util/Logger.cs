@@ -1,6 +1,7 @@
 // Stand-in for the maker's framework: only the members the program calls.
 using System;
 using System.Diagnostics;
+using Serilog.Events;
 
 namespace Privotec.Util
 {
@@ -18,11 +19,40 @@ namespace Privotec.Util
 
         private void Write(string level, string message) => Trace.WriteLine($"{DateTime.Now:yyyy-MM-dd HH:mm:ss.fff} [{Name}] {level} {message}");
 
-        public void LogError(string message) => Write("ERROR", message);
+        private void Write(LogEventLevel level, string message)
+        {
+            Write(level.ToString().ToUpperInvariant(), message);
+            LogOutput?.Invoke(message, level);
+        }
 
-        public void LogInfo(string message) => Write("INFO", message);
+        public void LogError(string message) => Write(LogEventLevel.Error, message);
 
-        public void LogDebug(string message) => Write("DEBUG", message);
+        public void LogInfo(string message) => Write(LogEventLevel.Information, message);
+
+        /// <summary>调试日志: 只在 EnableDebugLog 打开时记</summary>
+        public void LogDebug(string message)
+        {
+            if (EnableDebugLog)
+            {
+                Write(LogEventLevel.Debug, message);
+            }
+        }
+
+        /// <summary>记调试日志 (控制台打开时打开)</summary>
+        public bool EnableDebugLog { get; set; }
+
+        /// <summary>每条日志: 内容与级别</summary>
+        public event Action<string, LogEventLevel> LogOutput;
+
+        /// <summary>每条加载耗时记录: 内容与级别</summary>
+        public event Action<string, LogEventLevel> POutput;
+
+        /// <summary>记一条加载耗时</summary>
+        public void LogPerformance(string message)
+        {
+            Write("PERF", message);
+            POutput?.Invoke(message, LogEventLevel.Information);
+        }
 
         /// <summary>只有内部用户才记的日志; 这里没有内部用户</summary>
         public void LogWhenInnerUser(string message)

@@ -7,15 +7,19 @@ namespace Privotec.Util
     /// </summary>
     public class ResultInfo
     {
+        public ResultInfo()
+        {
+        }
+
         public ResultInfo(int errorNo, string errorMsg)
         {
             ErrorNo = errorNo;
             ErrorMsg = errorMsg;
         }
 
-        public int ErrorNo { get; }
+        public int ErrorNo { get; set; }
 
-        public string ErrorMsg { get; }
+        public string ErrorMsg { get; set; }
 
         public bool IsError => ErrorNo != 0;
 

@@ -8,6 +8,9 @@ namespace Privotec.Interface
     /// </summary>
     public static class ChartHelpers
     {
+        /// <summary>图表标题栏高度</summary>
+        public const double TitleBarHeight = 20;
+
         /// <summary>
         /// 坐标对齐到所在像素的中心
         /// </summary>
@@ -41,6 +44,12 @@ namespace Privotec.Interface
                 return new[] { new Point(start.X, y), new Point(end.X, y) };
             }
             return new[] { start, end };
+        }
+
+        /// <summary>用默认字体生成一段可绘制的文字</summary>
+        public static System.Windows.Media.FormattedText GetFormattedText(string text, System.Windows.Media.Brush foreground, double fontSize)
+        {
+            return Privotec.Sdk.Helpers.MakeFormattedText(text, foreground, fontSize);
         }
     }
 }

@@ -36,5 +36,18 @@ namespace Privotec.Sdk
                 PrimaryWindow = null;
             }
         }
+
+        /// <summary>鼠标所在的布局窗口; 找不到时为主窗口</summary>
+        public static LayoutWindow GetWindowWithInCursor()
+        {
+            foreach (System.Windows.Window window in System.Windows.Application.Current?.Windows ?? new System.Windows.WindowCollection())
+            {
+                if (window is LayoutWindow layoutWindow && layoutWindow.IsMouseOver)
+                {
+                    return layoutWindow;
+                }
+            }
+            return PrimaryWindow;
+        }
     }
 }

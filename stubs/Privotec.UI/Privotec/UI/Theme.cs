@@ -60,6 +60,23 @@ namespace Privotec.UI
 
         public static PenSet Pens { get; } = new PenSet();
 
+        public static FontSet Fonts { get; } = new FontSet();
+
+        /// <summary>
+        /// 字号
+        /// </summary>
+        public class FontSet
+        {
+            public double Small => 12;
+
+            public double FontSize28 => 28;
+
+            /// <summary>
+            /// 用默认字体生成一段可绘制的文字
+            /// </summary>
+            public FormattedText MakeFormattedText(string text, Brush foreground, double fontSize) => Privotec.Sdk.Helpers.MakeFormattedText(text, foreground, fontSize);
+        }
+
         public class BrushSet
         {
             public Brush this[string key] => SolidColorBrushes[key];
@@ -67,7 +84,31 @@ namespace Privotec.UI
 
         public class SolidColorBrushSet
         {
+            /// <summary>键对应画刷的半透明版本; 没有这个画刷时为 null</summary>
+            public Brush MakeOpacityBrush(string key, double opacity)
+            {
+                var brush = this[key];
+                if (brush == null) return null;
+                var result = new SolidColorBrush(brush.Color) { Opacity = opacity };
+                result.Freeze();
+                return result;
+            }
+
             public const string TempBrushKeyPrefix = "TempBrushKey.";
+
+        /// <summary>
+        /// 主题里有的画刷键
+        /// </summary>
+        public ICollection<string> BrushesResources
+        {
+            get
+            {
+                lock (s_brushes)
+                {
+                    return new List<string>(s_brushes.Keys);
+                }
+            }
+        }
 
             public SolidColorBrush this[string key]
             {
@@ -79,6 +120,29 @@ namespace Privotec.UI
                         return s_brushes.TryGetValue(key, out var brush) ? brush : null;
                     }
                 }
+            }
+
+            /// <summary>
+            /// 登记画刷 brushKey 按透明度档位 (OpacityN 为 N/10) 的画刷, 返回其键; 没有这个画刷时返回原键
+            /// </summary>
+            public string MakeOpacityBrushKey(string brushKey, string opacityKey)
+            {
+                var key = brushKey + "." + opacityKey;
+                var brush = this[brushKey];
+                if (brush == null || opacityKey == null || !opacityKey.StartsWith("Opacity") || !int.TryParse(opacityKey.Substring("Opacity".Length), out int level))
+                {
+                    return brushKey;
+                }
+                lock (s_brushes)
+                {
+                    if (!s_brushes.ContainsKey(key))
+                    {
+                        var opacityBrush = new SolidColorBrush(brush.Color) { Opacity = level / 10.0 };
+                        opacityBrush.Freeze();
+                        s_brushes[key] = opacityBrush;
+                    }
+                }
+                return key;
             }
 
             /// <summary>
@@ -98,7 +162,7 @@ namespace Privotec.UI
                         }
                     }
                 }
-                catch (FormatException)
+                catch (Exception e) when (e is FormatException || e is NotSupportedException)
                 {
                 }
                 return key;
@@ -132,9 +196,9 @@ namespace Privotec.UI
         /// <summary>
         /// 复制一套配色 (ResourcesManager 载入的); 没有这个名字时为 null
         /// </summary>
-        public static Theming.ThemeColorScheme CloneColorScheme(string themeName)
+        public static ThemeColorScheme CloneColorScheme(string themeName)
         {
-            return Theming.ResourcesManager.Current.ColorSchemes.Find(s => s.UniqueName.Zh_Cn == themeName)?.Clone();
+            return ResourcesManager.Current.ColorSchemes.Find(s => s.UniqueName.Zh_Cn == themeName)?.Clone();
         }
     }
 }

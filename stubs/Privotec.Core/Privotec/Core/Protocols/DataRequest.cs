@@ -16,6 +16,9 @@ namespace Privotec.Core.Protocols
 
         public string Name { get; }
 
+        /// <summary>请求附带的 JSON 正文; 没有为 null</summary>
+        public string JsonString { get; set; }
+
         private string _requestString;
 
         /// <summary>请求报文; 没有给出时由请求名和参数组成</summary>

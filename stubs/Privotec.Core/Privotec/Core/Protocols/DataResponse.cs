@@ -58,6 +58,53 @@ namespace Privotec.Core.Protocols
         /// <summary>所属请求实例</summary>
         public int InstanceID { get; set; }
 
+        /// <summary>正文各行 (证券与字段值) 合成一张表: 列为市场, 代码和各字段</summary>
+        public System.Data.DataTable AsMergedSingleDataTable()
+        {
+            var table = new System.Data.DataTable("response");
+            table.Columns.Add("market");
+            table.Columns.Add("code");
+            foreach (var row in ReplyText.Rows(this))
+            {
+                foreach (var field in row.values.Keys)
+                {
+                    if (!table.Columns.Contains(field.ToString()))
+                    {
+                        table.Columns.Add(field.ToString());
+                    }
+                }
+                var dataRow = table.NewRow();
+                dataRow["market"] = row.security.Market.ToString();
+                dataRow["code"] = row.security.Code.ToString();
+                foreach (var pair in row.values)
+                {
+                    dataRow[pair.Key.ToString()] = pair.Value;
+                }
+                table.Rows.Add(dataRow);
+            }
+            return table;
+        }
+
+        /// <summary>正文的 XML 形式; 超时应答为 null</summary>
+        public string ToXml()
+        {
+            if (IsBad)
+            {
+                return null;
+            }
+            var root = new System.Xml.Linq.XElement("response");
+            foreach (var row in ReplyText.Rows(this))
+            {
+                var element = new System.Xml.Linq.XElement("row", new System.Xml.Linq.XAttribute("market", row.security.Market.ToString()), new System.Xml.Linq.XAttribute("code", row.security.Code.ToString()));
+                foreach (var pair in row.values)
+                {
+                    element.Add(new System.Xml.Linq.XElement("field", new System.Xml.Linq.XAttribute("name", pair.Key.ToString()), pair.Value?.ToString()));
+                }
+                root.Add(element);
+            }
+            return root.ToString();
+        }
+
         /// <summary>释放应答正文</summary>
         public void Reset() => _body = null;
     }

@@ -9,5 +9,32 @@ namespace Privotec.Core.Protocols
         }
 
         public string AsBodyString() => AsString();
+
+        /// <summary>按代码分组的各行字段值 (大单数据), 从第 startIndex 行起</summary>
+        public System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>>> AsSecurityDicForBigTrade(int startIndex)
+        {
+            var result = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>>>();
+            int index = 0;
+            foreach (var row in ReplyText.Rows(this))
+            {
+                if (index++ < startIndex)
+                {
+                    continue;
+                }
+                string code = row.security.Code.ToString();
+                if (!result.TryGetValue(code, out var list))
+                {
+                    list = new System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>>();
+                    result[code] = list;
+                }
+                var fields = new System.Collections.Generic.Dictionary<string, string>();
+                foreach (var pair in row.values)
+                {
+                    fields[pair.Key.ToString()] = pair.Value?.ToString();
+                }
+                list.Add(fields);
+            }
+            return result;
+        }
     }
 }

@@ -12,5 +12,8 @@ namespace Privotec.Core.Protocols
         }
 
         public RequestTypeInfo Info { get; }
+
+        /// <summary>请求号</summary>
+        public int RequestID { get; set; }
     }
 }

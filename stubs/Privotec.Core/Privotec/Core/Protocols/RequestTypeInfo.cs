@@ -14,5 +14,8 @@ namespace Privotec.Core.Protocols
 
         public string Remarks { get; }
         public bool IsSubscription { get; }
+
+        /// <summary>推送的共享键 (订阅报文); 没有为空</summary>
+        public string SharedKey { get; set; } = string.Empty;
     }
 }

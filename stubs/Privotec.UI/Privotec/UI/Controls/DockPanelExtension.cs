@@ -9,6 +9,14 @@ namespace Privotec.UI.Controls
     /// </summary>
     public static class DockPanelExtension
     {
+        /// <summary>
+        /// 按默认停靠 (左) 添加; 最后一个子元素按 LastChildFill 填满
+        /// </summary>
+        public static void AddChild(this DockPanel panel, UIElement element)
+        {
+            panel.Children.Add(element);
+        }
+
         public static void AddChild(this DockPanel panel, UIElement element, Dock dock)
         {
             DockPanel.SetDock(element, dock);

@@ -84,6 +84,23 @@ namespace Privotec.UI.Controls
         public Button CloseButton { get; } = new Button { Content = "×" };
 
         /// <summary>不显示最大化和最小化按钮(窗口也不能改变大小)</summary>
+        /// <summary>
+        /// 隐藏最小化按钮
+        /// </summary>
+        public void HideMInBtn()
+        {
+            MinimizeButton.Visibility = Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// 标题栏文字
+        /// </summary>
+        public string title
+        {
+            get => CaptionBar.Title.Text;
+            set => CaptionBar.Title.Text = value;
+        }
+
         public void HideMaxAndMinBtn()
         {
             this.MinimizeButton.Visibility = Visibility.Collapsed;

@@ -45,6 +45,9 @@ namespace Privotec.Core.Auth.V1
         {
             public bool IsLevel { get; set; }
 
+            /// <summary>Level-2 行情(付费)</summary>
+            public bool IsLevel2 { get; set; }
+
             public bool IsIndexFutureLevel { get; set; }
 
             public bool IsDLFutureLevel { get; set; }

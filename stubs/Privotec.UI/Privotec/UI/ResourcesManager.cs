@@ -4,9 +4,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows;
 using System.Windows.Markup;
+using Privotec.UI.Theming;
 using Privotec.Util;
 
-namespace Privotec.UI.Theming
+namespace Privotec.UI
 {
     /// <summary>
     /// 主题资源: config/Simple.xaml 是一个 ResourceDictionary, 其中每个以主题名为键的 ResourceDictionary 是一套配色

@@ -2,7 +2,7 @@
 using System.Windows;
 using System.Windows.Media;
 
-namespace Privotec.UI.Theming
+namespace Privotec.UI
 {
     /// <summary>
     /// 一套配色: 名字和它的画刷/颜色资源

@@ -3,12 +3,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 
-namespace Privotec.UI
+namespace Privotec.UI.Controls
 {
     /// <summary>
     /// 把元素的画刷/字号绑到主题资源键上(资源换了, 元素跟着变)
     /// </summary>
-    public static class ResourceKeyExtension
+    public static class UserControlExtension
     {
         public static void SetBackgroundKey(this FrameworkElement element, string key)
         {
