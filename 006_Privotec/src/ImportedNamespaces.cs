@@ -8,7 +8,6 @@ namespace Flight.Sdk.Network { }
 namespace Flight.Sdk.Security { }
 namespace Flight.Quote.Base { }
 namespace Flight.Base.Api { }
-namespace Privotec.Api.Quotes { }
 namespace Privotec.Protocol { }
 namespace Privotec.Protocol.Request { }
 namespace Privotec.MqApi.Enums { }
@@ -22,10 +21,7 @@ namespace Privotec.Sdk.ApplicationFrame { }
 namespace Privotec.Sdk.Framework.Types { }
 namespace Privotec.Core.Globals { }
 namespace Privotec.Core.Stock { }
-namespace Privotec.Core.Extension { }
-namespace Privotec.Util.Logs { }
 namespace Privotec.Util.Network { }
 namespace Privotec.UI.Control { }
 namespace Privotec.UI.Constant { }
 namespace Jalsavan.Sdk.JalsavanConstants { }
-namespace Privotec.BusinessModule.FuturePro { }

@@ -44,6 +44,16 @@ namespace Jalsavan.Sdk
         /// </summary>
         public static event Action<Security> DiyArbitrageSecurityChanged;
 
+        /// <summary>
+        /// 打开社区标签(是否切到社区页, 相关证券)
+        /// </summary>
+        public static event Action<bool, Security> OpenCommunityTabEvent;
+
+        public static void InvokeOpenCommunityTabEvent(bool isSwitch, Security security)
+        {
+            OpenCommunityTabEvent?.Invoke(isSwitch, security);
+        }
+
         public static void InvokeFutureHelper(FutureHelperCommandArg arg)
         {
             FutureHelper?.Invoke(arg);

@@ -2,7 +2,6 @@
  * Namespaces that files of this part import but use no type of. A namespace with no types is
  * not visible from another assembly, so they are declared here, where they are imported.
  */
-namespace Privotec.ChartComponentAgent { }
 namespace Privotec.Core.Enums { }
 namespace Privotec.Core.Data { }
 namespace Privotec.Resource { }

@@ -40,10 +40,16 @@ namespace Privotec.Core
             return server == null ? null : server(request);
         }
 
+        private int _lastInstance;
+
+        /// <summary>发出请求并取应答: 每个请求一个实例号, 应答带同一实例号</summary>
         private T Answer<T>(DataRequest request, Func<byte[], T> make) where T : DataResponse
         {
+            int instance = System.Threading.Interlocked.Increment(ref _lastInstance);
+            request.Parameters["instance"] = instance.ToString();
             var response = make(Ask(request));
             response.Request = request;
+            response.InstanceID = instance;
             Responsed?.Invoke(response);
             return response;
         }
@@ -75,7 +81,7 @@ namespace Privotec.Core
         /// </summary>
         public DataPushJob SubscribeDataV2Async(string requestString)
         {
-            var request = new DataRequestV2 { RequestString = requestString };
+            var request = new DataRequestV2(nameof(SubscribeDataV2Async), new RequestType(new RequestTypeInfo("订阅", true))) { RequestString = requestString };
             var response = Answer(request, body => new DataResponseV2(body));
             var job = new DataPushJob(response.IsBad);
             if (!job.IsBad)
@@ -132,6 +138,9 @@ namespace Privotec.Core
         public Task<ResultInfo> ManuSwitchSession(string tags, System.Net.IPEndPoint endPoint) => Task.FromResult(new ResultInfo(-1, "服务器不可达"));
 
         public Task<DataResponseV2> RequestRealtimeV2(List<Security> securities, List<QuoteField> fields) => V2(nameof(RequestRealtimeV2), securities, fields);
+
+        /// <summary>单个证券的实时行情</summary>
+        public Task<DataResponseV2> RequestRealtimeV2(Security security, List<QuoteField> fields) => RequestRealtimeV2(new List<Security> { security }, fields);
 
         public Task<DataResponseV2> RequestMarketSecurityListV2(Market market, QuoteField sort = null) => V2(nameof(RequestMarketSecurityListV2), market, sort);
 

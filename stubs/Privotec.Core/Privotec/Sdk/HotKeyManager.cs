@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Privotec.Interface;
 
-using Privotec.Interface;
-
 namespace Privotec.Sdk
 {
     /// <summary>

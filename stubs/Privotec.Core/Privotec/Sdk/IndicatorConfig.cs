@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Privotec.Core;
 
 namespace Privotec.Sdk
 {
@@ -29,9 +30,9 @@ namespace Privotec.Sdk
         public static readonly string CurrentClientIndicatorGuid = Guid.NewGuid().ToString("N");
 
         /// <summary>
-        /// 选中指标所属的账号(登录后设置), 决定 users\账号\index_setting 下的配置文件
+        /// 选中指标所属的账号: 数据中心上线用的登录凭证里的账号, 决定 users\账号\index_setting 下的配置文件
         /// </summary>
-        public static string CurrentAccount { get; set; } = string.Empty;
+        private static string CurrentAccount => DataCenter.Current.UserToken?.Info?.Account ?? string.Empty;
 
         private static readonly object s_lock = new object();
         private static List<IndicatorModel> s_indicatorCache = new List<IndicatorModel>();

@@ -6,7 +6,7 @@ using System.Text.Json.Serialization;
 namespace Privotec.Util
 {
     /// <summary>
-    /// JSON 序列化(System.Text.Json): 属性名不区分大小写, 数字可以写成字符串
+    /// JSON 序列化(System.Text.Json): 属性名不区分大小写, 数字可以写成字符串, 公共字段与属性一样读写
     /// </summary>
     public class JsonParser
     {
@@ -15,6 +15,7 @@ namespace Privotec.Util
         private static readonly JsonSerializerOptions s_options = new JsonSerializerOptions
         {
             PropertyNameCaseInsensitive = true,
+            IncludeFields = true,
             NumberHandling = JsonNumberHandling.AllowReadingFromString,
             Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping,
         };

@@ -54,9 +54,13 @@ namespace Privotec.Util
             POutput?.Invoke(message, LogEventLevel.Information);
         }
 
-        /// <summary>只有内部用户才记的日志; 这里没有内部用户</summary>
+        /// <summary>只有内部用户才记的日志</summary>
         public void LogWhenInnerUser(string message)
         {
+            if (InnerUser.IsInner())
+            {
+                LogInfo(message);
+            }
         }
     }
 }

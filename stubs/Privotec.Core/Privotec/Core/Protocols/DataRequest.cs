@@ -21,11 +21,22 @@ namespace Privotec.Core.Protocols
 
         private string _requestString;
 
-        /// <summary>请求报文; 没有给出时由请求名和参数组成</summary>
+        /// <summary>请求报文; 没有给出时由请求名和参数组成. 给出的报文里 "键=值" (以 &amp; 分隔) 的各项记入 Parameters</summary>
         public string RequestString
         {
             get => _requestString ?? (Args.Length == 0 ? Name : Name + " " + string.Join(",", Args));
-            set => _requestString = value;
+            set
+            {
+                _requestString = value;
+                foreach (var part in (value ?? string.Empty).Split('&'))
+                {
+                    int eq = part.IndexOf('=');
+                    if (eq > 0)
+                    {
+                        Parameters[part.Substring(0, eq).Trim()] = part.Substring(eq + 1).Trim();
+                    }
+                }
+            }
         }
 
         public object[] Args { get; }

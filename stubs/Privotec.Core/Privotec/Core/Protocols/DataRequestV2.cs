@@ -9,10 +9,12 @@ namespace Privotec.Core.Protocols
         public DataRequestV2(string name, RequestType requestType) : base(name)
         {
             RequestType = requestType;
+            Parameters["instance"] = "0";
+            Parameters["id"] = "0";
         }
 
-        /// <summary>按请求报文建的请求</summary>
-        public DataRequestV2() : base(nameof(DataRequestV2))
+        /// <summary>按请求报文建的请求 (普通请求; 实例号和请求号在报文里给出, 没有为 0)</summary>
+        public DataRequestV2() : this(nameof(DataRequestV2), new RequestType(new RequestTypeInfo(string.Empty, false)))
         {
         }
 

@@ -8,6 +8,11 @@ namespace Privotec.Core.Protocols
     /// </summary>
     public class RealtimeReplyData
     {
+        /// <summary>应答里的所有证券</summary>
+        public RealtimeReplyData(DataResponseV2 response, List<QuoteField> fields) : this(response, null, fields)
+        {
+        }
+
         public RealtimeReplyData(DataResponseV2 response, List<Security> securities, List<QuoteField> fields)
         {
             foreach (var row in ReplyText.Rows(response))
@@ -16,7 +21,7 @@ namespace Privotec.Core.Protocols
                 {
                     continue;
                 }
-                var values = new Dictionary<QuoteField, object>();
+                var values = new Dictionary<Field, object>();
                 foreach (var field in fields ?? new List<QuoteField>())
                 {
                     if (row.values.TryGetValue(field, out var value))
@@ -28,6 +33,6 @@ namespace Privotec.Core.Protocols
             }
         }
 
-        public Dictionary<Security, Dictionary<QuoteField, object>> data { get; } = new Dictionary<Security, Dictionary<QuoteField, object>>();
+        public Dictionary<Security, Dictionary<Field, object>> data { get; } = new Dictionary<Security, Dictionary<Field, object>>();
     }
 }

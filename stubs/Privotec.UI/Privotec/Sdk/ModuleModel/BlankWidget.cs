@@ -5,7 +5,7 @@ using Privotec.Interface;
 
 namespace Privotec.Sdk.ModuleModel
 {
-    public class BlankWidget : Widget, IKeyboardElf, IDiySecurityGridListType, IDiyWidget, ISecuritySettable, IkeyboardHandle
+    public class BlankWidget : Widget, IKeyboardElf, IDiySecurityGridListType, IDiyWidget, ISecuritySettable, IkeyboardHandle, IFuturesWatchAssist
     {
         public BlankWidget(string key)
         {
@@ -23,6 +23,10 @@ namespace Privotec.Sdk.ModuleModel
         public bool IsDiyWidget { get; set; } = true;
 
         public Security security { get; set; }
+
+        public bool IfShowSmallWindowButton { get; set; } = true;
+
+        public bool IfShowTitlePanel { get; set; } = true;
 
         public void BindToWindow(LayoutWindow window)
         {

@@ -33,21 +33,25 @@ namespace Privotec.Sdk.ModuleModel
             {
                 s_factories.TryGetValue(key, out factory);
             }
-            return factory != null ? factory(window) : new BlankWidget(key);
+            if (factory != null)
+            {
+                return factory(window);
+            }
+            return key == WidgetKeys.SecurityPaintBaseGrid ? new Privotec.UI.Controls.SecurityPaintGrid() : new BlankWidget(key);
         }
 
         /// <summary>
-        /// 按键名创建非控件的功能对象(如图表组代理); 这些对象来自框架的模块程序集, 这里没有, 返回 null
+        /// 按键名创建非控件的功能对象(如图表组代理); 这些对象来自框架的模块程序集, 这里只有表格附加功能的代理, 其余返回 null
         /// </summary>
         public static object CreateObject(string key, LayoutWindow window = null)
         {
-            return null;
+            return key == WidgetKeys.PaintGridComponent ? new Privotec.Interface.PaintGridInterface.PaintGridComponentAgent() : null;
         }
 
-        /// <summary>交易模块的控件; 与 CreateWidget 同样按键名创建</summary>
+        /// <summary>交易模块的控件. 交易模块不在这里(它是另一个进程/程序集), 所以创建不出来, 返回 null</summary>
         public static object CreatTradeWidget(string key)
         {
-            return CreateWidget(key);
+            return null;
         }
     }
 }

@@ -10,15 +10,15 @@ namespace Privotec.UI.Controls
     public class DragTabControl : TabControl
     {
         public static readonly DependencyProperty LeftSettingCtrlContentProperty =
-            DependencyProperty.Register(nameof(LeftSettingCtrlContent), typeof(object), typeof(DragTabControl));
+            DependencyProperty.Register(nameof(LeftSettingCtrlContent), typeof(UIElement), typeof(DragTabControl));
 
         public static readonly DependencyProperty RightSettingContentProperty =
             DependencyProperty.Register(nameof(RightSettingContent), typeof(object), typeof(DragTabControl));
 
         /// <summary>标签栏左侧内容</summary>
-        public object LeftSettingCtrlContent
+        public UIElement LeftSettingCtrlContent
         {
-            get => GetValue(LeftSettingCtrlContentProperty);
+            get => (UIElement)GetValue(LeftSettingCtrlContentProperty);
             set => SetValue(LeftSettingCtrlContentProperty, value);
         }
 

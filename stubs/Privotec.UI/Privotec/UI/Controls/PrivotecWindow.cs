@@ -58,11 +58,6 @@ namespace Privotec.UI.Controls
             element.SetValue(CanHitInTitleProperty, true);
         }
 
-        public static bool GetCanHitInTitle(UIElement element)
-        {
-            return (bool)element.GetValue(CanHitInTitleProperty);
-        }
-
         /// <summary>showCloseButton 为 false 时不显示关闭按钮</summary>
         public PrivotecWindow(bool canResize, bool showInTaskbar = true, bool showCloseButton = true) : this(canResize, showInTaskbar)
         {

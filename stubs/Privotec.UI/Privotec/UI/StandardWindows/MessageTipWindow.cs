@@ -40,11 +40,6 @@ namespace Privotec.UI.StandardWindows
 
         public MessageTipWindowViewModel ViewModel { get; }
 
-        /// <summary>
-        /// 点击跳转链接
-        /// </summary>
-        public event EventHandler HyperlinkClick;
-
         public new string Title
         {
             get => this.ViewModel.Title;
@@ -88,9 +83,7 @@ namespace Privotec.UI.StandardWindows
             {
                 if (withLink)
                 {
-                    var link = new System.Windows.Documents.Hyperlink(new System.Windows.Documents.Run(this.ViewModel.ContentPart2));
-                    link.Click += (s, e) => this.HyperlinkClick?.Invoke(this, EventArgs.Empty);
-                    this._txtContent.Inlines.Add(link);
+                    this._txtContent.Inlines.Add(new System.Windows.Documents.Hyperlink(new System.Windows.Documents.Run(this.ViewModel.ContentPart2)));
                 }
                 else
                 {
