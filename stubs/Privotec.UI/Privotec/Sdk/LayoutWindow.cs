@@ -15,22 +15,18 @@ namespace Privotec.Sdk
     {
         public event HotKeyActionHandler PreviewKeyDownAction;
 
-        public LayoutWindow()
-        {
-            this.ID = Guid.NewGuid().ToString("N");
-            var directory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "users", "MultiScreen", this.ID);
-            this.LayoutConfigInstance = new LayoutConfig(Path.Combine(directory, "FuturesDiy"));
-            this.MutilPeriodConfigInstance = new MutilPeriodConfig(this.ID);
-        }
+        /// <summary>
+        /// 窗口标识, 也是它的配置目录名(users/MultiScreen/&lt;ID&gt;); 创建窗口的一方按窗口序号设置, 以便下次启动找回配置
+        /// </summary>
+        public string ID { get; set; } = "0";
 
-        /// <summary>窗口标识, 也是它的配置目录名</summary>
-        public string ID { get; }
+        private string ConfigDirectory => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "users", "MultiScreen", this.ID);
 
-        public LayoutConfig LayoutConfigInstance { get; }
+        public LayoutConfig LayoutConfigInstance => new LayoutConfig(Path.Combine(ConfigDirectory, "FuturesDiy"));
 
         public WindowConfig WindowConfig { get; } = new WindowConfig();
 
-        public MutilPeriodConfig MutilPeriodConfigInstance { get; }
+        public MutilPeriodConfig MutilPeriodConfigInstance => new MutilPeriodConfig(this.ID);
 
         public IMainWidget MainWidget { get; set; }
 

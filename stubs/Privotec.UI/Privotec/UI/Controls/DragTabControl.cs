@@ -1,6 +1,7 @@
 // Stand-in for the maker's framework: only the members the program calls.
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Markup;
 
 namespace Privotec.UI.Controls
 {
@@ -9,6 +10,28 @@ namespace Privotec.UI.Controls
     /// </summary>
     public class DragTabControl : TabControl
     {
+        /// <summary>标签栏: 左侧内容, 标签, 右侧内容; 下面是选中标签的内容</summary>
+        private const string TemplateXaml =
+            "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:c='clr-namespace:Privotec.UI.Controls;assembly=Privotec.UI' TargetType='c:DragTabControl'>" +
+            "<DockPanel Background='{TemplateBinding Background}'>" +
+            "<DockPanel DockPanel.Dock='Top' LastChildFill='True'>" +
+            "<ContentPresenter DockPanel.Dock='Right' VerticalAlignment='Center' Content='{TemplateBinding RightSettingContent}'/>" +
+            "<StackPanel Orientation='Horizontal'>" +
+            "<TabPanel IsItemsHost='True'/>" +
+            "<ContentPresenter VerticalAlignment='Center' Content='{TemplateBinding LeftSettingCtrlContent}'/>" +
+            "</StackPanel>" +
+            "</DockPanel>" +
+            "<ContentPresenter x:Name='PART_SelectedContentHost' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' ContentSource='SelectedContent'/>" +
+            "</DockPanel>" +
+            "</ControlTemplate>";
+
+        private static ControlTemplate s_template;
+
+        public DragTabControl()
+        {
+            this.Template = s_template ??= (ControlTemplate)XamlReader.Parse(TemplateXaml);
+        }
+
         public static readonly DependencyProperty LeftSettingCtrlContentProperty =
             DependencyProperty.Register(nameof(LeftSettingCtrlContent), typeof(UIElement), typeof(DragTabControl));
 
