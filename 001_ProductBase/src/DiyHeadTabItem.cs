@@ -10,8 +10,10 @@ using Privotec.Sdk;
 using Privotec.Sdk.ModuleModel;
 using Privotec.UI;
 using Privotec.UI.Controls;
+using Privotec.UI.Chart.MainChart;
 using Privotec.UI.StandardWindows;
 using Privotec.Util;
+using Privotec.BusinessModule;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -32,7 +34,7 @@ using Size = System.Windows.Size;
 
 namespace Product.Base
 {
-    public class DiyHeadTabItem : DragTabItem, INewThemeColorChangedInterface
+    public partial class DiyHeadTabItem : DragTabItem, INewThemeColorChangedInterface
     {
         Grid gridTabItemContent;
 
@@ -323,7 +325,7 @@ namespace Product.Base
             FuturesTemplateCtrl ctrl = new FuturesTemplateCtrl(_ownerWindow, "确认", "", FuturesTemplateCtrlType.Clear);
             ctrl.Win.ContentText = "确认清空组件？";
             ctrl.Win.Title = "清空组件";
-            if (ctrl.Win.ShowDialog() == StandardDialogResult.Ok)
+            if (ctrl.Win.ShowDialog() == StandardDialogResult.OK)
             {
                 ClearContainer();
             }
@@ -605,7 +607,7 @@ namespace Product.Base
             control.RepeatTextList = TemplateItemsCollection.Where(r => r.TemplateType == 1).Select(dr => dr.Name).ToList();
             control.SystemTemplateNameList = TemplateItemsCollection.Where(r => r.TemplateType == 0).Select(dr => dr.Name).ToList();
             var result = control.Win.ShowDialog();
-            if (result == StandardDialogResult.Ok)
+            if (result == StandardDialogResult.OK)
             {
                 LayoutID = DateTime.Now.ToString("yyyyMMddHHmmss");
                 string imageUrl = FuturesDiyTemplateManager.GetInstance().GetCoverImageUrl(LayoutID);
@@ -630,7 +632,7 @@ namespace Product.Base
             FuturesTemplateCtrl ctrl = new FuturesTemplateCtrl(_ownerWindow, "确认", Header.ToString(), FuturesTemplateCtrlType.Delete);
             ctrl.Win.ContentText = "确认删除布局\"" + Header.ToString() + "\"?";
             ctrl.Win.Title = "删除布局";
-            return ctrl.Win.ShowDialog() == StandardDialogResult.Ok;
+            return ctrl.Win.ShowDialog() == StandardDialogResult.OK;
         }
 
         bool ConfirmDeleteAllLayout()
@@ -638,7 +640,7 @@ namespace Product.Base
             FuturesTemplateCtrl ctrl = new FuturesTemplateCtrl(_ownerWindow, "确认", Header.ToString(), FuturesTemplateCtrlType.Delete);
             ctrl.Win.ContentText = "确认删除全部布局?";
             ctrl.Win.Title = "删除全部布局";
-            return ctrl.Win.ShowDialog() == StandardDialogResult.Ok;
+            return ctrl.Win.ShowDialog() == StandardDialogResult.OK;
         }
 
         private bool ConvertToPng(Grid element, string imageUrl)
@@ -711,7 +713,7 @@ namespace Product.Base
             FuturesTemplateCtrl ctrl = new FuturesTemplateCtrl(_ownerWindow, "确认", templateItem.Name, FuturesTemplateCtrlType.Delete);
             ctrl.Win.ContentText = "确认删除模板\"" + templateItem.Name + "\"?";
             ctrl.Win.Title = "删除模板";
-            if (ctrl.Win.ShowDialog() == StandardDialogResult.Ok)
+            if (ctrl.Win.ShowDialog() == StandardDialogResult.OK)
             {
                 if (this.Parent is DiyHeadTabControl diyHeadTabControl)
                 {
@@ -744,7 +746,7 @@ namespace Product.Base
                 TemplateItemsCollection.Where(dr => dr.TemplateType == 0).Select(dr => dr.Name).ToList();
             control.IsTemplateSave = false;
             var result = control.Win.ShowDialog();
-            if (result == StandardDialogResult.Ok)
+            if (result == StandardDialogResult.OK)
             {
                 rename = control.Win.TbReName.Text;
             }

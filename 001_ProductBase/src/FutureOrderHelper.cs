@@ -358,7 +358,7 @@ namespace Product.Base
                 var mainTrendCode = label.TrimEnd(',');
                 var theme = ResourcesManager.Current.ThemeName;
                 string[] args = { "Command=Normal", "Code=" + code, "LoginType=" + ((int)loginType).ToString()
-                , "ParentSize=" + height, "MainTrendCode=" + mainTrendCode, "OtherMsg=" +msg , "ParentProcessId=" + parentProcessId , "UserID=" + NewProtocol.CurrentToken.UserId, "UserName=" + NewProtocol.UserName, "LastTheme=" + theme
+                , "ParentSize=" + height, "MainTrendCode=" + mainTrendCode, "OtherMsg=" +msg , "ParentProcessId=" + parentProcessId , "UserID=" + NewProtocol.CurrentToken.Info.UserID, "UserName=" + NewProtocol.UserName, "LastTheme=" + theme
                 , "UserAccount=" + NewProtocol.CurrentToken.Info.Account};
                 StartTradeMain(args, ReciveFlightMsg);
             }

@@ -18,11 +18,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using AlnoVo.Product.Base;
 using Privotec.CompositeControl;
 using Privotec.Core.ExtensionMethods;
-using Privotec.Model.Quotes;
-using Privotec.Plate.UI.Common;
 using Privotec.Sdk;
 using Privotec.UI.StandardWindows;
 
@@ -164,7 +161,7 @@ namespace Product.Base
                 // Runs before the local checks; a failed check shows a tip and returns, leaving
                 // the dialog open.
                 var res = await SecurityCheckAccess.SensitiveWordCheckAsync(
-                    SecurityCheckAccessEnum.SensitiveWord_FutureDiy_TemplateCustom,
+                    SecurityCheckAccessEnum.DiyTemplateEditing,
                     this.Win?.TbReName?.Text);
                 if (!res)
                 {

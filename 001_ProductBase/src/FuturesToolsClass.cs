@@ -1,5 +1,4 @@
 using Flight.API;
-using Flight.BusinessModule.Secondary;
 using Privotec.Core;
 using Privotec.Core.DataModel;
 using Privotec.Interface;

@@ -6,7 +6,6 @@ using Privotec.Cbas;
 using Privotec.Core;
 using Privotec.Interface;
 using Privotec.Sdk;
-using Privotec.Sdk.DataModel;
 using Privotec.Sdk.FuturePro;
 using Privotec.Sdk.Utils;
 using Privotec.Util;
@@ -16,6 +15,7 @@ using System.Linq;
 using System.Timers;
 using System.Windows;
 using Jalsavan.Sdk;
+using CommandMessageType = Privotec.Sdk.FuturePro.CommandMessageType;
 
 namespace Product.Base
 {
@@ -129,16 +129,16 @@ namespace Product.Base
         {
             if (arg == null)
                 return;
-            if (arg.CommandType == FutureCommandType.Regist || arg.CommandType == FutureCommandType.Unregist)
+            if (arg.CommandType == FutureCommandType.RegitEvent || arg.CommandType == FutureCommandType.CancelEvent)
             {
                 if (null == arg.EventAction)
                 {
                     return;
                 }
-                bool regist = arg.CommandType == FutureCommandType.Regist;
+                bool regist = arg.CommandType == FutureCommandType.RegitEvent;
                 switch (arg.EventType)
                 {
-                    case EventTypes.Position:
+                    case EventTypes.RecievePosition:
                         var posEventArg = arg.EventAction;
                         if (regist)
                         {
@@ -149,7 +149,7 @@ namespace Product.Base
                             FutureOrderHelper.PositionNotify -= posEventArg;
                         }
                         break;
-                    case EventTypes.Resting:
+                    case EventTypes.RecieveOpenOrders:
                         var restEventArg = arg.EventAction;
                         if (regist)
                         {
@@ -160,7 +160,7 @@ namespace Product.Base
                             FutureOrderHelper.RestingNotify -= restEventArg;
                         }
                         break;
-                    case EventTypes.Stop:
+                    case EventTypes.RecieveStopOrder:
                         var stopEventArg = arg.EventAction;
                         if (regist)
                         {
@@ -171,7 +171,7 @@ namespace Product.Base
                             FutureOrderHelper.StopNotify -= stopEventArg;
                         }
                         break;
-                    case EventTypes.ConditionLoad:
+                    case EventTypes.LoadConditionLine:
                         var conditionEventArg = arg.EventAction;
                         if (regist)
                         {
@@ -182,7 +182,7 @@ namespace Product.Base
                             FutureOrderHelper.ConditionLoadNotify -= conditionEventArg;
                         }
                         break;
-                    case EventTypes.ConditionClear:
+                    case EventTypes.ClearAllConditionLine:
                         var clearEventArg = arg.EventAction;
                         if (regist)
                         {
@@ -193,7 +193,7 @@ namespace Product.Base
                             FutureOrderHelper.ConditionClearAllNotify -= clearEventArg;
                         }
                         break;
-                    case EventTypes.ConditionSet:
+                    case EventTypes.ConditionLineSet:
                         var conditionSetEventArg = arg.EventAction;
                         if (regist)
                         {
@@ -228,7 +228,7 @@ namespace Product.Base
                         break;
                 }
             }
-            else if (arg.CommandType == FutureCommandType.Message)
+            else if (arg.CommandType == FutureCommandType.SendMessage)
             {
                 switch (arg.MessageType)
                 {

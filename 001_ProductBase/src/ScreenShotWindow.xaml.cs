@@ -12,6 +12,7 @@ using Privotec.Cbas;
 using Privotec.CompositeControl;
 using Privotec.Core;
 using Privotec.Core.Extension;
+using Privotec.Core.Protocols;
 using Privotec.Interface;
 using Privotec.Sdk;
 using Privotec.Sdk.Community;
@@ -889,9 +890,9 @@ public partial class ScreenShotWindow : PrivotecWindow, INotifyPropertyChanged
         // starts as null.
         if (tradeTimeType == TradeTimeServer.MarketStatus.Open)
             MarketOpenCloseStatus = "开市";
-        else if (tradeTimeType == TradeTimeServer.MarketStatus.Close)
+        else if (tradeTimeType == TradeTimeServer.MarketStatus.Closed)
             MarketOpenCloseStatus = "闭市";
-        else if (tradeTimeType == TradeTimeServer.MarketStatus.Stop)
+        else if (tradeTimeType == TradeTimeServer.MarketStatus.NoTrading)
             MarketOpenCloseStatus = "休市";
     }
 

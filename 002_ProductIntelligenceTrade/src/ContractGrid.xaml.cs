@@ -1,35 +1,13 @@
 using Privotec.Api.Quotes;
-using Privotec.Base.Collections;
 using Privotec.Core;
-using Privotec.Core.HsfApi;
-using Privotec.Core.IPC;
 using Privotec.Interface;
-using Privotec.Protocol.BusinessObjects;
-using Privotec.Reader;
 using Privotec.Sdk;
 using Privotec.Sdk.ConsoleModule;
-using Privotec.Sdk.HsfBusinessModel;
 using Privotec.Sdk.IntelligenceTrade;
-using Privotec.Sdk.MessageCenter;
 using Privotec.Sdk.ModuleModel;
 using Privotec.UI.Chart;
 using Privotec.UI.Chart.MainChart;
-using Privotec.UI.Chart.MainChart.MouseController;
-using Privotec.UI.Chart.TradeCenter;
-using Privotec.UI.Chart.TradeCenter.Agent7x24;
-using Privotec.UI.Chart.TradeCenter.Agent7x24.HBus;
-using Privotec.UI.Chart.TradeCenter.Agent7x24.HBus.JSBridge;
-using Privotec.UI.Chart.TradeCenter.BrokerProvider;
-using Privotec.UI.Chart.TradeCenter.BrokerProvider.HSTrade;
-using Privotec.UI.Chart.TradeCenter.BrokerProvider.MarginTrade;
-using Privotec.UI.Chart.TradeCenter.BrokerProvider.PlanTrade;
-using Privotec.UI.Chart.TradeCenter.BrokerProvider.UserProxy;
-using Privotec.UI.Chart.TradeCenter.BrokClass;
-using Privotec.UI.Chart.TradeCenter.DataAdapter;
-using Privotec.UI.Chart.TradeCenter.Mode;
-using Privotec.UI.Chart.TradeCenter.View;
 using Privotec.UI.Controls;
-using Privotec.UI.TransformSign;
 using Product.Base;
 using System;
 using System.Collections.Generic;
@@ -38,7 +16,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using static BusinessModule.FuntionalComponentHelper;
-using HsfAuthCenterAgent = Privotec.UI.Chart.TradeCenter.HsfAuthCenterAgent;
 
 namespace Product.IntelligenceTrade
 {
