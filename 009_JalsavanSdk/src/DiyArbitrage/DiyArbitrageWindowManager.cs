@@ -1,9 +1,8 @@
-// Stand-in for the maker's framework: only the members the program calls.
 using System.Windows;
 using System.Windows.Controls;
 using Privotec.UI.StandardWindows;
 
-namespace Privotec.Sdk
+namespace Jalsavan.Sdk.DiyArbitrage
 {
     /// <summary>
     /// 自定义套利设置窗: 追单次数与追单跳数

@@ -1,5 +1,4 @@
-// Stand-in for the maker's framework: only the members the program calls.
-namespace Privotec.Sdk
+namespace Jalsavan.Sdk.DiyArbitrage
 {
     /// <summary>
     /// 自定义套利设置 (本次运行内)
