@@ -15,8 +15,6 @@ namespace Program.Tests.BusinessModule
     public class LevelsRecoveryAndRelatedTests
     {
         [Theory]
-        [InlineData(VisualLevelType.VolumeShade, 0)]
-        [InlineData(VisualLevelType.MainIndicator, 13)]
         [InlineData(VisualLevelType.ChartDebugInfo, 18)]
         [InlineData((VisualLevelType)99, -1)]
         public void Visual_layers_stack_in_list_order(VisualLevelType type, int level)

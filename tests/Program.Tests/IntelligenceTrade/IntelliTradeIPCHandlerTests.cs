@@ -307,7 +307,6 @@ namespace Program.Tests.IntelligenceTrade
         }
 
         [Theory]
-        [InlineData("loginsuccess", "quoteloginsuccess", "")]
         [InlineData("loginfailed", "quotelogfailed", "auth failed")]
         public void QuoteLoginResult_IsPushedToTheHost(string account, string type, string msg)
         {

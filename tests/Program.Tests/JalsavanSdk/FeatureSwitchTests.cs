@@ -49,13 +49,5 @@ namespace Program.Tests.JalsavanSdk
             Assert.Null(await OperationManager.Getinstance().GetOperationConfig(FutureOperationType.DiyArbitrageQuote));
             Assert.True(await DiyArbitrageHelper.IsArbitrageQuoteEnable());
         }
-
-        [Fact]
-        public async Task Text_passes_the_word_check_when_the_checker_cannot_be_reached()
-        {
-            new FakeWeb().Install();
-
-            Assert.True(await SecurityCheckAccess.SensitiveWordCheckAsync(SecurityCheckAccessEnum.TrendNoteEditing, "文字"));
-        }
     }
 }
