@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 namespace Privotec.Util
 {
     /// <summary>
-    /// HTTP 请求. 请求失败(连不上、超时、非 2xx)时返回 null.
+    /// HTTP 请求. 请求失败(连不上、超时、非 2xx)时返回 null; 计费与购买接口不发出去, 也返回 null (未购买).
     /// Handler 可以换成别的传输(比如一次运行给出的应答); 默认是真正的网络.
     /// </summary>
     public static class HttpHelper
@@ -26,6 +26,11 @@ namespace Privotec.Util
 
         private static async Task<byte[]> SendAsync(HttpMethod method, string url, string content, string contentType, int timeout, List<string> headers, string cookie, int retry)
         {
+            if (HttpManager.IsBillingUrl(url))
+            {
+                LogHelper.Quote.LogError($"http {method} {url}: billing stand-in, nothing purchased");
+                return null;
+            }
             for (int i = 0; i < Math.Max(1, retry); i++)
             {
                 try

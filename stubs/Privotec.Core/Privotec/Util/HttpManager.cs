@@ -24,6 +24,19 @@ namespace Privotec.Util
             return template.Replace("{host}", Host.TrimEnd('/'));
         }
 
+        /// <summary>计费与购买接口. 计费服务是替身: 这些请求不发出去, 总是答"未购买"(没有应答)</summary>
+        private static readonly UrlType[] BillingTypes = { UrlType.GetPaiySuccess, UrlType.Level2IndexAuth, UrlType.VipGetVipList, UrlType.PtUserInfoGetuserinfobycookie, UrlType.Vip_CMERealtimeActiveRecord };
+
+        /// <summary>地址是否是计费与购买接口 (按各接口当前的地址, 含替换配置)</summary>
+        public static bool IsBillingUrl(string url)
+        {
+            return System.Array.Exists(BillingTypes, type =>
+            {
+                string prefix = GetReplaceUrl(type).Split('{', '?')[0];
+                return prefix.Length > 0 && url != null && url.StartsWith(prefix, System.StringComparison.OrdinalIgnoreCase);
+            });
+        }
+
         /// <summary>替换配置文件: 程序目录下 config/http_replace.json</summary>
         public static string ConfigFilePath => System.IO.Path.Combine(ApplicationHelper.BaseDirectory, "config", "http_replace.json");
 

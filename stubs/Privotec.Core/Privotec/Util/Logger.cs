@@ -47,13 +47,6 @@ namespace Privotec.Util
         /// <summary>每条加载耗时记录: 内容与级别</summary>
         public event Action<string, LogEventLevel> POutput;
 
-        /// <summary>记一条加载耗时</summary>
-        public void LogPerformance(string message)
-        {
-            Write("PERF", message);
-            POutput?.Invoke(message, LogEventLevel.Information);
-        }
-
         /// <summary>只有内部用户才记的日志</summary>
         public void LogWhenInnerUser(string message)
         {

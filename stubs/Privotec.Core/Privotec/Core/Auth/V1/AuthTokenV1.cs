@@ -43,18 +43,8 @@ namespace Privotec.Core.Auth.V1
         /// <summary>权限凭证: 各级行情权限</summary>
         public class Passport : AuthPart
         {
-            public bool IsLevel { get; set; }
-
             /// <summary>Level-2 行情(付费)</summary>
             public bool IsLevel2 { get; set; }
-
-            public bool IsIndexFutureLevel { get; set; }
-
-            public bool IsDLFutureLevel { get; set; }
-
-            public bool IsZZFutureLevel { get; set; }
-
-            public bool IsGZFutureLevel { get; set; }
 
             public bool IsIndexFutureLevel2 { get; set; }
 
