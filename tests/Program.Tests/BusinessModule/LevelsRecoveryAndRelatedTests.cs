@@ -26,7 +26,7 @@ namespace Program.Tests.BusinessModule
         public void A_recovery_record_survives_a_save_and_load_and_a_bad_record_is_never_written()
         {
             var oldDirectory = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = AppContext.BaseDirectory;
+            Environment.CurrentDirectory = Path.GetTempPath();
             var file = Path.Combine(AppContext.BaseDirectory, Contract.FileName);
             try
             {

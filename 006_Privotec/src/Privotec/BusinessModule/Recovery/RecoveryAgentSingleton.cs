@@ -63,8 +63,8 @@ namespace Privotec.BusinessModule.Recovery
 
         public  DataContract DecodeFromFile()
         {
-            //工程下的相对目录
-            string file = Contract.FileName;
+            //程序目录下, 与写入的位置相同
+            string file = AppDomain.CurrentDomain.BaseDirectory + Contract.FileName;
             if (!File.Exists(file))
             {
                 return DataContract.BadValue;
