@@ -24,7 +24,6 @@ namespace Program.Tests.BusinessModule
         [Fact]
         public void Relation_answer_links_each_stock_to_its_latest_live_bond_and_back()
         {
-            BusinessModuleCollection.RegisterEncodings();
             BondLinkStock.instance.Clear();
             typeof(BondLinkStock).GetMethod("DealWithData", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(BondLinkStock.instance, new object[] { Relation });

@@ -1,4 +1,3 @@
-using System.Text;
 using Jalsavan.Sdk;
 using Privotec.Core;
 using Xunit;
@@ -14,16 +13,9 @@ namespace Program.Tests.BusinessModule
     {
         public const string Name = "BusinessModule statics";
 
-        /// <summary>GB2312/GBK, registered as the program does at its start.</summary>
-        public static void RegisterEncodings()
-        {
-            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-        }
-
         /// <summary>Signs in through the sign-in stand-in and makes the token current, as the program's login does.</summary>
         public static void SignIn(string account)
         {
-            RegisterEncodings();
             NewProtocol.CurrentToken = AuthCenter.AuthAsync(account, "pw").Result;
             NewProtocol.DataCenter.UserToken = NewProtocol.CurrentToken;
         }

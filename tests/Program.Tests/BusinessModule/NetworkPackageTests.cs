@@ -76,7 +76,6 @@ namespace Program.Tests.BusinessModule
         [Fact]
         public void Behaviour_packets_are_decoded_from_base64_snappy_gbk()
         {
-            BusinessModuleCollection.RegisterEncodings();
             var text = "页面=行情&动作=打开";
             var packed = Convert.ToBase64String(Snappier.Snappy.CompressToArray(Encoding.GetEncoding("GBK").GetBytes(text)));
 

@@ -23,7 +23,6 @@ namespace Program.Tests.BusinessModulePart2
         [InlineData(false, true, ResultType.Default)]
         public void Subscription_marks_the_package_failed_only_when_unreachable(bool trend, bool reachable, ResultType expected)
         {
-            BusinessModuleCollection.RegisterEncodings();
             IPushDoSubcribe check = trend ? new TrendPushDoSubcribe() : new WatchPushDoSubcribe();
             var package = new SecurityPackage("推送", "订阅", "sub trend 1A0001", check);
             var old = DataCenter.Current.Server;

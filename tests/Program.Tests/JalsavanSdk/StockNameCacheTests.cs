@@ -14,11 +14,6 @@ namespace Program.Tests.JalsavanSdk
     [Collection("JalsavanSdk statics")]
     public class StockNameCacheTests : SdkStaticsTest
     {
-        public StockNameCacheTests()
-        {
-            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-        }
-
         private static StockNameData Data(StockNameDataTag tag, StockNameSize size, Market market, Dictionary<string, string> names, string section = "name_64_67")
         {
             return new StockNameData

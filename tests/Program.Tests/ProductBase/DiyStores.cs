@@ -25,7 +25,6 @@ namespace Program.Tests.ProductBase
 
         private static string Init()
         {
-            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
             var root = Path.Combine(Path.GetTempPath(), "pb-diy-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(root);
             var oldBase = AppContext.GetData("APP_CONTEXT_BASE_DIRECTORY");
