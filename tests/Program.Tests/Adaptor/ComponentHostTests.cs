@@ -24,7 +24,7 @@ namespace Program.Tests.Adaptor
             string host = Directory.Exists(bin)
                 ? Directory.GetFiles(bin, "ComHost.exe", SearchOption.AllDirectories).OrderByDescending(File.GetLastWriteTimeUtc).FirstOrDefault()
                 : null;
-            Assert.True(host != null, "build examples/WinFormEcho first (dotnet build Program.sln)");
+            Assert.True(host != null, "examples/WinFormEcho is not built");
             return Path.GetDirectoryName(host);
         }
 
