@@ -325,7 +325,7 @@ namespace Product.Base
             FuturesTemplateCtrl ctrl = new FuturesTemplateCtrl(_ownerWindow, "确认", "", FuturesTemplateCtrlType.Clear);
             ctrl.Win.ContentText = "确认清空组件？";
             ctrl.Win.Title = "清空组件";
-            if (ctrl.Win.ShowDialog() == StandardDialogResult.OK)
+            if (ctrl.Win.ShowDialog() == StandardDialogResult.Ok)
             {
                 ClearContainer();
             }
@@ -607,7 +607,7 @@ namespace Product.Base
             control.RepeatTextList = TemplateItemsCollection.Where(r => r.TemplateType == 1).Select(dr => dr.Name).ToList();
             control.SystemTemplateNameList = TemplateItemsCollection.Where(r => r.TemplateType == 0).Select(dr => dr.Name).ToList();
             var result = control.Win.ShowDialog();
-            if (result == StandardDialogResult.OK)
+            if (result == StandardDialogResult.Ok)
             {
                 LayoutID = DateTime.Now.ToString("yyyyMMddHHmmss");
                 string imageUrl = FuturesDiyTemplateManager.GetInstance().GetCoverImageUrl(LayoutID);
@@ -632,7 +632,7 @@ namespace Product.Base
             FuturesTemplateCtrl ctrl = new FuturesTemplateCtrl(_ownerWindow, "确认", Header.ToString(), FuturesTemplateCtrlType.Delete);
             ctrl.Win.ContentText = "确认删除布局\"" + Header.ToString() + "\"?";
             ctrl.Win.Title = "删除布局";
-            return ctrl.Win.ShowDialog() == StandardDialogResult.OK;
+            return ctrl.Win.ShowDialog() == StandardDialogResult.Ok;
         }
 
         bool ConfirmDeleteAllLayout()
@@ -640,7 +640,7 @@ namespace Product.Base
             FuturesTemplateCtrl ctrl = new FuturesTemplateCtrl(_ownerWindow, "确认", Header.ToString(), FuturesTemplateCtrlType.Delete);
             ctrl.Win.ContentText = "确认删除全部布局?";
             ctrl.Win.Title = "删除全部布局";
-            return ctrl.Win.ShowDialog() == StandardDialogResult.OK;
+            return ctrl.Win.ShowDialog() == StandardDialogResult.Ok;
         }
 
         private bool ConvertToPng(Grid element, string imageUrl)
@@ -713,7 +713,7 @@ namespace Product.Base
             FuturesTemplateCtrl ctrl = new FuturesTemplateCtrl(_ownerWindow, "确认", templateItem.Name, FuturesTemplateCtrlType.Delete);
             ctrl.Win.ContentText = "确认删除模板\"" + templateItem.Name + "\"?";
             ctrl.Win.Title = "删除模板";
-            if (ctrl.Win.ShowDialog() == StandardDialogResult.OK)
+            if (ctrl.Win.ShowDialog() == StandardDialogResult.Ok)
             {
                 if (this.Parent is DiyHeadTabControl diyHeadTabControl)
                 {
@@ -746,7 +746,7 @@ namespace Product.Base
                 TemplateItemsCollection.Where(dr => dr.TemplateType == 0).Select(dr => dr.Name).ToList();
             control.IsTemplateSave = false;
             var result = control.Win.ShowDialog();
-            if (result == StandardDialogResult.OK)
+            if (result == StandardDialogResult.Ok)
             {
                 rename = control.Win.TbReName.Text;
             }

@@ -18,8 +18,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using AlnoVo.Product.Base;
 using Privotec.CompositeControl;
 using Privotec.Core.ExtensionMethods;
+using Privotec.Model.Quotes;
+using Privotec.Plate.UI.Common;
 using Privotec.Sdk;
 using Privotec.UI.StandardWindows;
 

@@ -1,4 +1,5 @@
 using Flight.API;
+using Flight.BusinessModule.Secondary;
 using Privotec.Core;
 using Privotec.Core.DataModel;
 using Privotec.Interface;

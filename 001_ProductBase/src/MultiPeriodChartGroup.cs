@@ -1,4 +1,7 @@
 using Privotec.CompositeControl;
+using Privotec.CompositeControl.Chart;
+using Privotec.CompositeControl.Configuration;
+using Privotec.CompositeControl.Controls;
 using Privotec.Core;
 using Privotec.Core.Protocols;
 using Privotec.Interface;
@@ -18,6 +21,7 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using Jalsavan.Sdk;
 using Privotec.Sdk.Internals;
+using ModuleModel = Privotec.Sdk.ModuleModel;
 
 namespace Product.Base
 {
@@ -579,8 +583,8 @@ namespace Product.Base
         {
 
             // 创建Chart组件的代理对象
-            IChartGroupAgent agent = ModuleHost.CreateObject(WidgetKeys.RefactoryChartGroup, this.GetOwnerWindow()) as IChartGroupAgent;
-            IComponentAgent componentAgent = ModuleHost.CreateObject(WidgetKeys.RefactoryComponent) as IComponentAgent;
+            IChartGroupAgent agent = ModuleHost.CreateObject(ModuleModel.WidgetKeys.RefactoryChartGroup, this.GetOwnerWindow()) as IChartGroupAgent;
+            IComponentAgent componentAgent = ModuleHost.CreateObject(ModuleModel.WidgetKeys.RefactoryComponent) as IComponentAgent;
             Widget trendChartGroup = agent.MakeChartGroup(ChartFamily.Trend) as Widget;
             trendChartGroup.CastGroup = WidgetGroups.InLayout;
             (trendChartGroup as IRefactoryChartGroup).ChartGroupType = ChartGroupBusType.MultiPeriod;
@@ -619,8 +623,8 @@ namespace Product.Base
 
         Widget MakeCandleChartGroup(string sectionName, int index)
         {
-            IChartGroupAgent agent = ModuleHost.CreateObject(WidgetKeys.RefactoryChartGroup, this.GetOwnerWindow()) as IChartGroupAgent;
-            IComponentAgent componentAgent = ModuleHost.CreateObject(WidgetKeys.RefactoryComponent) as IComponentAgent;
+            IChartGroupAgent agent = ModuleHost.CreateObject(ModuleModel.WidgetKeys.RefactoryChartGroup, this.GetOwnerWindow()) as IChartGroupAgent;
+            IComponentAgent componentAgent = ModuleHost.CreateObject(ModuleModel.WidgetKeys.RefactoryComponent) as IComponentAgent;
             Widget candleChartGroup = agent.MakeChartGroup(ChartFamily.Candle) as Widget;
             (candleChartGroup as IRefactoryChartGroup).is_have_cross_line = true;
             (candleChartGroup as IRefactoryChartGroup).ChartGroupType = ChartGroupBusType.MultiPeriod;
@@ -666,8 +670,8 @@ namespace Product.Base
         void MakeChartGroup(int index)
         {
             // 创建Chart组件的代理对象
-            IChartGroupAgent agent = ModuleHost.CreateObject(WidgetKeys.RefactoryChartGroup, this.GetOwnerWindow()) as IChartGroupAgent;
-            IComponentAgent componentAgent = ModuleHost.CreateObject(WidgetKeys.RefactoryComponent) as IComponentAgent;
+            IChartGroupAgent agent = ModuleHost.CreateObject(ModuleModel.WidgetKeys.RefactoryChartGroup, this.GetOwnerWindow()) as IChartGroupAgent;
+            IComponentAgent componentAgent = ModuleHost.CreateObject(ModuleModel.WidgetKeys.RefactoryComponent) as IComponentAgent;
             ComboBox periodMenu = InitCombox();
 
             _periodCmbList[index] = periodMenu;

@@ -6,6 +6,7 @@ using Privotec.Cbas;
 using Privotec.Core;
 using Privotec.Interface;
 using Privotec.Sdk;
+using Privotec.Sdk.DataModel;
 using Privotec.Sdk.FuturePro;
 using Privotec.Sdk.Utils;
 using Privotec.Util;

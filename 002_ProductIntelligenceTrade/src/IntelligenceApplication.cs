@@ -5,6 +5,7 @@ using Privotec.Cbas;
 using Privotec.Core;
 using Privotec.Core.DataModel;
 using Privotec.Sdk;
+using Privotec.Sdk.Internals;
 using Privotec.Sdk.IntelligenceTrade;
 using Privotec.Sdk.ModuleModel;
 using Privotec.UI;
@@ -24,9 +25,11 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media;
+using Privotec.Core.BlockData;
 using System.Windows.Threading;
 using Privotec.BusinessModule;
 using Flight.API;
+using Flight.API.DatabaseAccess;
 using Privotec.Sdk.XmlManager;
 
 namespace Product.IntelligenceTrade

@@ -250,8 +250,8 @@ namespace WelroRix
 		Broker = (Byte)'1',
 	}
 	/// <summary>
-	/// Here Out is '0' and In is '1'. EnumCashExchangeDirectionType instead
-	/// uses In '1' and Out '2'. Converting between these enums must go by member name, not by raw
+	/// Here Out is '0' and In is '1'. EnumCashExchangeDirectionType and EnumFundIOTypeType instead
+	/// use In '1' and Out '2'. Converting between these enums must go by member name, not by raw
 	/// byte.
 	/// </summary>
 	public enum EnumTransferDirectionType : Byte
@@ -566,6 +566,15 @@ namespace WelroRix
 		CorporationCertNo = (Byte)'M',
 		OtherCard = (Byte)'x',
 	}
+#if WELRORIX_UNBUILT_COPY
+	/// <summary>
+	/// Single member, SpecClientID = '1'.
+	/// </summary>
+	public enum EnumClientIDTypeType : Byte
+	{
+		SpecClientID = (Byte)'1',
+	}
+#endif
 	/// <summary>
 	/// Net '1', Long '2', Short '3'. Direction of a position is coded separately from
 	/// EnumDirectionType, which uses '0' Buy and '1' Sell.
@@ -1391,6 +1400,22 @@ namespace WelroRix
 		Normal = (Byte)'0',
 		GenOrderByTrade = (Byte)'1',
 	}
+#if WELRORIX_UNBUILT_COPY
+	/// <summary>
+	/// Eight reasons, '0' NotForceClose to '7'.
+	/// </summary>
+	public enum EnumForceCloseReasonType : Byte
+	{
+		NotForceClose = (Byte)'0',
+		LackDeposit = (Byte)'1',
+		ClientOverPositionLimit = (Byte)'2',
+		MemberOverPositionLimit = (Byte)'3',
+		NotMultiple = (Byte)'4',
+		Violation = (Byte)'5',
+		Other = (Byte)'6',
+		PersonDeliv = (Byte)'7',
+	}
+#endif
 	/// <summary>
 	/// NotSend is '0' here, while EnumParkedOrderStatusType codes NotSend as '1'. Equal member
 	/// names do not mean equal bytes.
@@ -1401,8 +1426,35 @@ namespace WelroRix
 		Sent = (Byte)'1',
 		Deleted = (Byte)'2',
 	}
+#if WELRORIX_UNBUILT_COPY
 	/// <summary>
-	/// Codes '1', '2', '3' and then '5' Market. A '4' byte is unnamed.
+	/// Written with lowercase byte, the same type as Byte. ChangeLimitParam ('3') and the '7'/'8'
+	/// members are declared after the letters. The values cover '1' to '9' plus 'a' (97) and 'b'
+	/// (98).
+	/// </summary>
+	public enum EnumFunctionCodeType : byte
+	{
+		DataSync = (byte)'1',
+		PlateFlow = (byte)'2',
+		PasswordUpdate = (byte)'4',
+		PlateFlowHalf = (byte)'5',
+		FundShift = (byte)'6',
+		PlateAutoFlow = (byte)'9',
+		ExchangeStatus = (byte)'a',
+		FastQuery = (byte)'b',
+		ChangeLimitParam = (byte)'3',
+		GenAgentRelation = (byte)'7',
+		SetAgentRelation = (byte)'8',
+	}
+	public enum EnumFundIOTypeType : byte
+	{
+		In = (byte)'1',
+		Out = (byte)'2',
+	}
+#endif
+	/// <summary>
+	/// Same codes as EnumInvestorTypeType: '1', '2', '3' and then '5' Market. A '4' byte is unnamed
+	/// in both.
 	/// </summary>
 	public enum EnumHedgeTypeType : Byte
 	{
@@ -1438,6 +1490,15 @@ namespace WelroRix
 		NormalTrader = (Byte)'2',
 		MarketMaker = (Byte)'3',
 	}
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumInvestorTypeType : Byte
+	{
+		Speculation = (Byte)'1',
+		Arbitrage = (Byte)'2',
+		Hedge = (Byte)'3',
+		Market = (Byte)'5',
+	}
+#endif
 	public enum EnumIncludeCloseProfitType : Byte
 	{
 		ExcludeCloseProfit = (Byte)'1',
@@ -1485,6 +1546,13 @@ namespace WelroRix
 		Abandon = (Byte)'1',
 		SellClose = (Byte)'2',
 	}
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumOptSelfCloseFlagType : Byte
+	{
+		AutoClose = (Byte)'0',
+		NotToClose = (Byte)'1',
+	}
+#endif
 	public enum EnumOptionsModeType : Byte
 	{
 		Continental = (Byte)'0',

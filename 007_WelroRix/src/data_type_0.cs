@@ -12,6 +12,20 @@ using System.Runtime.InteropServices;
 using System.IO;
 namespace WelroRix
 {
+#if WELRORIX_UNBUILT_COPY
+	/// <summary>
+	/// Codes run '0' to '3' in declaration order, so comparing values matches the listing order.
+	/// default(EnumAMLCheckStatusType) is 0, not Init (48), so a field that was never set holds no
+	/// named member.
+	/// </summary>
+	public enum EnumAMLCheckStatusType : byte
+	{
+		Init = 48,
+		Checking = 49,
+		Checked = 50,
+		RefuseReport = 51
+	}
+#endif
 
 	public enum EnumAMLGenStatusType : byte
 	{
@@ -182,11 +196,36 @@ namespace WelroRix
 		IncludeOptValLost = 50
 	}
 
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumBankAccStatusType : byte
+	{
+		Normal = 48,
+		Freeze = 49,
+		ReportLoss = 50
+	}
+
+	public enum EnumBankAccTypeType : byte
+	{
+		BankBook = 49,
+		SavingCard = 50,
+		CreditCard = 51
+	}
+#endif
+
 	public enum EnumBankAcountOriginType : byte
 	{
 		ByAccProperty = 48,
 		ByFBTransfer = 49
 	}
+
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumBankRepealFlagType : byte
+	{
+		BankNotNeedRepeal = 48,
+		BankWaitingRepeal = 49,
+		BankBeenRepealed = 50
+	}
+#endif
 
 	public enum EnumBanlanceTypeType : byte
 	{
@@ -195,6 +234,14 @@ namespace WelroRix
 		FetchableMoney = 50,
 		FreezeMoney = 51
 	}
+
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumBasisPriceTypeType : byte
+	{
+		LastSettlement = 49,
+		LaseClose = 50
+	}
+#endif
 
 	public enum EnumBatchStatusType : byte
 	{
@@ -247,6 +294,15 @@ namespace WelroRix
 		Investor = 49,
 		BrokerUser = 50
 	}
+
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumBusinessClassType : byte
+	{
+		Profit = 48,
+		Loss = 49,
+		Other = 90
+	}
+#endif
 
 	public enum EnumBusinessTypeType : byte
 	{
@@ -326,6 +382,14 @@ namespace WelroRix
 		C = 67,
 		M = 77
 	}
+
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumCashExchangeCodeType : byte
+	{
+		Exchange = 49,
+		Cash = 50
+	}
+#endif
 
 	/// <summary>
 	/// Codes run '0' to '9', then SuperDepAgree is 'a' (97) and OtherCard is 'x' (120). IDCard is
@@ -436,6 +500,14 @@ namespace WelroRix
 		ManualEntry = 49
 	}
 
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumCombDirectionType : byte
+	{
+		Comb = 48,
+		UnComb = 49
+	}
+#endif
+
 	public enum EnumCombinationTypeType : byte
 	{
 		Future = 48,
@@ -469,6 +541,33 @@ namespace WelroRix
 		ShortConnect = 48,
 		LongConnect = 49
 	}
+
+#if WELRORIX_UNBUILT_COPY
+	/// <summary>
+	/// After '9' (57) the codes continue at 'A' (65) through 'F' (70), then jump to 'H' (72),
+	/// leaving 'G' (71) unnamed. A range test such as 53 &lt;= v &amp;&amp; v &lt;= 72 therefore
+	/// also admits the non-members 58 to 64 and 71.
+	/// </summary>
+	public enum EnumContingentConditionType : byte
+	{
+		Immediately = 49,
+		Touch = 50,
+		TouchProfit = 51,
+		ParkedOrder = 52,
+		LastPriceGreaterThanStopPrice = 53,
+		LastPriceGreaterEqualStopPrice = 54,
+		LastPriceLesserThanStopPrice = 55,
+		LastPriceLesserEqualStopPrice = 56,
+		AskPriceGreaterThanStopPrice = 57,
+		AskPriceGreaterEqualStopPrice = 65,
+		AskPriceLesserThanStopPrice = 66,
+		AskPriceLesserEqualStopPrice = 67,
+		BidPriceGreaterThanStopPrice = 68,
+		BidPriceGreaterEqualStopPrice = 69,
+		BidPriceLesserThanStopPrice = 70,
+		BidPriceLesserEqualStopPrice = 72
+	}
+#endif
 
 	public enum EnumCurrExDirectionType : byte
 	{
@@ -591,6 +690,15 @@ namespace WelroRix
 		PersonDeliv = 50
 	}
 
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumDepartmentRangeType : byte
+	{
+		All = 49,
+		Group = 50,
+		Single = 51
+	}
+#endif
+
 	/// <summary>
 	/// Holds the same codes as EnumDirectionType (Buy '0', Sell '1'), so a byte cast between the
 	/// two keeps the meaning.
@@ -600,6 +708,14 @@ namespace WelroRix
 		Buy = 48,
 		Sell = 49
 	}
+
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumDirectionType : byte
+	{
+		Buy = 48,
+		Sell = 49
+	}
+#endif
 
 	public enum EnumEventModeType : byte
 	{
@@ -660,6 +776,14 @@ namespace WelroRix
 		INE = 78,
 		GFEX = 71
 	}
+
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumExchangePropertyType : byte
+	{
+		Normal = 48,
+		GenOrderByTrade = 49
+	}
+#endif
 
 	/// <summary>
 	/// DelivFeeMode is '0' although it is listed after '9'. '4' and '8' have no member, and the
@@ -949,6 +1073,18 @@ namespace WelroRix
 		InvestorCommRateModel = 51
 	}
 
+#if WELRORIX_UNBUILT_COPY
+	/// <summary>
+	/// Uses lowercase letters 'a' to 'c' (97 to 99) instead of digits.
+	/// </summary>
+	public enum EnumForQuoteStatusType : byte
+	{
+		Submitted = 97,
+		Accepted = 98,
+		Rejected = 99
+	}
+#endif
+
 	/// <summary>
 	/// All ten digits '0' to '9' are taken, with NotForceClose at '0'.
 	/// </summary>
@@ -974,7 +1110,8 @@ namespace WelroRix
 	}
 
 	/// <summary>
-	/// Normal is '1' and Freeze is '0'.
+	/// Normal is '1' and Freeze is '0', the reverse of EnumBankAccStatusType, where Normal is '0'
+	/// and Freeze is '1'.
 	/// </summary>
 	public enum EnumFreezeStatusType : byte
 	{
@@ -1181,6 +1318,48 @@ namespace WelroRix
 		HedgeSpec = 55
 	}
 
+#if WELRORIX_UNBUILT_COPY
+	/// <summary>
+	/// Codes run '0' to '9', then 'A' to 'D' (65 to 68). 'E' (69) is skipped, 'F' to 'L' (70 to 76)
+	/// follow, and OtherCard is 'x' (120).
+	/// </summary>
+	public enum EnumIdCardTypeType : byte
+	{
+		EID = 48,
+		IDCard = 49,
+		OfficerIDCard = 50,
+		PoliceIDCard = 51,
+		SoldierIDCard = 52,
+		HouseholdRegister = 53,
+		Passport = 54,
+		TaiwanCompatriotIDCard = 55,
+		HomeComingCard = 56,
+		LicenseNo = 57,
+		TaxNo = 65,
+		HMMainlandTravelPermit = 66,
+		TwMainlandTravelPermit = 67,
+		DrivingLicense = 68,
+		SocialID = 70,
+		LocalID = 71,
+		BusinessRegistration = 72,
+		HKMCIDCard = 73,
+		AccountsPermits = 74,
+		FrgPrmtRdCard = 75,
+		CptMngPrdLetter = 76,
+		OtherCard = 120
+	}
+
+	/// <summary>
+	/// Include is '0' and NotInclude is '2', and '1' is unused. The next two enums repeat the same
+	/// pair of codes.
+	/// </summary>
+	public enum EnumIncludeCloseProfitType : byte
+	{
+		Include = 48,
+		NotInclude = 50
+	}
+#endif
+
 	public enum EnumIncludeFloatMarginType : byte
 	{
 		Include = 48,
@@ -1199,6 +1378,30 @@ namespace WelroRix
 		Initialize = 49,
 		Initialized = 50
 	}
+
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumInstLifePhaseType : byte
+	{
+		NotStart = 48,
+		Started = 49,
+		Pause = 50,
+		Expired = 51
+	}
+
+	public enum EnumInstStatusEnterReasonType : byte
+	{
+		Automatic = 49,
+		Manual = 50,
+		Fuse = 51
+	}
+
+	public enum EnumInstitutionTypeType : byte
+	{
+		Bank = 48,
+		Future = 49,
+		Store = 50
+	}
+#endif
 
 	public enum EnumInstrumentStatusType : byte
 	{
@@ -1250,6 +1453,14 @@ namespace WelroRix
 		SpecialOrgan = 51,
 		Asset = 52
 	}
+
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumLanguageTypeType : byte
+	{
+		Chinese = 49,
+		English = 50
+	}
+#endif
 
 	/// <summary>
 	/// Yes is '0' and No is '1', the opposite of EnumHasBoardType, so '1' cannot be read as true
@@ -1326,6 +1537,14 @@ namespace WelroRix
 		LastPrice = 50
 	}
 
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumMoneyAccountStatusType : byte
+	{
+		Normal = 48,
+		Cancel = 49
+	}
+#endif
+
 	public enum EnumMonthBillTradeSumType : byte
 	{
 		ByInstrument = 48,
@@ -1340,6 +1559,14 @@ namespace WelroRix
 		All = 50,
 		CNY3 = 51
 	}
+
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumMortgageTypeType : byte
+	{
+		Out = 48,
+		In = 49
+	}
+#endif
 
 	public enum EnumNewsUrgencyType : byte
 	{
@@ -1405,6 +1632,28 @@ namespace WelroRix
 		LocalForceClose = 54
 	}
 
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumOffsetFlagType : byte
+	{
+		Open = 48,
+		Close = 49,
+		ForceClose = 50,
+		CloseToday = 51,
+		CloseYesterday = 52,
+		ForceOff = 53,
+		LocalForceClose = 54
+	}
+
+	/// <summary>
+	/// Open is '1' and Destroy is '0', declared out of numeric order.
+	/// </summary>
+	public enum EnumOpenOrDestroyType : byte
+	{
+		Open = 49,
+		Destroy = 48
+	}
+#endif
+
 	public enum EnumOptSelfCloseFlagType : byte
 	{
 		CloseSelfOptionPosition = 49,
@@ -1424,4 +1673,22 @@ namespace WelroRix
 		MaxPreSettlementPrice = 53
 	}
 
+#if WELRORIX_UNBUILT_COPY
+	public enum EnumOptionsTypeType : byte
+	{
+		CallOptions = 49,
+		PutOptions = 50
+	}
+
+	/// <summary>
+	/// Same member names and 'a' to 'c' codes as EnumForQuoteStatusType, so a byte cast between the
+	/// two keeps the meaning.
+	/// </summary>
+	public enum EnumOrderActionStatusType : byte
+	{
+		Submitted = 97,
+		Accepted = 98,
+		Rejected = 99
+	}
+#endif
 }

@@ -1,4 +1,5 @@
 using Privotec.Util;
+using Privotec.Util.Database;
 using System;
 using System.Collections.Generic;
 using System.Data;

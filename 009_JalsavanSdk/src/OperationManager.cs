@@ -6,6 +6,7 @@
  */
 using Privotec.Core.DataModel;
 using Privotec.Interface;
+using Privotec.UI.Core;
 using Privotec.Util;
 using System;
 using System.Collections.Generic;

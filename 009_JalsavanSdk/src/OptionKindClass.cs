@@ -7,6 +7,8 @@
 using Privotec.Core;
 using Privotec.Core.DataModel;
 using Privotec.Interface;
+using Privotec.Interface.FuturePro.Data;
+using Privotec.UI.Core.DataModel.Futures;
 using Privotec.Util;
 using System;
 using System.Collections.Concurrent;

@@ -1,4 +1,5 @@
 using Flight.Base;
+using nsPrivotecGridSheetLib.Utility;
 using Org.BouncyCastle.Utilities;
 using System;
 using System.Linq;

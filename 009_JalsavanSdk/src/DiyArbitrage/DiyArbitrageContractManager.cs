@@ -1,5 +1,6 @@
 using Flight.API;
 using Flight.Base;
+using Privotec.Api.Quotes;
 using Privotec.Core;
 using Privotec.Core.DataModel;
 using Privotec.Core.Protocols;

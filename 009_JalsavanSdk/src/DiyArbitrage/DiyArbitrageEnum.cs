@@ -19,7 +19,8 @@ namespace Jalsavan.Sdk.DiyArbitrage
         /// </summary>
         Operator = 0,
         Security = 1,
-        Coefficient = 2
+        Coefficient = 2,
+        Final = 3
     }
     /// <summary>
     /// 自定义套利操作枚举

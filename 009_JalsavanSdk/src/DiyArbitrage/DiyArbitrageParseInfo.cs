@@ -1,7 +1,11 @@
 using Flight.Base;
+using Flight.HistoryDataInterface;
 using Privotec.Core;
+using Privotec.Quotes;
 using Privotec.UI;
 using Privotec.Util;
+using nsPrivotecGridSheetLib.Utility;
+using nsPrivotecUI.Main;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

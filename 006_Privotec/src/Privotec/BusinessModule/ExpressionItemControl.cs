@@ -21,6 +21,10 @@ namespace Privotec.BusinessModule
                 {
                     this.SetBackgroundKey(BrushKeys.Blue4);
                 }
+                else if(_itemType == ExpItemType.Final)
+                {
+                    this.SetBackgroundKey(BrushKeys.Gold4);
+                }
                 else
                 {
                     this.SetBackgroundKey(BrushKeys.Transparent);

@@ -20,6 +20,7 @@ namespace Privotec.UI
         public const string F0 = "Brush.F0";
         public const string F2 = "Brush.F2";
         public const string F3 = "Brush.F3";
+        public const string Gold4 = "Brush.Gold4";
         public const string Gold7 = "Brush.Gold7";
         public const string Gray5 = "Brush.Gray5";
         public const string Gray7 = "Brush.Gray7";
