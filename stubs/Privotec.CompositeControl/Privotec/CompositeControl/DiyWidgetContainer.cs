@@ -14,6 +14,7 @@ using Privotec.Core;
 using Privotec.Interface;
 using Privotec.Sdk;
 using Privotec.Sdk.ModuleModel;
+using Privotec.UI;
 
 namespace Privotec.CompositeControl
 {
@@ -45,7 +46,7 @@ namespace Privotec.CompositeControl
             _ownerWindow = ownerWindow;
             _root.RowDefinitions.Add(new RowDefinition { Height = new GridLength(HeaderHeight) });
             _root.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
-            _dragElement.SetResourceReference(Border.BackgroundProperty, "F2");
+            _dragElement.SetResourceReference(Border.BackgroundProperty, BrushKeys.F2);
             _root.Children.Add(_dragElement);
             Grid.SetRowSpan(_tabControl, 2);
             _root.Children.Add(_tabControl);
@@ -162,7 +163,7 @@ namespace Privotec.CompositeControl
             set
             {
                 _isHotStatus = value;
-                _dragElement.SetResourceReference(Border.BackgroundProperty, value ? "F3" : "F2");
+                _dragElement.SetResourceReference(Border.BackgroundProperty, value ? BrushKeys.F3 : BrushKeys.F2);
             }
         }
 

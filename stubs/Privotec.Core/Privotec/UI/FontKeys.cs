@@ -5,8 +5,8 @@ namespace Privotec.UI
     public static class FontKeys
     {
         public const string Family = "Font.Family";
-        public const string Smaller = "Font.Smaller";
-        public const string Small = "Font.Small";
-        public const string Normal = "Font.Normal";
+        public const string Smaller = "FontSize.Smaller";
+        public const string Small = "FontSize.Small";
+        public const string Normal = "FontSize.Normal";
     }
 }

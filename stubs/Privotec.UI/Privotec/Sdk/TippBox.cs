@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
+using Privotec.UI;
 
 namespace Privotec.Sdk
 {
@@ -27,7 +28,7 @@ namespace Privotec.Sdk
         private static void Open(TextBlock text, UIElement target, PlacementMode placement, double verticalOffset, double horizontalOffset, int seconds)
         {
             var border = new Border { Child = text, Padding = new Thickness(10, 6, 10, 6) };
-            border.SetResourceReference(Border.BackgroundProperty, "F2");
+            border.SetResourceReference(Border.BackgroundProperty, BrushKeys.F2);
             var popup = new Popup { Child = border, PlacementTarget = target, Placement = placement, VerticalOffset = verticalOffset, HorizontalOffset = horizontalOffset, AllowsTransparency = true, IsOpen = true };
             var timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(seconds) };
             timer.Tick += (s, e) =>

@@ -1,6 +1,7 @@
 // Stand-in for the maker's framework: only the members the program calls.
 using System;
 using System.Collections.Generic;
+using System.Windows;
 using System.Windows.Media;
 using Privotec.Sdk;
 
@@ -11,39 +12,76 @@ namespace Privotec.UI
     /// </summary>
     public static class Theme
     {
-        private static readonly Dictionary<string, SolidColorBrush> s_brushes = CreateBrushes();
+        private static readonly Dictionary<string, SolidColorBrush> _brushes = new Dictionary<string, SolidColorBrush>();
 
-        private static readonly string[] s_palette =
+        /// <summary>_brushes 里的配色画刷所属的配色名</summary>
+        private static string _schemeName;
+
+        private static readonly string[] _palette =
         {
             "#FFFFFFFF", "#FFFFD400", "#FFFF00FF", "#FF00FF00", "#FF3FA9F5", "#FFFF7F27", "#FFB97A57", "#FF7F7FFF",
             "#FFFF5050", "#FF00C0C0", "#FFC0C0C0", "#FF8080FF", "#FFFFA0A0", "#FFA0FFA0", "#FFFFFF80", "#FF8B8BFF",
         };
 
-        private static Dictionary<string, SolidColorBrush> CreateBrushes()
+        /// <summary>画刷键, 深色配色 (ThemeDark) 的颜色, 浅色配色 (ThemeLight) 的颜色; 与 config/Simple.xaml 的两套配色一致</summary>
+        private static readonly string[,] _schemeColors =
         {
-            var colors = new Dictionary<string, string>
+            { BrushKeys.C1, "#FFD0D0D0", "#FF303030" },
+            { BrushKeys.C2, "#FFA0A0A0", "#FF606060" },
+            { BrushKeys.C4, "#FF707070", "#FFA0A0A0" },
+            { BrushKeys.C5, "#FF909090", "#FF808080" },
+            { BrushKeys.F0, "#FF141414", "#FFF0F0F0" },
+            { BrushKeys.F1, "#FF1E1E1E", "#FFFFFFFF" },
+            { BrushKeys.F2, "#FF262626", "#FFF7F7F7" },
+            { BrushKeys.F3, "#FF2E2E2E", "#FFF2F2F2" },
+            { BrushKeys.F4, "#FF363636", "#FFE8E8E8" },
+            { BrushKeys.L1, "#FF3A3A3A", "#FFDDDDDD" },
+            { BrushKeys.L2, "#FF444444", "#FFD0D0D0" },
+            { BrushKeys.L3, "#FF3FA9F5", "#FF1F7AE0" },
+            { BrushKeys.L4, "#FF505050", "#FFC0C0C0" },
+            { BrushKeys.T1, "#FF262626", "#FFF0F0F0" },
+            { BrushKeys.Gray1, "#FF808080", "#FF808080" },
+            { BrushKeys.Gray2, "#FF999999", "#FF999999" },
+            { BrushKeys.Gray5, "#FF555555", "#FFB0B0B0" },
+            { BrushKeys.Gray7, "#FF8A8A8A", "#FF777777" },
+            { BrushKeys.Gray9, "#FF666666", "#FF999999" },
+            { BrushKeys.Blue4, "#FF1F4E8C", "#FFD6E6FA" },
+            { BrushKeys.Blue5, "#FF2B7CE0", "#FF2B7CE0" },
+            { BrushKeys.Blue6, "#FF3A8EF0", "#FF1F7AE0" },
+            { BrushKeys.Blue8, "#FF6FB0FF", "#FF1060C0" },
+            { "Brush.Gold4", "#FF8C6A14", "#FFF5E3B0" },
+            { BrushKeys.Gold7, "#FFE6B422", "#FFD49A00" },
+            { BrushKeys.Red6, "#FFE84545", "#FFE03030" },
+            { BrushKeys.Cyan8, "#FF00BCD4", "#FF0097A7" },
+            { BrushKeys.DataRise, "#FFFF3B3B", "#FFE02020" },
+            { BrushKeys.DataFall, "#FF00C853", "#FF00A040" },
+            { BrushKeys.DataUnchanged, "#FFB0B0B0", "#FF808080" },
+            { BrushKeys.CandleFall, "#FF00C853", "#FF00A040" },
+            { BrushKeys.DataFieldValue, "#FFD0D0D0", "#FF303030" },
+            { BrushKeys.SecurityName, "#FFFFD400", "#FFB08000" },
+            { BrushKeys.Transparent, "#00000000", "#00000000" },
+        };
+
+        /// <summary>
+        /// 按当前配色 (ResourcesManager 应用的; 没有时为深色) 填配色画刷; 配色没变时不动. 调用者持有 _brushes 的锁
+        /// </summary>
+        private static void LoadSchemeBrushes()
+        {
+            var name = ResourcesManager.Current.ThemeName;
+            if (name == _schemeName) return;
+            _schemeName = name;
+            int column = name == "ThemeLight" ? 2 : 1;
+            for (int i = 0; i < _schemeColors.GetLength(0); i++)
             {
-                { BrushKeys.C1, "#FFD0D0D0" },
-                { BrushKeys.Cyan8, "#FF00BCD4" },
-                { BrushKeys.DataRise, "#FFFF3B3B" },
-                { BrushKeys.DataFall, "#FF00C853" },
-                { BrushKeys.DataUnchanged, "#FFB0B0B0" },
-                { BrushKeys.F1, "#FF1E1E1E" },
-                { BrushKeys.Gray1, "#FF808080" },
-            };
-            var result = new Dictionary<string, SolidColorBrush>();
-            foreach (var pair in colors)
-            {
-                result[pair.Key] = MakeBrush((Color)ColorConverter.ConvertFromString(pair.Value));
+                _brushes[_schemeColors[i, 0]] = MakeBrush((Color)ColorConverter.ConvertFromString(_schemeColors[i, column]));
             }
-            return result;
         }
 
         static Theme()
         {
-            for (int i = 0; i < s_palette.Length; i++)
+            for (int i = 0; i < _palette.Length; i++)
             {
-                s_brushes[IndexedPalette.IndexToBrushKey(i)] = MakeBrush((Color)ColorConverter.ConvertFromString(s_palette[i]));
+                _brushes[IndexedPalette.IndexToBrushKey(i)] = MakeBrush((Color)ColorConverter.ConvertFromString(_palette[i]));
             }
         }
 
@@ -103,9 +141,10 @@ namespace Privotec.UI
         {
             get
             {
-                lock (s_brushes)
+                lock (_brushes)
                 {
-                    return new List<string>(s_brushes.Keys);
+                    LoadSchemeBrushes();
+                    return new List<string>(_brushes.Keys);
                 }
             }
         }
@@ -115,9 +154,10 @@ namespace Privotec.UI
                 get
                 {
                     if (key == null) return null;
-                    lock (s_brushes)
+                    lock (_brushes)
                     {
-                        return s_brushes.TryGetValue(key, out var brush) ? brush : null;
+                        LoadSchemeBrushes();
+                        return _brushes.TryGetValue(key, out var brush) ? brush : null;
                     }
                 }
             }
@@ -133,13 +173,14 @@ namespace Privotec.UI
                 {
                     return brushKey;
                 }
-                lock (s_brushes)
+                lock (_brushes)
                 {
-                    if (!s_brushes.ContainsKey(key))
+                    if (!_brushes.ContainsKey(key))
                     {
                         var opacityBrush = new SolidColorBrush(brush.Color) { Opacity = level / 10.0 };
                         opacityBrush.Freeze();
-                        s_brushes[key] = opacityBrush;
+                        _brushes[key] = opacityBrush;
+                        if (Application.Current != null) Application.Current.Resources[key] = opacityBrush;
                     }
                 }
                 return key;
@@ -154,11 +195,11 @@ namespace Privotec.UI
                 try
                 {
                     var color = (Color)ColorConverter.ConvertFromString(colorStr);
-                    lock (s_brushes)
+                    lock (_brushes)
                     {
-                        if (!s_brushes.ContainsKey(key))
+                        if (!_brushes.ContainsKey(key))
                         {
-                            s_brushes[key] = MakeBrush(color);
+                            _brushes[key] = MakeBrush(color);
                         }
                     }
                 }
