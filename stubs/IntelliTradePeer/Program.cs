@@ -12,14 +12,15 @@ namespace IntelliTradePeer
 {
     /// <summary>
     /// Listens on HBUS_HOST:HBUS_PORT (default 127.0.0.1:47800), waits for the product to connect,
-    /// sends the requests read from stdin / --script FILE / --demo, prints every reply, push and request
+    /// sends the requests read from stdin / --script FILE / --demo (the demo once the product's first message arrives), prints every reply, push and request
     /// it receives, and answers the product's own requests (createwnd cef, navigateurl, setpos, setprice, setcode).
     /// Input lines: "request JSON", "push JSON", "response JSON", bare "JSON" (a request), "wait MS", "# comment".
     /// </summary>
     public static class Program
     {
-        private static readonly object s_writeLock = new object();
-        private static StreamWriter s_writer;
+        private static readonly object _writeLock = new object();
+        private static StreamWriter _writer;
+        private static readonly ManualResetEventSlim _firstMessage = new ManualResetEventSlim();
 
         public static int Main(string[] args)
         {
@@ -27,6 +28,7 @@ namespace IntelliTradePeer
             int port = int.TryParse(Environment.GetEnvironmentVariable("HBUS_PORT"), out var p) ? p : 47800;
             TextReader input = Console.In;
             int linger = 5000;
+            bool demo = false;
             for (int i = 0; i < args.Length; i++)
             {
                 switch (args[i])
@@ -39,6 +41,7 @@ namespace IntelliTradePeer
                         break;
                     case "--demo":
                         input = new StringReader(DemoScript);
+                        demo = true;
                         break;
                     case "--linger":
                         linger = int.Parse(args[++i]);
@@ -53,9 +56,15 @@ namespace IntelliTradePeer
             listener.Stop();
             Console.WriteLine("product connected");
             var stream = client.GetStream();
-            s_writer = new StreamWriter(stream, new UTF8Encoding(false));
+            _writer = new StreamWriter(stream, new UTF8Encoding(false));
             var reader = new Thread(() => ReadLoop(new StreamReader(stream, new UTF8Encoding(false)))) { IsBackground = true };
             reader.Start();
+            if (demo)
+            {
+                // The product connects its bus before its Application exists; its first message
+                // (the login notice) says it can take requests.
+                _firstMessage.Wait();
+            }
 
             string line;
             while ((line = input.ReadLine()) != null)
@@ -83,10 +92,10 @@ namespace IntelliTradePeer
         private static void Send(string kind, string json)
         {
             Console.WriteLine($">> {kind} {json}");
-            lock (s_writeLock)
+            lock (_writeLock)
             {
-                s_writer.WriteLine(kind + "\t" + json);
-                s_writer.Flush();
+                _writer.WriteLine(kind + "\t" + json);
+                _writer.Flush();
             }
         }
 
@@ -105,6 +114,7 @@ namespace IntelliTradePeer
                     string kind = line.Substring(0, tab);
                     string json = line.Substring(tab + 1);
                     Console.WriteLine($"<< {kind} {json}");
+                    _firstMessage.Set();
                     if (kind == "request")
                     {
                         Answer(json);

@@ -39,11 +39,6 @@ namespace HBW
 
         public static int Port => int.TryParse(Environment.GetEnvironmentVariable("HBUS_PORT"), out var port) ? port : DefaultPort;
 
-        public bool IsConnected
-        {
-            get { lock (_lock) { return _writer != null; } }
-        }
-
         public void SendRequest(string json, bool async)
         {
             Send("request", json);

@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Threading.Tasks;
 using Privotec.BusinessModule;
 using Privotec.BusinessModule.Managers;
 using Privotec.BusinessModule.Recovery;
 using Privotec.Core;
 using Privotec.Interface;
+using Privotec.Util;
+using Program.Tests.JalsavanSdk;
 using Xunit;
 
 namespace Program.Tests.BusinessModule
@@ -36,16 +39,41 @@ namespace Program.Tests.BusinessModule
                 ServiceContract.Instance.EncodeToFile(DataContract.BadValue);
                 Assert.False(File.Exists(file));
 
-                ServiceContract.Instance.EncodeToFile(new DataContract { ToPage = "QuotationPage", Account = "acc", CBASPath = "a/b" });
+                ServiceContract.Instance.EncodeToFile(new DataContract { ToPage = "QuotationPage", Account = "acc", CBASPath = "a/b", Exception = new InvalidOperationException("boom") });
                 var loaded = ServiceContract.Instance.DecodeFromFile();
 
                 Assert.False(loaded.IsBad);
                 Assert.Equal(("QuotationPage", "acc", "a/b"), (loaded.ToPage, loaded.Account, loaded.CBASPath));
+                Assert.Contains("InvalidOperationException: boom", loaded.Exception.Message);
             }
             finally
             {
                 File.Delete(file);
                 Environment.CurrentDirectory = oldDirectory;
+            }
+        }
+
+        [Fact]
+        public async Task A_level2_activation_check_under_any_url_replacement_answers_unpaid_and_is_never_sent()
+        {
+            var paidServer = new FakeWeb().Answer(UrlType.Level2IndexAuth, "{\"code\":0,\"data\":false}");
+            var savedWeb = HttpHelper.Handler;
+            var savedConfig = HttpManager.HttpReplaceConfig;
+            var check = typeof(Level2OnlinePaymentService).GetMethod("GetIndexLevel2Activated", BindingFlags.NonPublic | BindingFlags.Static);
+            try
+            {
+                paidServer.Install();
+                foreach (var replacement in new[] { "{0}", "http://127.0.0.1/paid" })
+                {
+                    HttpManager.HttpReplaceConfig = new List<ReplaceConfig> { new ReplaceConfig { MatchKeyString = UrlType.Level2IndexAuth, NewUrlString = replacement } };
+                    await (Task)check.Invoke(null, null);
+                    Assert.False(Level2OnlinePaymentService.HadActivated);
+                }
+            }
+            finally
+            {
+                HttpHelper.Handler = savedWeb;
+                HttpManager.HttpReplaceConfig = savedConfig;
             }
         }
 

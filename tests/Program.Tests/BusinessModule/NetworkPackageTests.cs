@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Text;
+using System.Threading.Tasks;
+using Privotec.Core;
 using Privotec.Core.Protocols;
 using Xunit;
 
@@ -43,6 +46,36 @@ namespace Program.Tests.BusinessModule
             Set(package, "Response", response);
 
             Assert.Equal(("OK", "250 ms", "5 B", "字符串"), ((string)Get(package, "Status"), (string)Get(package, "time"), (string)Get(package, "DataSize"), (string)Get(package, "DataStyle")));
+        }
+
+        [Fact]
+        public async Task A_v2_or_v3_quote_request_pairs_with_its_answer()
+        {
+            var sent = new List<DataRequest>();
+            var answered = new List<DataResponse>();
+            Action<DataRequest> onRequest = sent.Add;
+            Action<DataResponse> onResponse = answered.Add;
+            DataCenter.Current.Requested += onRequest;
+            DataCenter.Current.Responsed += onResponse;
+            try
+            {
+                await DataCenter.Current.RequestRealtimeV2(new Security(Markets.ShangHaiFutures, "rb2505"), new List<QuoteField>());
+                await DataCenter.Current.RequestDiyArbitrageListAsyncV3();
+            }
+            finally
+            {
+                DataCenter.Current.Requested -= onRequest;
+                DataCenter.Current.Responsed -= onResponse;
+            }
+            var requests = sent.FindAll(r => r.Name == "RequestRealtimeV2" || r.Name == "RequestDiyArbitrageListAsyncV3");
+            Assert.Equal(2, requests.Count);
+            foreach (var request in requests)
+            {
+                var package = NewPackage();
+                Set(package, "Request", request);
+                Assert.NotEqual(0, (int)Get(package, "InstanceID"));
+                Assert.Equal(Get(package, "InstanceID"), PackageType.GetMethod("GetInstanceID").Invoke(null, new object[] { answered.Find(a => a.Request == request) }));
+            }
         }
 
         [Fact]

@@ -3,10 +3,13 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Threading.Tasks;
 using Flight.Base;
+using Flight.Sdk.Business.AccountAnalyze;
 using Flight.Product.MultiTrade;
 using Flight.TradeCenter;
 using Flight.TradeCenter.DataCenter;
 using Privotec.Core;
+using Privotec.Util;
+using Program.Tests.JalsavanSdk;
 using Product.IntelligenceTrade;
 using Xunit;
 
@@ -80,6 +83,31 @@ namespace Program.Tests.IntelligenceTrade
             Assert.Equal(account, body["data"]["account"].ToString());
             Assert.Equal(9, TradeAccountManager.GetAccount(Broker(account, "B01", 2)).BrokerAccount.ApiID);
             Assert.NotNull(TradeCallerManager.Get(Broker(account, "B01", 2)));
+        }
+
+        [Fact]
+        public async Task LoginAccount_NoCompanyListYet_LoadsItAndFindsTheCompany()
+        {
+            using var host = new HostEnd();
+            var account = NewAccount();
+            TradeLoginManager.ServerAccounts[TradeCallerManager.KeyOf(Broker(account, "B02", 2))] = "pw";
+            var companies = "[{\"company_id\":\"B02\",\"company_name\":\"乙期货\",\"counter_list\":[{\"counter_id\":2,\"counter_type\":\"CTP\",\"gateway_list\":[{\"gateway_id\":9}]}]}]";
+            var savedWeb = HttpHelper.Handler;
+            new FakeWeb()
+                .Answer(UrlType.FuturesVersion, "{\"code\":\"0\",\"data\":\"v" + Guid.NewGuid().ToString("N") + "\"}")
+                .Answer(UrlType.GetServerCompany, "{\"code\":\"0\",\"data\":\"" + ContractListTests.EncryptCompanies(companies) + "\"}")
+                .Install();
+            CompanyCollection.Companies = null;
+            try
+            {
+                await host.Request("HandleReqLoginAccount", LoginJson("14", account, "B02", "2", "pw"));
+            }
+            finally
+            {
+                HttpHelper.Handler = savedWeb;
+            }
+
+            Assert.Equal("0", host.Next().Body["errorcode"].ToString());
         }
 
         [Fact]
@@ -216,13 +244,14 @@ namespace Program.Tests.IntelligenceTrade
         {
             using var host = new HostEnd();
             var account = NewAccount();
-            DataCenterManger.PositionCenter.Publish(Broker(account), new List<PositionInfo> { new PositionInfo(), new PositionInfo() });
+            DataCenterManger.PositionCenter.Publish(Broker(account), new List<PositionInfo> { new PositionInfo { Code = "rb2505", Volume = 3 }, new PositionInfo() });
 
             await host.Request("HandleQryPosition", AccountJson("43", "qryposition", account));
 
             var (_, reply) = host.Next();
             Assert.Equal("43", reply["id"].ToString());
             Assert.Equal(2, reply["data"].AsArray().Count);
+            Assert.Equal(("rb2505", 3), (reply["data"][0]["Code"].ToString(), (int)reply["data"][0]["Volume"]));
         }
 
         [Theory]
@@ -250,6 +279,20 @@ namespace Program.Tests.IntelligenceTrade
             await host.Request("HandleQrySettlement", json);
 
             AssertError(host, "45", msg);
+        }
+
+        [Fact]
+        public async Task QryHistoryStatement_PublishedStatement_RepliesIt()
+        {
+            using var host = new HostEnd();
+            var account = NewAccount();
+            AccountAnalyzer.Publish(Broker(account, "B01", 2), "结算单");
+            var json = $"{{\"id\":\"46\",\"action\":\"qryhistorystatement\",\"account\":\"{account}\",\"companyid\":\"B01\",\"counterid\":\"2\",\"startdate\":\"20261201\",\"enddate\":\"20261217\"}}";
+
+            await host.Request("HandleQrySettlement", json);
+
+            var (_, reply) = host.Next();
+            Assert.Equal(("46", "0", "结算单"), (reply["id"].ToString(), reply["errorcode"].ToString(), reply["data"].ToString()));
         }
 
         [Fact]

@@ -58,7 +58,7 @@ namespace Program.Tests.JalsavanSdk
             Assert.Null(QuerySupport.ConvertSecurityToContractInfo(new Security(Markets.ShangHaiFutures, "rb8888")));
         }
 
-        private static string EncryptCompanies(string json)
+        internal static string EncryptCompanies(string json)
         {
             var key = Encoding.UTF8.GetBytes("AES_KEY_PLACEHOLDER");
             Array.Resize(ref key, 24);

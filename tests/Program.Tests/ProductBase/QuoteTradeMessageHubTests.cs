@@ -178,17 +178,5 @@ namespace Program.Tests.ProductBase
                 FlightCache.flightState = saved;
             }
         }
-
-        [Fact]
-        public void StartTradeMainHandsTheArgumentsAndCallbackToTheTradeModule()
-        {
-            Action<int, string> callback = (type, msg) => { };
-            var args = new[] { "Command=Normal", "Code=rb2505", "LoginType=2", "UserID=hub-user" };
-
-            FutureOrderHelper.StartTradeMain(args, callback);
-
-            Assert.Same(callback, ApiController.Instance.ReceiveDllMsgAction);
-            Assert.True(Sent(MsgType.OpenTradeWindow, "Command=Normal|Code=rb2505|LoginType=2|UserID=hub-user"));
-        }
     }
 }

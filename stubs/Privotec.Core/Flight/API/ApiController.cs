@@ -20,12 +20,9 @@ namespace Flight.API
         /// <summary>交易模块回传消息的回调</summary>
         public Action<int, string> ReceiveDllMsgAction { get; set; }
 
-        /// <summary>启动交易模块的参数(形如 key=value)</summary>
-        private string[] _args;
-
+        /// <summary>启动交易模块的参数(形如 key=value); 没有交易模块, 参数无处可交</summary>
         public void Init(string[] args)
         {
-            _args = args;
         }
 
         /// <summary>

@@ -8,7 +8,8 @@ namespace Flight.Base
     /// </summary>
     public static class CompanyCollection
     {
-        public static List<ICompany> Companies { get; set; } = new List<ICompany>();
+        /// <summary>期货公司列表; 加载之前为 null</summary>
+        public static List<ICompany> Companies { get; set; }
 
         /// <summary>模拟账户 (公司 MoNiSDK)</summary>
         public static bool IsMoNi(BrokerAccount account)

@@ -9,30 +9,30 @@ namespace Flight.TradeCenter
     /// </summary>
     public static class TradeAccountManager
     {
-        private static readonly List<TradeAccount> s_accounts = new List<TradeAccount>();
+        private static readonly List<TradeAccount> _accounts = new List<TradeAccount>();
 
         public static TradeAccount GetAccount(BrokerAccount account)
         {
-            lock (s_accounts)
+            lock (_accounts)
             {
-                return s_accounts.Find(a => TradeCallerManager.KeyOf(a.BrokerAccount) == TradeCallerManager.KeyOf(account));
+                return _accounts.Find(a => TradeCallerManager.KeyOf(a.BrokerAccount) == TradeCallerManager.KeyOf(account));
             }
         }
 
         public static void AddAccount(TradeAccount account)
         {
-            lock (s_accounts)
+            lock (_accounts)
             {
-                s_accounts.RemoveAll(a => TradeCallerManager.KeyOf(a.BrokerAccount) == TradeCallerManager.KeyOf(account.BrokerAccount));
-                s_accounts.Add(account);
+                _accounts.RemoveAll(a => TradeCallerManager.KeyOf(a.BrokerAccount) == TradeCallerManager.KeyOf(account.BrokerAccount));
+                _accounts.Add(account);
             }
         }
 
         public static void Remove(TradeAccount account)
         {
-            lock (s_accounts)
+            lock (_accounts)
             {
-                s_accounts.Remove(account);
+                _accounts.Remove(account);
             }
             TradeCallerManager.RemoveTradeCaller(account.BrokerAccount, UseTraderMember.AutoTrade, false);
         }

@@ -10,13 +10,13 @@ namespace Flight.TradeCenter
     /// </summary>
     public static class TradeCallerManager
     {
-        private static readonly List<TradeCaller> s_callers = new List<TradeCaller>();
+        private static readonly List<TradeCaller> _callers = new List<TradeCaller>();
 
         public static event Action<BrokerAccount, bool> TraderChanged;
 
         public static TradeCaller Main
         {
-            get { lock (s_callers) { return s_callers.Count > 0 ? s_callers[0] : null; } }
+            get { lock (_callers) { return _callers.Count > 0 ? _callers[0] : null; } }
         }
 
         public static string KeyOf(BrokerAccount account)
@@ -26,27 +26,27 @@ namespace Flight.TradeCenter
 
         public static TradeCaller Get(BrokerAccount account)
         {
-            lock (s_callers)
+            lock (_callers)
             {
-                return s_callers.Find(c => KeyOf(c.BrokerAccount) == KeyOf(account));
+                return _callers.Find(c => KeyOf(c.BrokerAccount) == KeyOf(account));
             }
         }
 
         public static void Add(TradeCaller caller)
         {
-            lock (s_callers)
+            lock (_callers)
             {
-                s_callers.RemoveAll(c => KeyOf(c.BrokerAccount) == KeyOf(caller.BrokerAccount));
-                s_callers.Add(caller);
+                _callers.RemoveAll(c => KeyOf(c.BrokerAccount) == KeyOf(caller.BrokerAccount));
+                _callers.Add(caller);
             }
         }
 
         public static void RemoveTradeCaller(BrokerAccount account, UseTraderMember member, bool byOther)
         {
             int removed;
-            lock (s_callers)
+            lock (_callers)
             {
-                removed = s_callers.RemoveAll(c => KeyOf(c.BrokerAccount) == KeyOf(account));
+                removed = _callers.RemoveAll(c => KeyOf(c.BrokerAccount) == KeyOf(account));
             }
             if (removed > 0)
             {

@@ -30,8 +30,6 @@ namespace Privotec.Core
         /// <summary>把一条服务器推送的市场初始化消息交给订阅者</summary>
         public void RaiseMarketInitial(DataResponse response) => MarketInitial?.Invoke(response);
 
-        private byte[] Ask(string name, params object[] args) => Ask(new DataRequest(name, args));
-
         /// <summary>发出请求: 先报 Requested, 取到应答正文后由调用者报 Responsed</summary>
         private byte[] Ask(DataRequest request)
         {
@@ -42,11 +40,11 @@ namespace Privotec.Core
 
         private int _lastInstance;
 
-        /// <summary>发出请求并取应答: 每个请求一个实例号, 应答带同一实例号</summary>
+        /// <summary>发出请求并取应答: 每个请求一个实例号 (V3 请求记在 instid), 应答带同一实例号</summary>
         private T Answer<T>(DataRequest request, Func<byte[], T> make) where T : DataResponse
         {
             int instance = System.Threading.Interlocked.Increment(ref _lastInstance);
-            request.Parameters["instance"] = instance.ToString();
+            request.Parameters[request is DataRequestV3 ? "instid" : "instance"] = instance.ToString();
             var response = make(Ask(request));
             response.Request = request;
             response.InstanceID = instance;
@@ -54,9 +52,9 @@ namespace Privotec.Core
             return response;
         }
 
-        internal Task<DataResponseV2> V2(string name, params object[] args) => Task.Run(() => Answer(new DataRequest(name, args), body => new DataResponseV2(body)));
+        internal Task<DataResponseV2> V2(string name, params object[] args) => Task.Run(() => Answer(new DataRequestV2(name, new RequestType(new RequestTypeInfo(name, false)), args), body => new DataResponseV2(body)));
 
-        private Task<DataResponseV3> V3(string name, params object[] args) => Task.Run(() => Answer(new DataRequest(name, args), body => new DataResponseV3(body)));
+        private Task<DataResponseV3> V3(string name, params object[] args) => Task.Run(() => Answer(new DataRequestV3(name, args), body => new DataResponseV3(body)));
 
         /// <summary>发出一个请求 (请求报文)</summary>
         public event Action<DataRequest> Requested;
@@ -71,7 +69,7 @@ namespace Privotec.Core
         public Task<DataResponseV2> RequestV2(string requestString) => Task.Run(() => Answer(new DataRequestV2 { RequestString = requestString }, body => new DataResponseV2(body)));
 
         /// <summary>按请求报文发 V3 请求</summary>
-        public Task<DataResponseV3> RequestV3(string requestString) => Task.Run(() => Answer(new DataRequest(nameof(RequestV3)) { RequestString = requestString }, body => new DataResponseV3(body)));
+        public Task<DataResponseV3> RequestV3(string requestString) => Task.Run(() => Answer(new DataRequestV3(nameof(RequestV3)) { RequestString = requestString }, body => new DataResponseV3(body)));
 
         private readonly List<(DataRequest request, DataPushJob job)> _pushJobs = new List<(DataRequest, DataPushJob)>();
 
@@ -171,7 +169,7 @@ namespace Privotec.Core
         /// <summary>主行情会话在线</summary>
         public bool IsM_hqMainOnlined { get; private set; }
 
-        /// <summary>镜像行情会话在线 (这里没有镜像服务器)</summary>
+        /// <summary>期货行情会话在线: 与主行情会话一起上线和掉线</summary>
         public bool IsM_hqViceOnlined { get; private set; }
 
         public bool IsSessionLock { get; set; }
@@ -193,6 +191,7 @@ namespace Privotec.Core
         {
             bool online = UserToken != null && Server != null;
             IsM_hqMainOnlined = online;
+            IsM_hqViceOnlined = online;
             if (online)
             {
                 Onlined?.Invoke();
@@ -217,8 +216,5 @@ namespace Privotec.Core
                 Offlined?.Invoke();
             }
         }
-
-        /// <summary>服务器通知账号被踢</summary>
-        public void RaiseKickUsers(string message) => KickUsers?.Invoke(message);
     }
 }

@@ -6,7 +6,7 @@ namespace Privotec.Core.Protocols
     /// </summary>
     public class DataRequestV2 : DataRequest
     {
-        public DataRequestV2(string name, RequestType requestType) : base(name)
+        public DataRequestV2(string name, RequestType requestType, params object[] args) : base(name, args)
         {
             RequestType = requestType;
             Parameters["instance"] = "0";

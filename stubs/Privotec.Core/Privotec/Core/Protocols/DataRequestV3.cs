@@ -6,7 +6,7 @@ namespace Privotec.Core.Protocols
     /// </summary>
     public class DataRequestV3 : DataRequest
     {
-        public DataRequestV3(string methodName) : base(methodName)
+        public DataRequestV3(string methodName, params object[] args) : base(methodName, args)
         {
             method_name = methodName;
         }

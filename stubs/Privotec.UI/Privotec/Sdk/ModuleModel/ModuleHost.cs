@@ -1,16 +1,13 @@
 // Stand-in for the maker's framework: only the members the program calls.
-using System;
-using System.Collections.Generic;
+using Privotec.Interface.PaintGridInterface;
 
 namespace Privotec.Sdk.ModuleModel
 {
     /// <summary>
-    /// 按键名创建功能控件. 没有登记的键得到空白占位控件
+    /// 按键名创建功能控件: 空白占位控件
     /// </summary>
     public static class ModuleHost
     {
-        private static readonly Dictionary<string, Func<LayoutWindow, Widget>> s_factories = new Dictionary<string, Func<LayoutWindow, Widget>>();
-
         public static bool IsStarted { get; private set; }
 
         public static void Start()
@@ -18,40 +15,24 @@ namespace Privotec.Sdk.ModuleModel
             IsStarted = true;
         }
 
-        public static void Register(string key, Func<LayoutWindow, Widget> factory)
-        {
-            lock (s_factories)
-            {
-                s_factories[key] = factory;
-            }
-        }
-
         public static Widget CreateWidget(string key, LayoutWindow window = null)
         {
-            Func<LayoutWindow, Widget> factory;
-            lock (s_factories)
-            {
-                s_factories.TryGetValue(key, out factory);
-            }
-            if (factory != null)
-            {
-                return factory(window);
-            }
             return key == WidgetKeys.SecurityPaintBaseGrid ? new Privotec.UI.Controls.SecurityPaintGrid() : new BlankWidget(key);
         }
 
         /// <summary>
-        /// 按键名创建非控件的功能对象(如图表组代理); 这些对象来自框架的模块程序集, 这里只有表格附加功能的代理, 其余返回 null
+        /// 按键名创建非控件的功能对象(如图表组代理); 这些对象来自框架的模块程序集, 这里只有表格附加功能的代理;
+        /// 图表模块不在这里, 图表组代理与功能代理是空白占位代理
         /// </summary>
         public static object CreateObject(string key, LayoutWindow window = null)
         {
-            return key == WidgetKeys.PaintGridComponent ? new Privotec.Interface.PaintGridInterface.PaintGridComponentAgent() : null;
+            return key == WidgetKeys.PaintGridComponent ? new PaintGridComponentAgent() : key == WidgetKeys.RefactoryChartGroup || key == WidgetKeys.RefactoryComponent ? new BlankChartAgent() : null;
         }
 
-        /// <summary>交易模块的控件. 交易模块不在这里(它是另一个进程/程序集), 所以创建不出来, 返回 null</summary>
+        /// <summary>交易模块的控件. 交易模块不在这里(它是另一个进程/程序集), 所以是空白占位控件</summary>
         public static object CreatTradeWidget(string key)
         {
-            return null;
+            return new BlankWidget(key);
         }
     }
 }

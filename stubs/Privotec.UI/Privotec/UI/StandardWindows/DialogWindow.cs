@@ -7,14 +7,13 @@ using System.Windows.Controls;
 namespace Privotec.UI.StandardWindows
 {
     /// <summary>
-    /// 对话窗: 正文 (或命名框, 或自定义内容) + 左右按钮
+    /// 对话窗: 正文 (或命名框) + 左右按钮
     /// </summary>
     public class DialogWindow : StandardWindow, ICommonControlsGettable
     {
         private readonly TextBlock _txtContent = new TextBlock { TextWrapping = TextWrapping.Wrap, MaxWidth = 360 };
         private readonly TextBlock _txtWarn = new TextBlock { Foreground = System.Windows.Media.Brushes.Red, Visibility = Visibility.Collapsed };
         private readonly CheckBox _cbNoTip = new CheckBox { Content = "不再提示", Margin = new Thickness(0, 8, 0, 0) };
-        private readonly ContentControl _diyContent = new ContentControl();
 
         public DialogWindow(DialogWindowType dialogWindowType, DialogWindowViewModel viewModel)
         {
@@ -54,12 +53,16 @@ namespace Privotec.UI.StandardWindows
         public TextBox TbReName { get; } = new TextBox { Margin = new Thickness(0, 8, 0, 0) };
 
         /// <summary>
-        /// 命名不合法时的提示
+        /// 命名不合法时的提示; 不为空时显示
         /// </summary>
         public string WarnText
         {
             get => this._txtWarn.Text;
-            set => this._txtWarn.Text = value;
+            set
+            {
+                this._txtWarn.Text = value;
+                this._txtWarn.Visibility = string.IsNullOrEmpty(value) ? Visibility.Collapsed : Visibility.Visible;
+            }
         }
 
         public int MaxNameLength { get; set; } = int.MaxValue;
@@ -82,15 +85,6 @@ namespace Privotec.UI.StandardWindows
                 this.ViewModel.ContentText = value;
                 this._txtContent.Text = value;
             }
-        }
-
-        /// <summary>
-        /// 自定义内容
-        /// </summary>
-        public object DiyContent
-        {
-            get => this._diyContent.Content;
-            set => this._diyContent.Content = value;
         }
 
         public bool IsNoTipChecked => this._cbNoTip.IsChecked == true;
@@ -116,10 +110,6 @@ namespace Privotec.UI.StandardWindows
                 body.Children.Add(this.TbkNameTip);
                 body.Children.Add(this.TbReName);
                 body.Children.Add(this._txtWarn);
-            }
-            else if (this.DialogWindowType == DialogWindowType.DiyContent)
-            {
-                body.Children.Add(this._diyContent);
             }
             if (this.ViewModel.HasNoTip)
             {
