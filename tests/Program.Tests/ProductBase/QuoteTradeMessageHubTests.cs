@@ -19,7 +19,7 @@ namespace Program.Tests.ProductBase
     [Collection("JalsavanSdk statics")]
     public class QuoteTradeMessageHubTests
     {
-        private static readonly Lazy<bool> s_init = new Lazy<bool>(() =>
+        private static readonly Lazy<bool> _init = new Lazy<bool>(() =>
         {
             QuoteTradeMessageCenter.Instance.Init();
             return true;
@@ -27,7 +27,7 @@ namespace Program.Tests.ProductBase
 
         public QuoteTradeMessageHubTests()
         {
-            _ = s_init.Value;
+            _ = _init.Value;
         }
 
         private static bool Sent(MsgType type, string message)

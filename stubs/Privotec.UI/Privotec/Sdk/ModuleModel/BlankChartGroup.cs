@@ -6,7 +6,7 @@ using Privotec.Interface;
 
 namespace Privotec.Sdk.ModuleModel
 {
-    public class BlankChartGroup : Widget, IRefactoryChartGroup, IChartGroupForMultiChart, IChartChangePeriodEvent, ICandleChartGroupSettable, ITrendChartGroupSettable, IChartRegisterable, ISecuritySettable
+    public class BlankChartGroup : Widget, IRefactoryChartGroup, IChartGroupForMultiChart, IChartChangePeriodEvent, ICandleChartGroupSettable, ITrendChartGroupSettable, IChartRegisterable, ISecuritySettable, IIndicatorManage
     {
         /// <summary>空白图表组不切换周期</summary>
         public event Action<object, string, int> ChartChangePeriodEventHandler { add { } remove { } }
@@ -43,6 +43,8 @@ namespace Privotec.Sdk.ModuleModel
         public void InitializeLayout()
         {
         }
+
+        public void RestoreDefaultIndicators(HashSet<string> indicatorKeys) => ShowIndicatorKeys = indicatorKeys;
 
         public void OuterSetIndicatorPanelVisible(bool isVisible, bool isOuter)
         {
