@@ -12,29 +12,13 @@ namespace Jalsavan.Sdk
         /// </summary>
         public static event Action<bool> ScalableDockContextMenuOpenStatus;
 
-        /// <summary>
-        /// 指数 Level2 权限已激活
-        /// </summary>
-        public static event Action ActivateIndexL2Event;
-
-        /// <summary>
-        /// 打开用户中心
-        /// </summary>
-        public static event Action OpenUserCenter;
-
-        public static void InvokeScalableDockContextMenuOpenStatus(bool isOpen)
-        {
-            ScalableDockContextMenuOpenStatus?.Invoke(isOpen);
-        }
-
+        // Nothing subscribes to what the invokers below would raise; the first commit calls them.
         public static void InvokeActivateIndexL2Event()
         {
-            ActivateIndexL2Event?.Invoke();
         }
 
         public static void InvokeOpenUserCenter()
         {
-            OpenUserCenter?.Invoke();
         }
     }
 }

@@ -24,36 +24,6 @@ namespace Jalsavan.Sdk
         /// </summary>
         public static event Action<StartType> ShowFuturesMainWindow;
 
-        /// <summary>
-        /// 小窗口位置(交易模块的消息)
-        /// </summary>
-        public static event Action<string> SmallWindowPosition;
-
-        /// <summary>
-        /// 条件单/止盈止损是否可用发生变化
-        /// </summary>
-        public static event Action FutureConditionEnable;
-
-        /// <summary>
-        /// 需要重画交易线
-        /// </summary>
-        public static event Action NotifyTradeLine;
-
-        /// <summary>
-        /// DIY套利合约切换
-        /// </summary>
-        public static event Action<Security> DiyArbitrageSecurityChanged;
-
-        /// <summary>
-        /// 打开社区标签(是否切到社区页, 相关证券)
-        /// </summary>
-        public static event Action<bool, Security> OpenCommunityTabEvent;
-
-        public static void InvokeOpenCommunityTabEvent(bool isSwitch, Security security)
-        {
-            OpenCommunityTabEvent?.Invoke(isSwitch, security);
-        }
-
         public static void InvokeFutureHelper(FutureHelperCommandArg arg)
         {
             FutureHelper?.Invoke(arg);
@@ -64,29 +34,25 @@ namespace Jalsavan.Sdk
             FuturesTradeOpened?.Invoke(startType);
         }
 
-        public static void InvokeShowFuturesMainWindow(StartType startType)
+        // Nothing subscribes to what the invokers below would raise; the first commit calls them.
+        public static void InvokeOpenCommunityTabEvent(bool isSwitch, Security security)
         {
-            ShowFuturesMainWindow?.Invoke(startType);
         }
 
         public static void InvokeSmallWindowPosition(string msg)
         {
-            SmallWindowPosition?.Invoke(msg);
         }
 
         public static void InvokeFutureConditionEnable()
         {
-            FutureConditionEnable?.Invoke();
         }
 
         public static void InvokeNotifyTradeLine()
         {
-            NotifyTradeLine?.Invoke();
         }
 
         public static void InvokeDiyArbitrageSecurityChanged(Security security)
         {
-            DiyArbitrageSecurityChanged?.Invoke(security);
         }
     }
 }

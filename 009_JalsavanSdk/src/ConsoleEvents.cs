@@ -28,21 +28,6 @@ namespace Jalsavan.Sdk
         /// </summary>
         public static event Action<string> LayoutWindowClosed;
 
-        /// <summary>
-        /// 切换账号
-        /// </summary>
-        public static event Action ChangeAccout;
-
-        public static void InvokeIndicatorExtrasPush(string indicatorExtrasData)
-        {
-            IndicatorExtrasPushEvent?.Invoke(indicatorExtrasData);
-        }
-
-        public static void InvokeIndicatorParameterUpdate(string indicatorId)
-        {
-            IndicatorParameterUpdateEvent?.Invoke(indicatorId);
-        }
-
         public static void InvokeReplotIndicator(IndicatorSettingArgs args)
         {
             ReplotIndicatorHandler?.Invoke(args);
@@ -53,16 +38,13 @@ namespace Jalsavan.Sdk
             LayoutWindowClosed?.Invoke(windowId);
         }
 
-        public static event Action MainCodeLoaded;
-
+        // Nothing subscribes to what the invokers below would raise; the first commit calls them.
         public static void InvokeMainCodeLoaded()
         {
-            MainCodeLoaded?.Invoke();
         }
 
         public static void InvokeChangeAccout()
         {
-            ChangeAccout?.Invoke();
         }
     }
 }

@@ -10,11 +10,6 @@ namespace GalvoLin
 {
     public class ContinuousAxis : AxisVisual<Value<double>>
     {
-        public ContinuousAxis(AxisPosition position)
-        {
-            Position = position;
-        }
-
         public override ContextData DefaultData => new ContinuousAxisContextData(new ValueRange(0, 1, 0), new List<Value<double>>());
 
         public ValueRange Range

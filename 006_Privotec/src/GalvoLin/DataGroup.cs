@@ -7,12 +7,6 @@ namespace GalvoLin
 {
     public class DataGroup
     {
-        public DataGroup(string key, string name)
-        {
-            Key = key;
-            Name = name;
-        }
-
         public string Key { get; set; }
         public string Name { get; set; }
         public List<IVariable> Members { get; } = new List<IVariable>();

@@ -99,19 +99,6 @@ namespace GalvoLin
             return true;
         }
 
-        public override void CalculateRequireData()
-        {
-            bool isIn = IsInterregional;
-            List<IVariable> input = null;
-            if (CalculateDrawingParams(End - Start, Start, null, ref isIn, ref input, out var s, out var v, out var section, out var points))
-            {
-                ValueRatioCoordinates = section;
-                ValueRatios = v;
-                SortedSplitRatios = s;
-                SortedSplitPoints = points;
-            }
-        }
-
         public override Vector GetPosition(IVariable value)
         {
             if (value == null || value.IsBad) return Tools.BadVector;

@@ -1,12 +1,11 @@
 /*
- * Base of a data series: pairs the X variables and Y values of its TwoDimensionalContextData into
- * chart coordinates on the axes the assembly maps it to, then lets the subclass draw them.
+ * Base of a data series: its colour, brush key, data groups and the chart coordinates (Croods) the
+ * subclass draws.
  */
 using GalvoLin.Abstractions;
 using Privotec.UI;
 using System;
 using System.Collections.Generic;
-using System.Windows;
 using System.Windows.Media;
 
 namespace GalvoLin
@@ -40,45 +39,9 @@ namespace GalvoLin
             return result;
         }
 
-        /// <summary>
-        /// 计算每个数据点的坐标
-        /// </summary>
-        public List<ChartCrood> CalculateCroods()
-        {
-            var croods = new List<ChartCrood>();
-            if (!Tools.TryTransformVisualData(VisualData, out TwoDimensionalContextData data) || data.IsEmpty || Assembly == null)
-            {
-                return croods;
-            }
-            var axisX = Assembly.FindXById(Id) as AxisVisual<IVariable>;
-            var axisY = Assembly.FindYById(Id) as AxisVisual<Value<double>>;
-            if (axisX == null || axisY == null)
-            {
-                return croods;
-            }
-            int count = Math.Min(data.XContextData.Data.Count, data.YContextData.Data.Count);
-            for (int i = 0; i < count; i++)
-            {
-                var x = data.XContextData.Data[i];
-                var y = data.YContextData.Data[i];
-                var px = axisX.GetPosition(x);
-                var py = axisY.GetPosition(y);
-                if (Tools.IsBad(px) || Tools.IsBad(py))
-                {
-                    continue;
-                }
-                croods.Add(new ChartCrood(x, y, new Point(axisX.Start.X + px.X, axisY.Start.Y + py.Y)));
-            }
-            return croods;
-        }
-
+        // Nothing plots a series here; the first commit's series classes still need the abstract Plot.
         public override void Plot()
         {
-            Croods = CalculateCroods();
-            using (DrawingContext dc = RenderOpen())
-            {
-                PlotToDc(dc);
-            }
         }
 
         public abstract void PlotToDc(DrawingContext dc);

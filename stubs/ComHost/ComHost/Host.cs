@@ -25,9 +25,9 @@ namespace ComHost
 		private static extern void SetCallHandler(CallHandler handler);
 
 		private const int CreateTimeoutMs = 20000;
-		private static readonly CallHandler s_handler = OnCall;
-		private static readonly object s_lock = new object();
-		private static readonly HashSet<string> s_registered = new HashSet<string>();
+		private static readonly CallHandler _handler = OnCall;
+		private static readonly object _lock = new object();
+		private static readonly HashSet<string> _registered = new HashSet<string>();
 
 		public static int Main(string[] args)
 		{
@@ -35,7 +35,7 @@ namespace ComHost
 				Console.Error.WriteLine("usage: ComHost <config.lua> [script]");
 				return 2;
 			}
-			SetCallHandler(s_handler);
+			SetCallHandler(_handler);
 			Adator.Instance.SetComConfigPath(Path.GetFullPath(args[0]));
 			Print("init -> " + Adator.Instance.Init());
 			TextReader input = args.Length > 1 ? File.OpenText(args[1]) : Console.In;
@@ -53,7 +53,7 @@ namespace ComHost
 
 		private static void Print(string text)
 		{
-			lock (s_lock) {
+			lock (_lock) {
 				Console.WriteLine(text);
 				Console.Out.Flush();
 			}
@@ -83,12 +83,12 @@ namespace ComHost
 			if (ret != 0) {
 				return;
 			}
-			lock (s_lock) {
+			lock (_lock) {
 				DateTime end = DateTime.UtcNow.AddMilliseconds(CreateTimeoutMs);
-				while (!s_registered.Contains(sInstanceName) && DateTime.UtcNow < end) {
-					Monitor.Wait(s_lock, end - DateTime.UtcNow);
+				while (!_registered.Contains(sInstanceName) && DateTime.UtcNow < end) {
+					Monitor.Wait(_lock, end - DateTime.UtcNow);
 				}
-				if (!s_registered.Contains(sInstanceName)) {
+				if (!_registered.Contains(sInstanceName)) {
 					Console.WriteLine("create " + sInstanceName + ": no setevent");
 					return;
 				}
@@ -127,9 +127,9 @@ namespace ComHost
 			Print(sSrcName + " -> " + (sDestName.Length == 0 ? "*" : sDestName) + ": " + sType + " " + sFuncName + " " + (bAsyn ? "async " : "sync ") + Module1.DumpUIData((void*)pParam));
 			if (sDestName == ComDefine.Core) {
 				if (sFuncName == ComDefine.CORE_OPT_SETEVENT) {
-					lock (s_lock) {
-						s_registered.Add(sSrcName);
-						Monitor.PulseAll(s_lock);
+					lock (_lock) {
+						_registered.Add(sSrcName);
+						Monitor.PulseAll(_lock);
 					}
 				} else if (sFuncName == ComDefine.CORE_OPT_PREPARE_CLOSE_COM) {
 					// the core asks the component itself, then the bridge unregisters it

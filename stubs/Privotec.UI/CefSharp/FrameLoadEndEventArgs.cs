@@ -5,17 +5,6 @@ namespace CefSharp
 {
     public class FrameLoadEndEventArgs : EventArgs
     {
-        public FrameLoadEndEventArgs(IBrowser browser, IFrame frame, int httpStatusCode)
-        {
-            this.Browser = browser;
-            this.Frame = frame;
-            this.HttpStatusCode = httpStatusCode;
-        }
-
         public IBrowser Browser { get; }
-
-        public IFrame Frame { get; }
-
-        public int HttpStatusCode { get; }
     }
 }

@@ -1,10 +1,9 @@
 /*
  * The untyped part of an axis: where it lies (Start to End, on the side given by Position), the
- * label shown beside it and how its split values are written. Plot draws the axis line.
+ * label shown beside it and how its split values are written.
  */
 using Privotec.UI;
 using System.Windows;
-using System.Windows.Media;
 
 namespace GalvoLin.Abstractions
 {
@@ -22,7 +21,6 @@ namespace GalvoLin.Abstractions
         public DisplayScheme SplitDisplayScheme { get; set; } = new DisplayScheme();
         public string SplitForeColor { get; set; } = BrushKeys.Gray1;
         public double SplitFontSize { get; set; } = 12;
-        public string AxisLineBrushKey { get; set; } = BrushKeys.Gray1;
 
         /// <summary>
         /// 计算绘制所需的数据
@@ -31,17 +29,9 @@ namespace GalvoLin.Abstractions
         {
         }
 
+        // Nothing plots an axis here; the first commit's axes still need the abstract Plot.
         public override void Plot()
         {
-            CalculateRequireData();
-            using (DrawingContext dc = RenderOpen())
-            {
-                var pen = Theme.Pens.MakePen(AxisLineBrushKey);
-                if (pen != null)
-                {
-                    dc.DrawLine(pen, Start, End);
-                }
-            }
         }
     }
 }

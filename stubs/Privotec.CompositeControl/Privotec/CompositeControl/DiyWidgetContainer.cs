@@ -82,9 +82,6 @@ namespace Privotec.CompositeControl
 
         public event EventHandler<ThumbResizeRoutedEventArgs> ThumbResize;
 
-        /// <summary>容器将被移除; 可取消</summary>
-        public event CancelEventHandler Removing;
-
         public ObservableCollection<FrameworkElement> MenuItemsSource
         {
             get => _menuItemsSource;
@@ -227,9 +224,9 @@ namespace Privotec.CompositeControl
             }
         }
 
+        /// <summary>容器将被移除; 这里没有谁会取消</summary>
         public void InvokeRemoving(CancelEventArgs args)
         {
-            Removing?.Invoke(this, args);
         }
 
         public void SetWidth(double width)

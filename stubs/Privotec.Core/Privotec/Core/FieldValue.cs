@@ -9,11 +9,6 @@ namespace Privotec.Core
     /// </summary>
     public class FieldValue
     {
-        public FieldValue(object value)
-        {
-            Value = value;
-        }
-
         public object Value { get; }
 
         /// <summary>

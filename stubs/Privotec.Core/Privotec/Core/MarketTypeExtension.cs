@@ -14,8 +14,5 @@ namespace Privotec.Core
         public static bool IsForeignExchange(Market market) => false;
 
         public static bool IsDiyArbitrageMarket(Market market) => market != null && market.IsDiyArbitrageMarket();
-
-        /// <summary>国内期货有秒级周期</summary>
-        public static bool IsHasSecondPeriodChinaFutures(this Market market) => market != null && market.IsHomeFutures();
     }
 }

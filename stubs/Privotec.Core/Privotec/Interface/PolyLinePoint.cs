@@ -15,13 +15,6 @@ namespace Privotec.Interface
             XIndex = 0;
         }
 
-        public PolyLinePoint(double yValue, DateTime xDateTime, int xIndex)
-        {
-            YValue = yValue;
-            XDateTime = xDateTime;
-            XIndex = xIndex;
-        }
-
         public double YValue { get; set; }
         public DateTime XDateTime { get; set; }
         public int XIndex { get; set; }

@@ -23,12 +23,9 @@ namespace Privotec.Sdk
             return JsonSerializer.Deserialize<ChartShowConfig>(File.ReadAllText(ConfigPath)) ?? new ChartShowConfig();
         }
 
-        /// <summary>图表设置的某一项变了(订阅者据此刷新)</summary>
-        public static event System.Action<ChartConfigEunm> ConfigChanged;
-
+        /// <summary>图表设置的某一项变了; 这里没有订阅者</summary>
         public static void ExecuteEvent(ChartConfigEunm type)
         {
-            ConfigChanged?.Invoke(type);
         }
 
         public static void SaveChartConfigFile()

@@ -1,9 +1,9 @@
 // Stand-in for the maker's framework: only the members the program calls.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Privotec.Core;
+using Privotec.UI.Theming;
 
 namespace Privotec.Sdk
 {
@@ -34,8 +34,8 @@ namespace Privotec.Sdk
         /// </summary>
         private static string CurrentAccount => DataCenter.Current.UserToken?.Info?.Account ?? string.Empty;
 
-        private static readonly object s_lock = new object();
-        private static List<IndicatorModel> s_indicatorCache = new List<IndicatorModel>();
+        private static readonly object _lock = new object();
+        private static List<IndicatorModel> _indicatorCache = new List<IndicatorModel>();
 
         /// <summary>
         /// 每页选中的K线指标
@@ -47,26 +47,26 @@ namespace Privotec.Sdk
         /// </summary>
         public static void SetIndicatorCache(IEnumerable<IndicatorModel> models)
         {
-            lock (s_lock)
+            lock (_lock)
             {
-                s_indicatorCache = models == null ? new List<IndicatorModel>() : models.Where(m => m != null).ToList();
+                _indicatorCache = models == null ? new List<IndicatorModel>() : models.Where(m => m != null).ToList();
             }
         }
 
         public static List<IndicatorModel> GetAllIndicatorCache()
         {
-            lock (s_lock)
+            lock (_lock)
             {
-                return s_indicatorCache.ToList();
+                return _indicatorCache.ToList();
             }
         }
 
         public static IndicatorModel GetIndicatorModelById(string indicatorId)
         {
             if (string.IsNullOrEmpty(indicatorId)) return null;
-            lock (s_lock)
+            lock (_lock)
             {
-                return s_indicatorCache.FirstOrDefault(m => m.IndicatorId == indicatorId);
+                return _indicatorCache.FirstOrDefault(m => m.IndicatorId == indicatorId);
             }
         }
 
@@ -115,45 +115,10 @@ namespace Privotec.Sdk
         public static void SaveIndicatorToFile(string pageName, HashSet<string> indicatorSet)
         {
             if (string.IsNullOrEmpty(pageName) || indicatorSet == null) return;
-            lock (s_lock)
+            lock (_lock)
             {
                 Instance.PageNameToCandleIndicatorIdsDic[pageName] = new HashSet<string>(indicatorSet);
-                var path = GetIndicatorShowFilePath(CurrentAccount);
-                var sections = new List<KeyValuePair<string, List<string>>>();
-                if (File.Exists(path))
-                {
-                    List<string> current = null;
-                    foreach (var line in File.ReadAllLines(path))
-                    {
-                        var t = line.Trim();
-                        if (t.StartsWith("[") && t.EndsWith("]"))
-                        {
-                            current = new List<string>();
-                            sections.Add(new KeyValuePair<string, List<string>>(t.Substring(1, t.Length - 2).Trim(), current));
-                        }
-                        else if (current != null && t.Length > 0)
-                        {
-                            current.Add(line);
-                        }
-                    }
-                }
-                var section = sections.FirstOrDefault(s => string.Equals(s.Key, pageName, StringComparison.OrdinalIgnoreCase));
-                if (section.Value == null)
-                {
-                    section = new KeyValuePair<string, List<string>>(pageName, new List<string>());
-                    sections.Add(section);
-                }
-                section.Value.RemoveAll(l => l.Split('=')[0].Trim().Equals("Candle", StringComparison.OrdinalIgnoreCase));
-                section.Value.Add("Candle=" + string.Join(",", indicatorSet));
-                var lines = new List<string>();
-                foreach (var s in sections)
-                {
-                    lines.Add("[" + s.Key + "]");
-                    lines.AddRange(s.Value);
-                }
-                var dir = Path.GetDirectoryName(path);
-                if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
-                File.WriteAllLines(path, lines);
+                WinApi.WritePrivateProfileString(pageName, "Candle", string.Join(",", indicatorSet), GetIndicatorShowFilePath(CurrentAccount));
             }
         }
     }

@@ -11,8 +11,8 @@ namespace Privotec.Sdk
     /// </summary>
     public static class IndicatorRequestHelper
     {
-        private static readonly object s_lock = new object();
-        private static readonly Dictionary<string, IndicatorCloudModel.UGCBatchFindReturnModel> s_store = new Dictionary<string, IndicatorCloudModel.UGCBatchFindReturnModel>();
+        private static readonly object _lock = new object();
+        private static readonly Dictionary<string, IndicatorCloudModel.UGCBatchFindReturnModel> _store = new Dictionary<string, IndicatorCloudModel.UGCBatchFindReturnModel>();
 
         /// <summary>
         /// 已取到的云端参数
@@ -21,9 +21,9 @@ namespace Privotec.Sdk
 
         public static Task<List<IndicatorCloudModel.UGCMetaModel>> RequestIndicatorParameterMetaListAsync()
         {
-            lock (s_lock)
+            lock (_lock)
             {
-                return Task.FromResult(s_store.Values.Select(v => new IndicatorCloudModel.UGCMetaModel { MetaId = v.MetaModel.MetaId, BizKey = v.MetaModel.BizKey }).ToList());
+                return Task.FromResult(_store.Values.Select(v => new IndicatorCloudModel.UGCMetaModel { MetaId = v.MetaModel.MetaId, BizKey = v.MetaModel.BizKey }).ToList());
             }
         }
 
@@ -31,11 +31,11 @@ namespace Privotec.Sdk
         {
             var result = new List<IndicatorCloudModel.UGCBatchFindReturnModel>();
             if (metaModels == null) return Task.FromResult(result);
-            lock (s_lock)
+            lock (_lock)
             {
                 foreach (var meta in metaModels)
                 {
-                    var found = s_store.Values.FirstOrDefault(v => v.MetaModel.MetaId == meta?.MetaId);
+                    var found = _store.Values.FirstOrDefault(v => v.MetaModel.MetaId == meta?.MetaId);
                     if (found != null)
                     {
                         result.Add(new IndicatorCloudModel.UGCBatchFindReturnModel
@@ -52,10 +52,10 @@ namespace Privotec.Sdk
         public static Task SaveIndicatorCloudParameterAsync(string indicatorId, string extrasJson)
         {
             if (string.IsNullOrEmpty(indicatorId)) return Task.CompletedTask;
-            lock (s_lock)
+            lock (_lock)
             {
-                var metaId = s_store.TryGetValue(indicatorId, out var old) ? old.MetaModel.MetaId : Guid.NewGuid().ToString("N");
-                s_store[indicatorId] = new IndicatorCloudModel.UGCBatchFindReturnModel
+                var metaId = _store.TryGetValue(indicatorId, out var old) ? old.MetaModel.MetaId : Guid.NewGuid().ToString("N");
+                _store[indicatorId] = new IndicatorCloudModel.UGCBatchFindReturnModel
                 {
                     MetaModel = new IndicatorCloudModel.UGCMetaModel { MetaId = metaId, BizKey = indicatorId },
                     Data = extrasJson,
@@ -67,9 +67,9 @@ namespace Privotec.Sdk
         public static Task DeleteIndicatorUGCParameterAsync(string indicatorId)
         {
             if (string.IsNullOrEmpty(indicatorId)) return Task.CompletedTask;
-            lock (s_lock)
+            lock (_lock)
             {
-                s_store.Remove(indicatorId);
+                _store.Remove(indicatorId);
             }
             return Task.CompletedTask;
         }

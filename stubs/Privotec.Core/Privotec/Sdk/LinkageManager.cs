@@ -9,9 +9,9 @@ namespace Privotec.Sdk
     /// <summary>跨窗口联动分组: 每组当前的合约、交易账户和品种类别</summary>
     public class LinkageManager
     {
-        private static readonly LinkageManager s_instance = new LinkageManager();
+        private static readonly LinkageManager _instance = new LinkageManager();
 
-        public static LinkageManager GetInstance() => s_instance;
+        public static LinkageManager GetInstance() => _instance;
 
         public Dictionary<string, Security> GroupSecurityDic { get; } = new Dictionary<string, Security>();
 

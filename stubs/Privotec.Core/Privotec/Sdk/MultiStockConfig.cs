@@ -1,28 +1,15 @@
 // Stand-in for the maker's framework: only the members the program calls.
 using System.Collections.Generic;
-using System.IO;
 using Privotec.Util;
 
 namespace Privotec.Sdk
 {
     /// <summary>
-    /// 多股同列页面的配置: 键值对, 给了文件路径时保存为 JSON
+    /// 多股同列页面的配置: 键值对
     /// </summary>
     public class MultiStockConfig
     {
         private readonly Dictionary<string, string> _values = new Dictionary<string, string>();
-
-        public MultiStockConfig(string filePath = null)
-        {
-            FilePath = filePath;
-            if (!string.IsNullOrEmpty(filePath) && File.Exists(filePath))
-            {
-                var saved = JsonParser.Instanse.DeserializeToObjectWithNoLog<Dictionary<string, string>>(File.ReadAllText(filePath));
-                if (saved != null) _values = saved;
-            }
-        }
-
-        public string FilePath { get; }
 
         public string GetValue(string key, string defaultValue = "")
         {
@@ -32,12 +19,6 @@ namespace Privotec.Sdk
         public void SetValue(string key, string value)
         {
             _values[key] = value;
-            if (!string.IsNullOrEmpty(FilePath))
-            {
-                var dir = Path.GetDirectoryName(FilePath);
-                if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
-                File.WriteAllText(FilePath, JsonParser.Instanse.Serialize(_values));
-            }
         }
 
         /// <summary>

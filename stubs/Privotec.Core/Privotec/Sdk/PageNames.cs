@@ -13,12 +13,12 @@ namespace Privotec.Sdk
         public const string GlobalMarketPage = "GlobalMarketPage";
         public const string GlobalPage = "GlobalPage";
 
-        private static readonly string[] s_pages = { QuotationPage, MultiStockPage, FavouritesPage, FuturesDiyPage, GlobalMarketPage, GlobalPage };
+        private static readonly string[] _pages = { QuotationPage, MultiStockPage, FavouritesPage, FuturesDiyPage, GlobalMarketPage, GlobalPage };
 
         /// <summary>页面在窗口配置里的序号; 不认识的页面返回 -1</summary>
         public static int GetPageIndex(string pageName)
         {
-            return System.Array.IndexOf(s_pages, pageName);
+            return System.Array.IndexOf(_pages, pageName);
         }
     }
 }

@@ -6,14 +6,14 @@ namespace Privotec.Sdk
     /// </summary>
     public class StockLinkClass
     {
-        private static readonly object s_lock = new object();
-        private static StockLinkClass s_instance;
+        private static readonly object _lock = new object();
+        private static StockLinkClass _instance;
 
         public static StockLinkClass GetInstance()
         {
-            lock (s_lock)
+            lock (_lock)
             {
-                return s_instance ??= new StockLinkClass();
+                return _instance ??= new StockLinkClass();
             }
         }
     }

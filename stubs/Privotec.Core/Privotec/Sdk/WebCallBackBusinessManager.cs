@@ -4,7 +4,7 @@ using System;
 namespace Privotec.Sdk
 {
     /// <summary>
-    /// 网页回调分发: 网页报来订单号或要求打开支付结果时, 交给登记的处理者
+    /// 网页回调分发: 网页报来订单号或要求打开支付结果时通知的事件; 这里没有网页报来
     /// </summary>
     public class WebCallBackBusinessManager
     {
@@ -13,15 +13,5 @@ namespace Privotec.Sdk
         public event Action<string, WebCallBackBusinessKey> SetOrderHandler;
 
         public event Action<WebCallBackBusinessKey> OpenPaidResultHandler;
-
-        public void SetOrder(string orderId, WebCallBackBusinessKey businessKey)
-        {
-            this.SetOrderHandler?.Invoke(orderId, businessKey);
-        }
-
-        public void OpenPaidResult(WebCallBackBusinessKey businessKey)
-        {
-            this.OpenPaidResultHandler?.Invoke(businessKey);
-        }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the maker's framework: only the members the program calls.
 using System;
-using System.Threading;
 using System.Threading.Tasks;
+using NitoAsyncLock = Nito.AsyncEx.AsyncLock;
 
 namespace Privotec.Util
 {
@@ -10,27 +10,11 @@ namespace Privotec.Util
     /// </summary>
     public class AsyncLock
     {
-        private readonly SemaphoreSlim _semaphore = new SemaphoreSlim(1, 1);
+        private readonly NitoAsyncLock _lock = new NitoAsyncLock();
 
-        public async Task<IDisposable> LockAsync()
+        public Task<IDisposable> LockAsync()
         {
-            await _semaphore.WaitAsync().ConfigureAwait(false);
-            return new Releaser(_semaphore);
-        }
-
-        private sealed class Releaser : IDisposable
-        {
-            private SemaphoreSlim _semaphore;
-
-            public Releaser(SemaphoreSlim semaphore)
-            {
-                _semaphore = semaphore;
-            }
-
-            public void Dispose()
-            {
-                Interlocked.Exchange(ref _semaphore, null)?.Release();
-            }
+            return _lock.LockAsync().AsTask();
         }
     }
 }

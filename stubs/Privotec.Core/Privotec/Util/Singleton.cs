@@ -8,8 +8,8 @@ namespace Privotec.Util
     /// </summary>
     public class Singleton<T> where T : class, new()
     {
-        private static T s_instance;
+        private static T _instance;
 
-        public static T Instance => LazyInitializer.EnsureInitialized(ref s_instance, () => new T());
+        public static T Instance => LazyInitializer.EnsureInitialized(ref _instance, () => new T());
     }
 }

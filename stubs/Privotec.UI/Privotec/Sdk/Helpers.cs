@@ -1,7 +1,12 @@
 // Stand-in for the maker's framework: only the members the program calls.
+using System.Collections.Generic;
 using System.Globalization;
 using System.Windows;
+using System.Windows.Input;
 using System.Windows.Media;
+using System.Windows.Media.Media3D;
+using Privotec.Core;
+using Privotec.Util;
 
 namespace Privotec.Sdk
 {
@@ -23,16 +28,16 @@ namespace Privotec.Sdk
         /// <summary>
         /// 全部可选周期; withTrend 时含分时, withDay 时含日线
         /// </summary>
-        public static System.Collections.Generic.List<Privotec.Core.Period> GetAllPeiods(bool withTrend, bool withDay)
+        public static List<Period> GetAllPeiods(bool withTrend, bool withDay)
         {
             var periods = DefaultPeriods.all_periods;
             if (withTrend)
             {
-                periods.Insert(0, Privotec.Core.Periods.trend);
+                periods.Insert(0, Periods.trend);
             }
             if (withDay)
             {
-                periods.Add(Privotec.Core.Periods.day);
+                periods.Add(Periods.day);
             }
             return periods;
         }
@@ -40,9 +45,9 @@ namespace Privotec.Sdk
         /// <summary>
         /// 按周期长短排序 (周期编号由短到长)
         /// </summary>
-        public static System.Collections.Generic.List<Privotec.Core.Period> SortListPeriod(System.Collections.Generic.List<Privotec.Core.Period> periods)
+        public static List<Period> SortListPeriod(List<Period> periods)
         {
-            var sorted = new System.Collections.Generic.List<Privotec.Core.Period>(periods);
+            var sorted = new List<Period>(periods);
             sorted.Sort((a, b) => a.Id().CompareTo(b.Id()));
             return sorted;
         }
@@ -52,7 +57,7 @@ namespace Privotec.Sdk
         /// </summary>
         public static string GetCurUserName()
         {
-            return Privotec.Core.DataCenter.Current.UserToken?.Info?.Account ?? string.Empty;
+            return DataCenter.Current.UserToken?.Info?.Account ?? string.Empty;
         }
 
         /// <summary>
@@ -86,27 +91,24 @@ namespace Privotec.Sdk
         /// </summary>
         public static void HandleKickUsers(string message)
         {
-            Privotec.Util.LogHelper.Quote.LogError("kicked: " + message);
+            LogHelper.Quote.LogError("kicked: " + message);
             Application.Current?.Dispatcher.InvokeAsync(() => Application.Current.Shutdown());
         }
 
         /// <summary>鼠标下方(可视树里最近的)T 类型元素; 没有为 null</summary>
         public static T GetElementUnderMouse<T>() where T : DependencyObject
         {
-            DependencyObject element = System.Windows.Input.Mouse.DirectlyOver as DependencyObject;
+            DependencyObject element = Mouse.DirectlyOver as DependencyObject;
             while (element != null && !(element is T))
             {
-                element = element is Visual || element is System.Windows.Media.Media3D.Visual3D ? VisualTreeHelper.GetParent(element) : LogicalTreeHelper.GetParent(element);
+                element = element is Visual || element is Visual3D ? VisualTreeHelper.GetParent(element) : LogicalTreeHelper.GetParent(element);
             }
             return element as T;
         }
 
-        /// <summary>请求重启程序(登录另一账号); isSilent 时不提示. 由程序订阅 RestartRequested 去完成</summary>
-        public static event System.Action<bool> RestartRequested;
-
+        /// <summary>请求重启程序(登录另一账号); isSilent 时不提示. 这里没有谁去完成重启</summary>
         public static void NotifyRestart(bool isSilent)
         {
-            RestartRequested?.Invoke(isSilent);
         }
     }
 }

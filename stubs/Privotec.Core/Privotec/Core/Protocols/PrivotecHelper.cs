@@ -1,8 +1,8 @@
 // Stand-in for the maker's framework: only the members the program calls.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text;
+using PeanutButter.INI;
 using Privotec.Util;
 
 namespace Privotec.Core.Protocols
@@ -27,50 +27,20 @@ namespace Privotec.Core.Protocols
         }
 
         /// <summary>
-        /// 读 ini 文件: 节 -> (键 -> 值); 文件不存在时为空. 节和键不区分大小写, 以 ; 或 # 开头的行是注释
+        /// 读 ini 文件: 节 -> (键 -> 值); 文件不存在时为空. 节和键不区分大小写
         /// </summary>
         public static IniDictionary ParseIniFile(string path, ParseIniFlag flag)
         {
             var result = new IniDictionary();
-            if (!File.Exists(path))
+            var ini = new INIFile(path);
+            foreach (var name in ini.Sections)
             {
-                return result;
-            }
-            Dictionary<string, string> section = null;
-            foreach (var raw in File.ReadAllLines(path))
-            {
-                var line = raw.Trim();
-                if (line.Length == 0 || line.StartsWith(";") || line.StartsWith("#"))
+                var section = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                foreach (var pair in ini[name])
                 {
-                    continue;
+                    section[pair.Key] = (flag & ParseIniFlag.Trim) != 0 ? pair.Value.Trim() : pair.Value;
                 }
-                if (line.StartsWith("[") && line.EndsWith("]"))
-                {
-                    var name = line.Substring(1, line.Length - 2).Trim();
-                    if (!result.TryGetValue(name, out section))
-                    {
-                        section = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                        result[name] = section;
-                    }
-                    continue;
-                }
-                int eq = raw.IndexOf('=');
-                if (section == null || eq <= 0)
-                {
-                    continue;
-                }
-                var key = raw.Substring(0, eq);
-                var value = raw.Substring(eq + 1);
-                if ((flag & ParseIniFlag.Trim) != 0)
-                {
-                    key = key.Trim();
-                    value = value.Trim();
-                }
-                else
-                {
-                    key = key.Trim();
-                }
-                section[key] = value;
+                result[name] = section;
             }
             return result;
         }

@@ -1,8 +1,8 @@
 // Stand-in for the maker's framework: only the members the program calls.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
+using PeanutButter.INI;
 
 namespace Privotec.UI.Theming
 {
@@ -20,67 +20,22 @@ namespace Privotec.UI.Theming
             {
                 return false;
             }
-            var lines = File.Exists(filePath) ? new List<string>(File.ReadAllLines(filePath)) : new List<string>();
-            int start = -1, end = lines.Count;
-            for (int i = 0; i < lines.Count; i++)
-            {
-                var line = lines[i].Trim();
-                if (line.StartsWith("[") && line.EndsWith("]"))
-                {
-                    if (start >= 0)
-                    {
-                        end = i;
-                        break;
-                    }
-                    if (string.Equals(line.Substring(1, line.Length - 2).Trim(), section, StringComparison.OrdinalIgnoreCase))
-                    {
-                        start = i;
-                    }
-                }
-            }
+            var ini = new INIFile(filePath) { WrapValueInQuotes = false };
             if (key == null)
             {
-                if (start >= 0)
-                {
-                    lines.RemoveRange(start, end - start);
-                }
+                ini.RemoveSection(section);
+            }
+            else if (value == null)
+            {
+                ini.RemoveValue(section, key);
             }
             else
             {
-                if (start < 0)
-                {
-                    lines.Add("[" + section + "]");
-                    start = lines.Count - 1;
-                    end = lines.Count;
-                }
-                int found = -1;
-                for (int i = start + 1; i < end; i++)
-                {
-                    int eq = lines[i].IndexOf('=');
-                    if (eq > 0 && string.Equals(lines[i].Substring(0, eq).Trim(), key, StringComparison.OrdinalIgnoreCase))
-                    {
-                        found = i;
-                        break;
-                    }
-                }
-                if (value == null)
-                {
-                    if (found >= 0) lines.RemoveAt(found);
-                }
-                else if (found >= 0)
-                {
-                    lines[found] = key + "=" + value;
-                }
-                else
-                {
-                    int at = end;
-                    while (at > start + 1 && lines[at - 1].Trim().Length == 0) at--;
-                    lines.Insert(at, key + "=" + value);
-                }
+                ini.SetValue(section, key, value);
             }
             var dir = Path.GetDirectoryName(filePath);
             if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
-            File.WriteAllLines(filePath, lines);
+            ini.Persist();
             return true;
         }
 
@@ -101,7 +56,7 @@ namespace Privotec.UI.Theming
             return true;
         }
 
-        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SetParent")]
+        [DllImport("user32.dll", EntryPoint = "SetParent")]
         private static extern IntPtr NativeSetParent(IntPtr child, IntPtr newParent);
 
         /// <summary>把窗口嵌进宿主窗口; 不是 Windows 时不做</summary>
@@ -111,7 +66,7 @@ namespace Privotec.UI.Theming
         }
     
 
-        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "FindWindow", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        [DllImport("user32.dll", EntryPoint = "FindWindow", CharSet = CharSet.Unicode)]
         private static extern IntPtr NativeFindWindow(string className, string windowName);
 
         /// <summary>按类名或标题找顶层窗口, 返回句柄; 找不到(或不是 Windows)为 0</summary>
@@ -120,7 +75,7 @@ namespace Privotec.UI.Theming
             return OperatingSystem.IsWindows() ? NativeFindWindow(className, windowName).ToInt32() : 0;
         }
 
-        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SwitchToThisWindow")]
+        [DllImport("user32.dll", EntryPoint = "SwitchToThisWindow")]
         private static extern void NativeSwitchToThisWindow(IntPtr hWnd, bool altTab);
 
         /// <summary>把窗口切到前台; 不是 Windows 时不做</summary>

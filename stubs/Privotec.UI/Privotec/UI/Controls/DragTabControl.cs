@@ -25,11 +25,11 @@ namespace Privotec.UI.Controls
             "</DockPanel>" +
             "</ControlTemplate>";
 
-        private static ControlTemplate s_template;
+        private static ControlTemplate _template;
 
         public DragTabControl()
         {
-            this.Template = s_template ??= (ControlTemplate)XamlReader.Parse(TemplateXaml);
+            this.Template = _template ??= (ControlTemplate)XamlReader.Parse(TemplateXaml);
         }
 
         public static readonly DependencyProperty LeftSettingCtrlContentProperty =

@@ -6,14 +6,6 @@ namespace Privotec.UI.Controls
     /// <summary>响应程序快捷键的窗口</summary>
     public class HotKeyWindow : PrivotecWindow
     {
-        public HotKeyWindow()
-        {
-        }
-
-        public HotKeyWindow(bool canResize) : base(canResize)
-        {
-        }
-
         public static event KeyEventHandler PrivotecWindowPreviewKeyDownEvent;
 
         public static event KeyEventHandler PrivotecWindowKeyDownEvent;
