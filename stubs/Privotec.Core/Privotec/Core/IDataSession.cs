@@ -1,4 +1,5 @@
 // Stand-in for the maker's framework: only the members the program calls.
+using System.Collections.Generic;
 using System.Net;
 
 namespace Privotec.Core
@@ -13,6 +14,6 @@ namespace Privotec.Core
         /// <summary>
         /// 会话上的全部推送订阅
         /// </summary>
-        System.Collections.Generic.List<Protocols.DataPushJob> GetAllPushjobs();
+        List<Protocols.DataPushJob> GetAllPushjobs();
     }
 }

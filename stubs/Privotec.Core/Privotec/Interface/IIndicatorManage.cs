@@ -1,4 +1,6 @@
 // Stand-in for the maker's framework: only the members the program calls.
+using System.Collections.Generic;
+
 namespace Privotec.Interface
 {
     /// <summary>
@@ -7,6 +9,6 @@ namespace Privotec.Interface
     public interface IIndicatorManage
     {
         /// <summary>恢复成给定的默认指标</summary>
-        void RestoreDefaultIndicators(System.Collections.Generic.HashSet<string> indicatorKeys);
+        void RestoreDefaultIndicators(HashSet<string> indicatorKeys);
     }
 }

@@ -1,8 +1,10 @@
 // Stand-in for the maker's framework: only the members the program calls.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Privotec.Interface;
+using Privotec.Util;
 
 namespace Privotec.Sdk
 {
@@ -22,7 +24,7 @@ namespace Privotec.Sdk
             return model == null ? HotkeyEnum.None : model.GlobalHotkeyEnum;
         }
 
-        public static string HotKeyXmlPath => System.IO.Path.Combine(Privotec.Util.ApplicationHelper.BaseDirectory, "config", "hotkey.xml");
+        public static string HotKeyXmlPath => Path.Combine(ApplicationHelper.BaseDirectory, "config", "hotkey.xml");
 
         /// <summary>
         /// 从 config/hotkey.xml 载入快捷键表: &lt;HotKey Function="枚举名" Key="按键文字" Enable="true"/&gt;
@@ -30,7 +32,7 @@ namespace Privotec.Sdk
         public static void LoadHotKeyXml()
         {
             HotKeyGlobalValueList.Clear();
-            if (!System.IO.File.Exists(HotKeyXmlPath))
+            if (!File.Exists(HotKeyXmlPath))
             {
                 return;
             }

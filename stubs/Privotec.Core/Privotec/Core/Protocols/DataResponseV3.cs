@@ -1,4 +1,5 @@
 // Stand-in for the maker's framework: only the members the program calls.
+using System.Collections.Generic;
 
 namespace Privotec.Core.Protocols
 {
@@ -11,9 +12,9 @@ namespace Privotec.Core.Protocols
         public string AsBodyString() => AsString();
 
         /// <summary>按代码分组的各行字段值 (大单数据), 从第 startIndex 行起</summary>
-        public System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>>> AsSecurityDicForBigTrade(int startIndex)
+        public Dictionary<string, List<Dictionary<string, string>>> AsSecurityDicForBigTrade(int startIndex)
         {
-            var result = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>>>();
+            var result = new Dictionary<string, List<Dictionary<string, string>>>();
             int index = 0;
             foreach (var row in ReplyText.Rows(this))
             {
@@ -24,10 +25,10 @@ namespace Privotec.Core.Protocols
                 string code = row.security.Code.ToString();
                 if (!result.TryGetValue(code, out var list))
                 {
-                    list = new System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>>();
+                    list = new List<Dictionary<string, string>>();
                     result[code] = list;
                 }
-                var fields = new System.Collections.Generic.Dictionary<string, string>();
+                var fields = new Dictionary<string, string>();
                 foreach (var pair in row.values)
                 {
                     fields[pair.Key.ToString()] = pair.Value?.ToString();
