@@ -124,6 +124,7 @@ namespace IntelliTradePeer
             catch (IOException)
             {
             }
+            _firstMessage.Set();
             Console.WriteLine("product disconnected");
         }
 

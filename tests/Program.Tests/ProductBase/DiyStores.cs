@@ -15,10 +15,10 @@ namespace Program.Tests.ProductBase
     {
         public const string Account = "diyuser";
 
-        private static readonly Lazy<string> s_root = new Lazy<string>(Init);
+        private static readonly Lazy<string> _root = new Lazy<string>(Init);
 
         /// <summary>The temp folder that stands for the application folder.</summary>
-        public static string Root => s_root.Value;
+        public static string Root => _root.Value;
 
         /// <summary>The same path the program builds from the application folder and a relative path with backslashes.</summary>
         public static string InApp(string relative) => Path.Combine(Root, relative);

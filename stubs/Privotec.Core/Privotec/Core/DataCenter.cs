@@ -2,6 +2,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using Privotec.Core.Auth.V1;
@@ -43,7 +45,7 @@ namespace Privotec.Core
         /// <summary>发出请求并取应答: 每个请求一个实例号 (V3 请求记在 instid), 应答带同一实例号</summary>
         private T Answer<T>(DataRequest request, Func<byte[], T> make) where T : DataResponse
         {
-            int instance = System.Threading.Interlocked.Increment(ref _lastInstance);
+            int instance = Interlocked.Increment(ref _lastInstance);
             request.Parameters[request is DataRequestV3 ? "instid" : "instance"] = instance.ToString();
             var response = make(Ask(request));
             response.Request = request;
@@ -133,7 +135,7 @@ namespace Privotec.Core
         public IDataSession FindSessionByTags(string tags) => null;
 
         /// <summary>手动切换到指定服务器: 这里连不上任何服务器</summary>
-        public Task<ResultInfo> ManuSwitchSession(string tags, System.Net.IPEndPoint endPoint) => Task.FromResult(new ResultInfo(-1, "服务器不可达"));
+        public Task<ResultInfo> ManuSwitchSession(string tags, IPEndPoint endPoint) => Task.FromResult(new ResultInfo(-1, "服务器不可达"));
 
         public Task<DataResponseV2> RequestRealtimeV2(List<Security> securities, List<QuoteField> fields) => V2(nameof(RequestRealtimeV2), securities, fields);
 

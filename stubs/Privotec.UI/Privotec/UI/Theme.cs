@@ -227,7 +227,7 @@ namespace Privotec.UI
         }
 
         /// <summary>主题配色改变</summary>
-        public static event System.Action ThemeColorChanged;
+        public static event Action ThemeColorChanged;
 
         public static void RaiseThemeColorChanged()
         {

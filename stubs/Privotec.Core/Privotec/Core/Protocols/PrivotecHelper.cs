@@ -1,6 +1,7 @@
 // Stand-in for the maker's framework: only the members the program calls.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
 using PeanutButter.INI;
 using Privotec.Util;
@@ -32,13 +33,17 @@ namespace Privotec.Core.Protocols
         public static IniDictionary ParseIniFile(string path, ParseIniFlag flag)
         {
             var result = new IniDictionary();
+            if (!File.Exists(path))
+            {
+                return result;
+            }
             var ini = new INIFile(path);
             foreach (var name in ini.Sections)
             {
                 var section = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
                 foreach (var pair in ini[name])
                 {
-                    section[pair.Key] = (flag & ParseIniFlag.Trim) != 0 ? pair.Value.Trim() : pair.Value;
+                    section[pair.Key] = pair.Value;
                 }
                 result[name] = section;
             }

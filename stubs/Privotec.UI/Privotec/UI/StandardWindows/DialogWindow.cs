@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
 
 namespace Privotec.UI.StandardWindows
 {
@@ -12,7 +13,7 @@ namespace Privotec.UI.StandardWindows
     public class DialogWindow : StandardWindow, ICommonControlsGettable
     {
         private readonly TextBlock _txtContent = new TextBlock { TextWrapping = TextWrapping.Wrap, MaxWidth = 360 };
-        private readonly TextBlock _txtWarn = new TextBlock { Foreground = System.Windows.Media.Brushes.Red, Visibility = Visibility.Collapsed };
+        private readonly TextBlock _txtWarn = new TextBlock { Foreground = Brushes.Red, Visibility = Visibility.Collapsed };
         private readonly CheckBox _cbNoTip = new CheckBox { Content = "不再提示", Margin = new Thickness(0, 8, 0, 0) };
 
         public DialogWindow(DialogWindowType dialogWindowType, DialogWindowViewModel viewModel)
