@@ -1,6 +1,5 @@
 /*
- * The pointer state the chart's interaction layer works with: where the mouse is over the plot
- * and whether it is inside the plot area.
+ * The pointer state the chart's interaction layer works with: where the mouse is over the plot.
  */
 using System.Windows;
 
@@ -9,6 +8,5 @@ namespace GalvoLin
     public class MouseElement
     {
         public Point Position { get; set; }
-        public bool IsInPlotArea { get; set; }
     }
 }

@@ -17,7 +17,6 @@ namespace GalvoLin.Interactions
         {
             base.OnMouseMove(e);
             Mouse.Position = e.GetPosition(this);
-            Mouse.IsInPlotArea = Mouse.Position.X >= 0 && Mouse.Position.Y >= 0 && Mouse.Position.X <= ActualWidth && Mouse.Position.Y <= ActualHeight;
         }
     }
 }

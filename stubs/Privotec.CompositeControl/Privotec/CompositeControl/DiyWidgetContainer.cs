@@ -30,7 +30,6 @@ namespace Privotec.CompositeControl
         /// <summary>合约搜索栏高度</summary>
         public const double SearchHeight = 32;
 
-        private readonly LayoutWindow _ownerWindow;
         private readonly TabControl _tabControl = new TabControl();
         private readonly Border _dragElement = new Border();
         private readonly Grid _root = new Grid();
@@ -43,7 +42,6 @@ namespace Privotec.CompositeControl
 
         public DiyWidgetContainer(LayoutWindow ownerWindow)
         {
-            _ownerWindow = ownerWindow;
             _root.RowDefinitions.Add(new RowDefinition { Height = new GridLength(HeaderHeight) });
             _root.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
             _dragElement.SetResourceReference(Border.BackgroundProperty, BrushKeys.F2);

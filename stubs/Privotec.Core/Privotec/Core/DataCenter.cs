@@ -176,8 +176,6 @@ namespace Privotec.Core
 
         public bool IsSessionLock { get; set; }
 
-        public bool IsSessionMonitorStarted { get; private set; }
-
         public event Action Onlined;
 
         /// <summary>会话上线 (true) 或掉线 (false), 提示重连</summary>
@@ -204,7 +202,6 @@ namespace Privotec.Core
 
         public void StartSessionMonitor()
         {
-            IsSessionMonitorStarted = true;
         }
 
         public void CloseAllOnlineSession()

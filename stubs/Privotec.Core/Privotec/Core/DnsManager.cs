@@ -10,11 +10,8 @@ namespace Privotec.Core
     {
         public static DnsManager Instance { get; } = new DnsManager();
 
-        public static HostOverrideEnabledState HostOverrideState { get; private set; } = HostOverrideEnabledState.Enabled;
-
         public static void SetHostOverrideEnabledState(HostOverrideEnabledState state)
         {
-            HostOverrideState = state;
         }
 
         public bool RequsetSDKHost(string userId)

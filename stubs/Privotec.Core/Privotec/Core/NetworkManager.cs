@@ -1,6 +1,4 @@
 // Stand-in for the maker's framework: only the members the program calls.
-using System.Net.Http;
-
 namespace Privotec.Core
 {
     /// <summary>
@@ -10,11 +8,8 @@ namespace Privotec.Core
     {
         public static NetworkManager Current { get; } = new NetworkManager();
 
-        public HttpClientHandler ProxyProvider { get; private set; }
-
         public void CreateProxyProvider()
         {
-            ProxyProvider = new HttpClientHandler { UseProxy = false };
         }
     }
 }

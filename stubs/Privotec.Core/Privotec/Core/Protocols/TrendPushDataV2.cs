@@ -5,17 +5,14 @@ using System.Linq;
 namespace Privotec.Core.Protocols
 {
     /// <summary>
-    /// 分时推送: 每行一个点的字段值; 时间按证券的时区参数换算
+    /// 分时推送: 每行一个点的字段值
     /// </summary>
     public class TrendPushDataV2
     {
         public TrendPushDataV2(DataResponseV2 response, ConvertTimeArg timeArg)
         {
-            this.TimeArg = timeArg;
             this.data = ReplyText.Rows(response).Select(r => r.values).ToList();
         }
-
-        public ConvertTimeArg TimeArg { get; }
 
         public List<Dictionary<QuoteField, object>> data { get; }
     }

@@ -4,7 +4,7 @@ using Privotec.Core;
 
 namespace Privotec.Interface.CustomizedArgs
 {
-    /// <summary>指标设置变更参数: 哪个指标(包), 哪个证券和周期, 新参数, 是否需要重新载入</summary>
+    /// <summary>指标设置变更参数: 哪个指标(包), 哪个证券和周期, 是否需要重新载入</summary>
     public class IndicatorSettingArgs
     {
         public IndicatorSettingArgs(string indicatorId, string indicatorName, Security security, Period period, int chartIndex,
@@ -14,10 +14,7 @@ namespace Privotec.Interface.CustomizedArgs
             IndicatorName = indicatorName;
             Security = security;
             Period = period;
-            ChartIndex = chartIndex;
-            ParamValues = paramValues;
             IsNeedReload = isNeedReload;
-            WindowId = windowId;
             PackId = packId;
         }
 
@@ -25,10 +22,7 @@ namespace Privotec.Interface.CustomizedArgs
         public string IndicatorName { get; }
         public Security Security { get; }
         public Period Period { get; }
-        public int ChartIndex { get; }
-        public List<double> ParamValues { get; }
         public bool IsNeedReload { get; }
-        public string WindowId { get; }
         public string PackId { get; }
     }
 }

@@ -15,8 +15,6 @@ namespace Privotec.Sdk.ModuleModel
 
         public string Key { get; }
 
-        public LayoutWindow BoundWindow { get; private set; }
-
         public double TransformWidth { get; set; }
 
         public List<WatchListType> WatchListTypes { get; set; }
@@ -33,7 +31,6 @@ namespace Privotec.Sdk.ModuleModel
 
         public void BindToWindow(LayoutWindow window)
         {
-            BoundWindow = window;
         }
 
         public void OnkeyboardHandle(object sender, KeyboardElfResultCastArgs args)

@@ -8,11 +8,8 @@ namespace Privotec.Sdk.ModuleModel
     /// </summary>
     public static class ModuleHost
     {
-        public static bool IsStarted { get; private set; }
-
         public static void Start()
         {
-            IsStarted = true;
         }
 
         public static Widget CreateWidget(string key, LayoutWindow window = null)

@@ -26,11 +26,8 @@ namespace Privotec.Sdk.ModuleModel
             _header.Visibility = showHeader ? Visibility.Visible : Visibility.Collapsed;
         }
 
-        public Widget SingleWidget { get; private set; }
-
         public void SetSingleWidget(Widget widget)
         {
-            SingleWidget = widget;
             _body.Content = widget;
         }
     }

@@ -6,18 +6,15 @@ using CefSharp.Wpf;
 namespace Privotec.Sdk.WebIntegration
 {
     /// <summary>
-    /// 内嵌网页: 包着浏览器控件, 记下网页可调用的功能组
+    /// 内嵌网页: 包着浏览器控件
     /// </summary>
     public class CefWPFBrowser : Border
     {
         public CefWPFBrowser(params DispatchType[] dispatchTypes)
         {
-            this.DispatchTypes = new List<DispatchType>(dispatchTypes);
             this.CefWebBrowser = new ChromiumWebBrowser();
             this.Child = this.CefWebBrowser;
         }
-
-        public IReadOnlyList<DispatchType> DispatchTypes { get; }
 
         public ChromiumWebBrowser CefWebBrowser { get; private set; }
 

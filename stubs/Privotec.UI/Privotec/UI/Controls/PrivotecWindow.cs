@@ -27,11 +27,6 @@ namespace Privotec.UI.Controls
             this.ShowInTaskbar = showInTaskbar;
         }
 
-        /// <summary>
-        /// 标题栏内容
-        /// </summary>
-        public object TitleContent { get; private set; }
-
         /// <summary>窗口的日志 (打开, 关闭)</summary>
         public static event System.Action<string> PrintLogEvent;
 
@@ -43,7 +38,6 @@ namespace Privotec.UI.Controls
 
         public void SetTitleContent(object content)
         {
-            this.TitleContent = content;
             if (content is string title)
             {
                 this.Title = title;

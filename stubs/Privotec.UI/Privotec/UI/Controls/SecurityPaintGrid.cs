@@ -61,11 +61,8 @@ namespace Privotec.UI.Controls
 
         public event EventHandler SecuritySelectionChanged;
 
-        public board_type BoardType { get; private set; }
-
         public void SetBoardType(board_type type)
         {
-            this.BoardType = type;
         }
 
         /// <summary>

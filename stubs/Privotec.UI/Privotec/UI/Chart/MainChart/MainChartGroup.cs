@@ -12,10 +12,7 @@ namespace Privotec.UI.Chart.MainChart
     {
         public MainChartGroup(LayoutWindow window)
         {
-            OwnerWindow = window;
         }
-
-        public LayoutWindow OwnerWindow { get; }
 
         public HashSet<string> TrendIndicator { get; set; }
 
@@ -31,28 +28,16 @@ namespace Privotec.UI.Chart.MainChart
 
         public Security security { get; set; }
 
-        public string InitialPeriod { get; private set; }
-
-        public bool IsInited { get; private set; }
-
-        public Grid FloatWindowDockGrid { get; private set; }
-
         public void InitView(string period, bool showTrend)
         {
-            InitialPeriod = period;
-            IsInited = true;
         }
 
         public void SetFloatwindowDockgrid(Grid grid)
         {
-            FloatWindowDockGrid = grid;
         }
-
-        public ZoomIndexMemoryTypes ZoomIndexMemoryType { get; private set; }
 
         public void SetZoomIndexMemoryType(ZoomIndexMemoryTypes type)
         {
-            ZoomIndexMemoryType = type;
         }
     }
 }
