@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
 using System.Threading.Tasks;
 using Jalsavan.Sdk.FuturePro;
 using Privotec.Core;

@@ -1,4 +1,3 @@
-using System;
 using Flight.API;
 using Privotec.Core;
 

@@ -1,4 +1,3 @@
-using System;
 using Privotec.Interface.CustomizedArgs;
 
 namespace Jalsavan.Sdk

@@ -1,6 +1,5 @@
 // Stand-in for the host program that embeds the intelligent-trade windows: the other end of the HBus (see HBW.HBusManage).
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;

@@ -1,5 +1,4 @@
 // Stand-in for the maker's framework: only the members the program calls.
-using System;
 
 namespace Privotec.Core
 {

@@ -1,5 +1,4 @@
 // Stand-in for the maker's framework: only the members the program calls.
-using System;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 

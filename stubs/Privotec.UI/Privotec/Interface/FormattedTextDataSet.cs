@@ -1,6 +1,5 @@
 // Stand-in for the maker's framework: only the members the program calls.
 using System.Collections.Generic;
-using System.Windows;
 using System.Windows.Media;
 
 namespace Privotec.Interface

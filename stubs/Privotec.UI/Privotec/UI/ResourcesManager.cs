@@ -1,10 +1,8 @@
 // Stand-in for the maker's framework: only the members the program calls.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows;
 using System.Windows.Markup;
-using Privotec.UI.Theming;
 using Privotec.Util;
 
 namespace Privotec.UI

@@ -1,7 +1,6 @@
 // Stand-in for the maker's framework: only the members the program calls.
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 
 namespace Privotec.UI.Controls
 {

@@ -1,6 +1,5 @@
 // Stand-in for the maker's cloud storage client: no cloud server here; a run (or test) may give one in Server, otherwise every call answers as an unreachable server.
 using System.Net;
-using System.Threading.Tasks;
 using Privotec.Core.Auth.V1;
 
 namespace Privotec.Api.Web.JalsavanCloud
