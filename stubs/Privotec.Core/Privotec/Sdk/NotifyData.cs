@@ -7,10 +7,6 @@ namespace Privotec.Sdk
     /// </summary>
     public class NotifyData
     {
-        public NotifyData()
-        {
-        }
-
         public NotifyData(int type, string title, string message, string url, string buildTime = "", string pushId = "none", string validTime = "", string funcation = "", string expand1 = "", string expand2 = "")
         {
             this.Type = type;

@@ -5,10 +5,6 @@ namespace Privotec.Core.Protocols
     /// <summary>一个行情推送订阅</summary>
     public class DataPushJob
     {
-        public DataPushJob()
-        {
-        }
-
         public DataPushJob(bool isBad)
         {
             IsBad = isBad;
