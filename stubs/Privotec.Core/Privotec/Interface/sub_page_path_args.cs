@@ -6,15 +6,6 @@ namespace Privotec.Interface
     {
         public sub_page_path_args(string first, string second, string third)
         {
-            this.first = first;
-            this.second = second;
-            this.third = third;
         }
-
-        public string first { get; }
-
-        public string second { get; }
-
-        public string third { get; }
     }
 }

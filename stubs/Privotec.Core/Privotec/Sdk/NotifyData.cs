@@ -15,14 +15,12 @@ namespace Privotec.Sdk
             this.Url = url;
             this.BuildTime = buildTime;
             this.PushId = pushId;
-            this.ValidTime = validTime;
             this.Funcation = funcation;
             this.Expand1 = expand1;
-            this.Expand2 = expand2;
         }
 
         public NotifyData(NotifyData other)
-            : this(other.Type, other.Title, other.Message, other.Url, other.BuildTime, other.PushId, other.ValidTime, other.Funcation, other.Expand1, other.Expand2)
+            : this(other.Type, other.Title, other.Message, other.Url, other.BuildTime, other.PushId, funcation: other.Funcation, expand1: other.Expand1)
         {
             this.ImgUrl = other.ImgUrl;
         }
@@ -52,16 +50,12 @@ namespace Privotec.Sdk
         /// </summary>
         public string PushId { get; set; }
 
-        public string ValidTime { get; set; }
-
         /// <summary>
         /// 点击时调用的本地功能, 形如 "名字" 或 "名字:参数"
         /// </summary>
         public string Funcation { get; set; }
 
         public string Expand1 { get; set; }
-
-        public string Expand2 { get; set; }
 
         /// <summary>
         /// 拆开功能串: 名字与参数

@@ -30,9 +30,6 @@ namespace Privotec.Sdk
 
         public IMainWidget MainWidget { get; set; }
 
-        /// <summary>窗口显示的页面名</summary>
-        public string PageName { get; set; }
-
         /// <summary>去掉标题栏 (窗口嵌在宿主里)</summary>
         public void HideCaptionBar()
         {

@@ -19,7 +19,7 @@ namespace Privotec.Sdk
         /// </summary>
         public static LayoutWindow MakeLayoutWindow(string pageName, bool setPrimary = true)
         {
-            var window = new LayoutWindow { PageName = pageName };
+            var window = new LayoutWindow();
             AllWindows.Add(window);
             if (setPrimary && PrimaryWindow == null)
             {

@@ -11,13 +11,6 @@ namespace Privotec.Interface.CustomizedArgs
     {
         public IndicatorManageArgs(object owner, string pageName, Period period)
         {
-            Owner = owner;
-            PageName = pageName;
-            Period = period;
         }
-
-        public object Owner { get; }
-        public string PageName { get; }
-        public Period Period { get; }
     }
 }
