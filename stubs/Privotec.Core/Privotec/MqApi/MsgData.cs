@@ -8,12 +8,6 @@ namespace Privotec.MqApi
     {
         public MsgData(HelperMsgType type, string content)
         {
-            this.Type = type;
-            this.Content = content;
         }
-
-        public HelperMsgType Type { get; }
-
-        public string Content { get; }
     }
 }

@@ -8,11 +8,9 @@ namespace Privotec.MqApi
     {
         public static NetMqCenter Instance { get; } = new NetMqCenter();
 
-        public bool IsConnected { get; private set; }
-
         public bool SendMessage(MsgData data)
         {
-            return this.IsConnected && data != null;
+            return false;
         }
     }
 }

@@ -6,17 +6,8 @@ namespace Privotec.Util
     /// </summary>
     public static class InnerUser
     {
-        public static string UserID { get; private set; }
-
-        public static string InputUserName { get; private set; }
-
-        public static string Account { get; private set; }
-
         public static void Init(string userId, string inputUserName, string account)
         {
-            UserID = userId;
-            InputUserName = inputUserName;
-            Account = account;
         }
 
         public static bool IsInner()

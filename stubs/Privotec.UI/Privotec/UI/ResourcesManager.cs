@@ -20,12 +20,6 @@ namespace Privotec.UI
 
         public string ThemeName { get; private set; } = "";
 
-        public string Language { get; private set; }
-
-        public string BaseFontSize { get; private set; }
-
-        public string FontWeight { get; private set; }
-
         public void Init()
         {
             ColorSchemes.Clear();
@@ -48,9 +42,6 @@ namespace Privotec.UI
 
         public void Apply(ResourceDictionary resources, string themeId, string lang, string baseFontSize, string fontWeight)
         {
-            Language = lang;
-            BaseFontSize = baseFontSize;
-            FontWeight = fontWeight;
             var scheme = ColorSchemes.Find(s => s.UniqueName.Zh_Cn == themeId);
             if (scheme != null)
             {

@@ -15,7 +15,6 @@ namespace Privotec.UI.StandardWindows
 
         public BusinessWindow(FrameworkElement content, BottomBarType bottomBarType = BottomBarType.OkCancel)
         {
-            this.BottomBarType = bottomBarType;
             this.IconHelper = new PrivotecIcon("DrawingGroup.Help") { Width = 16, Height = 16, Visibility = Visibility.Collapsed };
             DockPanel.SetDock(this.IconHelper, Dock.Right);
             this._head.Children.Add(this.IconHelper);
@@ -45,8 +44,6 @@ namespace Privotec.UI.StandardWindows
             this.Frame.Child = body;
             this.Content = this.Frame;
         }
-
-        public BottomBarType BottomBarType { get; }
 
         /// <summary>
         /// 帮助图标
