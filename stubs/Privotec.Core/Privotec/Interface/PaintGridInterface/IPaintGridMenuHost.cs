@@ -4,12 +4,10 @@ using System.Collections.Generic;
 namespace Privotec.Interface.PaintGridInterface
 {
     /// <summary>
-    /// 能挂右键菜单和附加功能的表格
+    /// 能挂右键菜单的表格
     /// </summary>
     public interface IPaintGridMenuHost
     {
         void SetMenus(List<PaintGridMenuType> menus);
-
-        void SetFunctions(List<IPaintGridFunction> functions);
     }
 }

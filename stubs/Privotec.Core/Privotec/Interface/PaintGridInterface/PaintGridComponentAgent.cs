@@ -4,8 +4,7 @@ using System.Collections.Generic;
 namespace Privotec.Interface.PaintGridInterface
 {
     /// <summary>
-    /// 表格附加功能的代理: 每个功能类型建一项功能; 右键菜单只列出菜单项 (菜单项的功能不在这里);
-    /// 注册时把功能交给表格
+    /// 表格附加功能的代理: 每个功能类型建一项功能; 右键菜单只列出菜单项 (菜单项的功能不在这里)
     /// </summary>
     public class PaintGridComponentAgent : IPaintGridComponentAgent
     {
@@ -25,7 +24,6 @@ namespace Privotec.Interface.PaintGridInterface
 
         public void RegisterFunctionByComponentType(ISecurityGrid grid, List<IPaintGridFunction> functions)
         {
-            (grid as IPaintGridMenuHost)?.SetFunctions(functions);
         }
     }
 }

@@ -77,12 +77,5 @@ namespace Privotec.UI.Controls
             }
             this._list.ContextMenu = menu;
         }
-
-        public List<IPaintGridFunction> Functions { get; private set; } = new List<IPaintGridFunction>();
-
-        public void SetFunctions(List<IPaintGridFunction> functions)
-        {
-            this.Functions = functions ?? new List<IPaintGridFunction>();
-        }
     }
 }
