@@ -23,57 +23,22 @@ namespace Privotec.UI
             "#FFFF5050", "#FF00C0C0", "#FFC0C0C0", "#FF8080FF", "#FFFFA0A0", "#FFA0FFA0", "#FFFFFF80", "#FF8B8BFF",
         };
 
-        /// <summary>画刷键, 深色配色 (ThemeDark) 的颜色, 浅色配色 (ThemeLight) 的颜色; 与 config/Simple.xaml 的两套配色一致</summary>
-        private static readonly string[,] _schemeColors =
-        {
-            { BrushKeys.C1, "#FFD0D0D0", "#FF303030" },
-            { BrushKeys.C2, "#FFA0A0A0", "#FF606060" },
-            { BrushKeys.C4, "#FF707070", "#FFA0A0A0" },
-            { BrushKeys.C5, "#FF909090", "#FF808080" },
-            { BrushKeys.F0, "#FF141414", "#FFF0F0F0" },
-            { BrushKeys.F1, "#FF1E1E1E", "#FFFFFFFF" },
-            { BrushKeys.F2, "#FF262626", "#FFF7F7F7" },
-            { BrushKeys.F3, "#FF2E2E2E", "#FFF2F2F2" },
-            { BrushKeys.F4, "#FF363636", "#FFE8E8E8" },
-            { BrushKeys.L1, "#FF3A3A3A", "#FFDDDDDD" },
-            { BrushKeys.L2, "#FF444444", "#FFD0D0D0" },
-            { BrushKeys.L3, "#FF3FA9F5", "#FF1F7AE0" },
-            { BrushKeys.L4, "#FF505050", "#FFC0C0C0" },
-            { BrushKeys.T1, "#FF262626", "#FFF0F0F0" },
-            { BrushKeys.Gray1, "#FF808080", "#FF808080" },
-            { BrushKeys.Gray2, "#FF999999", "#FF999999" },
-            { BrushKeys.Gray5, "#FF555555", "#FFB0B0B0" },
-            { BrushKeys.Gray7, "#FF8A8A8A", "#FF777777" },
-            { BrushKeys.Gray9, "#FF666666", "#FF999999" },
-            { BrushKeys.Blue4, "#FF1F4E8C", "#FFD6E6FA" },
-            { BrushKeys.Blue5, "#FF2B7CE0", "#FF2B7CE0" },
-            { BrushKeys.Blue6, "#FF3A8EF0", "#FF1F7AE0" },
-            { BrushKeys.Blue8, "#FF6FB0FF", "#FF1060C0" },
-            { BrushKeys.Gold4, "#FF8C6A14", "#FFF5E3B0" },
-            { BrushKeys.Gold7, "#FFE6B422", "#FFD49A00" },
-            { BrushKeys.Red6, "#FFE84545", "#FFE03030" },
-            { BrushKeys.Cyan8, "#FF00BCD4", "#FF0097A7" },
-            { BrushKeys.DataRise, "#FFFF3B3B", "#FFE02020" },
-            { BrushKeys.DataFall, "#FF00C853", "#FF00A040" },
-            { BrushKeys.DataUnchanged, "#FFB0B0B0", "#FF808080" },
-            { BrushKeys.CandleFall, "#FF00C853", "#FF00A040" },
-            { BrushKeys.DataFieldValue, "#FFD0D0D0", "#FF303030" },
-            { BrushKeys.SecurityName, "#FFFFD400", "#FFB08000" },
-            { BrushKeys.Transparent, "#00000000", "#00000000" },
-        };
-
         /// <summary>
-        /// 按当前配色 (ResourcesManager 应用的; 没有时为深色) 填配色画刷; 配色没变时不动. 调用者持有 _brushes 的锁
+        /// 按当前配色 (ResourcesManager 从 config/Simple.xaml 载入并应用的; 没应用时为深色) 填配色画刷; 配色没变时不动. 调用者持有 _brushes 的锁
         /// </summary>
         private static void LoadSchemeBrushes()
         {
-            var name = ResourcesManager.Current.ThemeName;
+            var name = ResourcesManager.Current.ThemeName == "ThemeLight" ? "ThemeLight" : "ThemeDark";
             if (name == _schemeName) return;
+            var scheme = ResourcesManager.Current.ColorSchemes.Find(s => s.UniqueName.Zh_Cn == name);
+            if (scheme == null) return;
             _schemeName = name;
-            int column = name == "ThemeLight" ? 2 : 1;
-            for (int i = 0; i < _schemeColors.GetLength(0); i++)
+            foreach (var key in scheme.ResourceDictionary.Keys)
             {
-                _brushes[_schemeColors[i, 0]] = MakeBrush((Color)ColorConverter.ConvertFromString(_schemeColors[i, column]));
+                if (scheme.ResourceDictionary[key] is SolidColorBrush brush)
+                {
+                    _brushes[key.ToString()] = MakeBrush(brush.Color);
+                }
             }
         }
 
