@@ -651,6 +651,7 @@ namespace Product.Base
                 RenderTargetBitmap targetBitmap =
                   new RenderTargetBitmap((int)element.ActualWidth, (int)element.ActualHeight,
                   graphics.DpiX, graphics.DpiY, PixelFormats.Default);
+                graphics.Dispose();
                 targetBitmap.Render(element);
                 PngBitmapEncoder pngEncoder = new PngBitmapEncoder();
                 pngEncoder.Frames.Add(BitmapFrame.Create(targetBitmap));
@@ -658,11 +659,13 @@ namespace Product.Base
                 using (MemoryStream stream = new MemoryStream())
                 {
                     pngEncoder.Save(stream);
-                    System.Drawing.Image image = System.Drawing.Image.FromStream(stream);
-                    Bitmap bmp = new Bitmap(image);
-                    Bitmap newPic = Privotec.Sdk.ScreenCutHelper.ZoomBitMap(bmp, 222, 116);
-                    newPic.Save(imageUrl);
-                    newPic.Dispose();
+                    using (System.Drawing.Image image = System.Drawing.Image.FromStream(stream))
+                    using (Bitmap bmp = new Bitmap(image))
+                    {
+                        Bitmap newPic = Privotec.Sdk.ScreenCutHelper.ZoomBitMap(bmp, 222, 116);
+                        newPic.Save(imageUrl);
+                        newPic.Dispose();
+                    }
                 }
 
                 return true;
@@ -817,6 +820,7 @@ namespace Product.Base
         {
             try
             {
+                string templateName = header;
                 header = (Parent as DiyHeadTabControl).GetUniqueHeader(header, true);
                 string jsonString = FuturesDiyLayoutManager.GetInstance().ReadSystemLayoutJson(layoutID);
                 if (!string.IsNullOrEmpty(jsonString))
@@ -832,7 +836,7 @@ namespace Product.Base
                 }
                 else
                 {
-                    MessageBox.Show("模板\"" + Header + "\"已损坏，无法加载");
+                    MessageBox.Show("模板\"" + templateName + "\"已损坏，无法加载");
                 }
             }
             catch (Exception ex)
@@ -845,6 +849,7 @@ namespace Product.Base
         {
             try
             {
+                string templateName = header;
                 header = (Parent as DiyHeadTabControl).GetUniqueHeader(header, true);
                 string jsonString = FuturesDiyLayoutManager.GetInstance().ReadJson(layoutID);
                 if (!string.IsNullOrEmpty(jsonString))
@@ -858,7 +863,7 @@ namespace Product.Base
                 }
                 else
                 {
-                    MessageBox.Show("模板\"" + Header + "\"已损坏，无法加载");
+                    MessageBox.Show("模板\"" + templateName + "\"已损坏，无法加载");
                 }
             }
             catch (Exception ex)
