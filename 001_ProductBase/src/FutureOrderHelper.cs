@@ -345,7 +345,7 @@ namespace Product.Base
                 //正证券代码列表
                 var label = "";
                 //遍历主连合约按钮列表 生成代码列表
-                foreach (var eachSecurity in PositonLineSecurityList)
+                foreach (var eachSecurity in PositonLineSecurityList.ToList())
                 {
                     if (SecurityHelper.IsForbidFutOrder(eachSecurity, out Security main))
                     {
