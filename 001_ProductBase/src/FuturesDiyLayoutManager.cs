@@ -39,9 +39,9 @@ namespace Product.Base
                 {
                     if (instance == null)
                     {
-                        instance = new FuturesDiyLayoutManager();
                         var accountId = NewProtocol.CurrentToken.Info.Account;
                         FuturesDiyLayoutManager.directory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "users\\" + accountId + "\\FuturesDiy\\DiyLayout");
+                        instance = new FuturesDiyLayoutManager();
                     }
                 }
             }
@@ -66,11 +66,13 @@ namespace Product.Base
                 // FileMode.Create replaces any existing file, so each write is a full overwrite;
                 // WriteLine adds a trailing newline.
                 this.filePath = Path.Combine(FuturesDiyLayoutManager.directory, fileName + ".json");
-                FileStream fs = new FileStream(this.filePath, FileMode.Create, FileAccess.Write);
-                StreamWriter sw = new StreamWriter(fs);
-                sw.WriteLine(text);
-                sw.Close();
-                fs.Close();
+                using (FileStream fs = new FileStream(this.filePath, FileMode.Create, FileAccess.Write))
+                using (StreamWriter sw = new StreamWriter(fs))
+                {
+                    sw.WriteLine(text);
+                    sw.Close();
+                    fs.Close();
+                }
             }
             catch (Exception ex)
             {
@@ -94,11 +96,13 @@ namespace Product.Base
                     return text;
                 }
 
-                FileStream fs = new FileStream(this.filePath, FileMode.Open, FileAccess.Read);
-                StreamReader sr = new StreamReader(fs);
-                text = sr.ReadToEnd();
-                sr.Close();
-                fs.Close();
+                using (FileStream fs = new FileStream(this.filePath, FileMode.Open, FileAccess.Read))
+                using (StreamReader sr = new StreamReader(fs))
+                {
+                    text = sr.ReadToEnd();
+                    sr.Close();
+                    fs.Close();
+                }
             }
             catch (Exception ex)
             {
@@ -125,11 +129,13 @@ namespace Product.Base
                     return text;
                 }
 
-                FileStream fs = new FileStream(systemFile, FileMode.Open, FileAccess.Read);
-                StreamReader sr = new StreamReader(fs);
-                text = sr.ReadToEnd();
-                sr.Close();
-                fs.Close();
+                using (FileStream fs = new FileStream(systemFile, FileMode.Open, FileAccess.Read))
+                using (StreamReader sr = new StreamReader(fs))
+                {
+                    text = sr.ReadToEnd();
+                    sr.Close();
+                    fs.Close();
+                }
             }
             catch (Exception ex)
             {
