@@ -390,7 +390,7 @@ namespace Product.Base
                         continue;
                     if (_trendList.Contains(_allWidgetList[i]))
                     {
-                        visibleTrendChartComboBox = _periodCmbList[index];                        
+                        visibleTrendChartComboBox = _periodCmbList[_trendList.IndexOf(_allWidgetList[i])];
                     }
                     index++;
                 }
@@ -717,7 +717,7 @@ namespace Product.Base
         private void CopySection()
         {
             var fileParamDic = PrivotecHelper.ParseIniFile(_filePath, ParseIniFlag.Trim);
-            if (!fileParamDic.ContainsKey("MutilPeriod_2") || !fileParamDic.ContainsKey("MutilPeriod_3"))
+            if (!fileParamDic.ContainsKey("MutilPeriod_2") && !fileParamDic.ContainsKey("MutilPeriod_3"))
             {
                 return;
             }
@@ -865,6 +865,10 @@ namespace Product.Base
                 {
                     this.Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, new Action(() =>
                     {
+                        if (_candleContainerList[index] != null)
+                        {
+                            return;
+                        }
                         MakeChartGroup(index);
                         SetDefaultConfig(index, fileParamDic);
                     }));
@@ -1087,6 +1091,10 @@ namespace Product.Base
                     if (!temporiginSelPeriod.IsSecond || (isHasSecondPeriodChinaFutures && temporiginSelPeriod.IsSecond))
                     {
                         selPeriod = temporiginSelPeriod;
+                    }
+                    else
+                    {
+                        selPeriod = Periods.day;
                     }
                 }
                 periodItem.Items.Clear();
