@@ -655,6 +655,7 @@ namespace Product.Base
                 if (disposing)
                 {
                     ConsoleEvents.FutureHelper -= Future_Command_binding_Executed;
+                    FutureOrderHelper.ReciveFlightMsgAction -= OnReceiveFlightMsg;
                 }
 
                 disposedValue = true;
