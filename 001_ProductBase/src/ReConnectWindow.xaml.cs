@@ -325,8 +325,9 @@ namespace Product.Base
                 };
                 _txtTitle.Text = "网络中断，请检查网络状况";
             }
-            if (FutureQuoteConnected == true && FutureTradeConnected != false)
+            if (FutureQuoteConnected == true && FutureTradeConnected != false && StockQuoteConnected == true)
             {
+                this._timer?.Dispose();
                 this._timer = new System.Timers.Timer(2000);
                 this._timer.AutoReset = false;
                 this._timer.Elapsed += Timer_Elapsed;
@@ -337,8 +338,9 @@ namespace Product.Base
 
         private void Timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            this._timer.Stop();
-            this._timer.Dispose();
+            var timer = (System.Timers.Timer)sender;
+            timer.Stop();
+            timer.Dispose();
             this.Dispatcher.InvokeAsync(new Action(() =>
             {
                 this.Disappear(2000);
