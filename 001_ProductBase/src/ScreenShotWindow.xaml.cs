@@ -86,8 +86,8 @@ public partial class ScreenShotWindow : PrivotecWindow, INotifyPropertyChanged
 
     /// <summary>
     /// Fields requested from the realtime service; the same list is passed to RealtimeReplyData so
-    /// the reply is read against it. Both the futures_ and the plain rise fields are asked for
-    /// because UpdateInfo picks one set by market and mode.
+    /// the reply is read against it. The futures_, the _byOpen and the plain rise fields are asked
+    /// for because UpdateInfo picks one set by market and mode.
     /// </summary>
     private List<QuoteField> StaticListFields = new List<QuoteField>() {
              QuoteFields.security_name,
@@ -99,6 +99,8 @@ public partial class ScreenShotWindow : PrivotecWindow, INotifyPropertyChanged
              QuoteFields.futures_rise_percentage,
              QuoteFields.rise_amount,
              QuoteFields.rise_percentage,
+             QuoteFields.rise_amount_byOpen,
+             QuoteFields.rise_percentage_byOpen,
     };
 
     string _imgBlackPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"res\WaterMark\ScreenShotWaterMark_Black.png");
@@ -400,14 +402,17 @@ public partial class ScreenShotWindow : PrivotecWindow, INotifyPropertyChanged
     #region 保存图片到本地 
 
     /// <summary>
-    /// Always encodes _bitmapSource as PNG. FileMode.Create replaces any file already at the path.
+    /// Encodes _bitmapSource as BMP or JPEG for those extensions, otherwise as PNG. FileMode.Create
+    /// replaces any file already at the path.
     /// </summary>
     private void SaveSharedImageToFile(string filePath)
     {
         var bitmapSource = _bitmapSource;
         using (FileStream stream = new FileStream(filePath, FileMode.Create))
         {
-            CreateImage(bitmapSource, ImageFormat.PNG, stream);
+            string ext = Path.GetExtension(filePath).ToLowerInvariant();
+            ImageFormat format = ext == ".bmp" ? ImageFormat.BMP : (ext == ".jpg" ? ImageFormat.JPG : ImageFormat.PNG);
+            CreateImage(bitmapSource, format, stream);
         }
     }
     #endregion
@@ -423,8 +428,12 @@ public partial class ScreenShotWindow : PrivotecWindow, INotifyPropertyChanged
         using (MemoryStream stream = new MemoryStream())
         {
             CreateImage(bitmapSource, ImageFormat.PNG, stream);
-            System.Drawing.Image shareImage = System.Drawing.Image.FromStream(stream);
-            return shareImage;
+            stream.Position = 0;
+            using (System.Drawing.Image decoded = System.Drawing.Image.FromStream(stream))
+            {
+                System.Drawing.Image shareImage = new System.Drawing.Bitmap(decoded);
+                return shareImage;
+            }
         }
     }
 
