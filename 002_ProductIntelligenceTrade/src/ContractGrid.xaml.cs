@@ -150,9 +150,17 @@ namespace Product.IntelligenceTrade
 
         private async System.Threading.Tasks.Task SetDefaultSecurity()
         {
-            var securities = await Jalsavan.Sdk.NewProtocol.SelfStock.Query();
-            var stockSecurities = securities?.Where(f => !f.Market.IsFuturesSelf())?.ToList();
-            var firstSecurity = stockSecurities?.FirstOrDefault();
+            Security firstSecurity = null;
+            try
+            {
+                var securities = await Jalsavan.Sdk.NewProtocol.SelfStock.Query();
+                var stockSecurities = securities?.Where(f => !f.Market.IsFuturesSelf())?.ToList();
+                firstSecurity = stockSecurities?.FirstOrDefault();
+            }
+            catch (Exception ex)
+            {
+                Privotec.Util.LogHelper.Quote.LogError(ex.ToString());
+            }
             var security = firstSecurity == null ? new Security("USZA", "300033") : firstSecurity;
             SetSecurity(security);
         }
