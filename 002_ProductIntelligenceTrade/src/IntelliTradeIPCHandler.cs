@@ -179,9 +179,14 @@ namespace Product.IntelligenceTrade
                 {
                     return;
                 }
-                if (!_dicRequestActionType.TryGetValue(requestId, out var actionType))
+                string actionType;
+                lock (_objLockWaitRsp)
                 {
-                    return;
+                    if (!_dicRequestActionType.TryGetValue(requestId, out actionType))
+                    {
+                        return;
+                    }
+                    _dicRequestActionType.Remove(requestId);
                 }
 
                 if (actionType == "createwnd")
@@ -524,7 +529,6 @@ namespace Product.IntelligenceTrade
                 accountAnalyze.DefaultStartTime = startDate;
                 accountAnalyze.DefaultEndTime = endDate;
                 accountAnalyze.OnlyParse = true;
-                accountAnalyze.StartAnalyzeAsync(false);
                 accountAnalyze.RequestSettlementError += success =>
                 {
                     var errMsg = "请求历史结算单失败，请重试！";
@@ -535,6 +539,7 @@ namespace Product.IntelligenceTrade
                     var info = accountAnalyze.GetParsedData();
                     SendOkResponse(requestId, info.Data);
                 };
+                accountAnalyze.StartAnalyzeAsync(false);
             }
             catch (Exception ex)
             {
@@ -649,7 +654,10 @@ namespace Product.IntelligenceTrade
         private void SendRequest(string request, int requestId, string actionType)
         {
             LogHelper.Quote.LogInfo("SendRequest: " + request);
-            _dicRequestActionType[requestId] = actionType;
+            lock (_objLockWaitRsp)
+            {
+                _dicRequestActionType[requestId] = actionType;
+            }
             _hBus.SendRequest(request, true);
         }
 
@@ -909,6 +917,8 @@ namespace Product.IntelligenceTrade
         {
             if (!disposedValue)
             {
+                TradeCallerManager.TraderChanged -= OnTraderChanged;
+                DataCenterManger.TradeCenter.TransactionDataChanged -= OnTransactionDataChanged;
                 _hBus.Dispose();
                 disposedValue = true;
             }
