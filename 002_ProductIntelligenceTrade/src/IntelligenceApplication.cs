@@ -192,6 +192,7 @@ namespace Product.IntelligenceTrade
             if (!mutexIsNew && CommonHelpers.HandleDuplicateExe())
             {
                 this.Shutdown();
+                return;
             }
             // [END]
 
