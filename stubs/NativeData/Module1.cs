@@ -141,17 +141,18 @@ public static unsafe class Module1
 		}
 	}
 
-	// CombineData
-	public static void afy(void* pDst, void* pSrc)
+	// CombineData: true when the source's items were added
+	public static bool afy(void* pDst, void* pSrc)
 	{
 		UIData d = Of<UIData>(pDst);
 		UIData s = Of<UIData>(pSrc);
 		if (d == null || s == null || d == s) {
-			return;
+			return false;
 		}
 		foreach (KeyValuePair<string, Item> kv in s.Items) {
 			d.Items[kv.Key] = kv.Value.Copy();
 		}
+		return true;
 	}
 
 	// Iter_FetchHead

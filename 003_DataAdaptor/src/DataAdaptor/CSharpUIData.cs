@@ -13,11 +13,11 @@ namespace DataAdaptor
 		}
 
 		public unsafe bool CombineData(CSharpUIData Obj) {
+			bool result = false;
 			if(m_pUiData != null){
-				Module1.afy(m_pUiData, Obj.m_pUiData);
+				result = Module1.afy(m_pUiData, Obj.m_pUiData);
 			}
 			GC.KeepAlive(this);
-			bool result = false;
 			return result;
 		}
 

@@ -51,7 +51,7 @@ namespace Program.Tests.Adaptor
             var other = new CSharpUIData();
             other.SetData("b", "3");
             other.SetData("c", "4");
-            copy.CombineData(other);
+            Assert.True(copy.CombineData(other));
             Assert.Equal("1", copy.GetDataString("a"));
             Assert.Equal("3", copy.GetDataString("b"));
             Assert.Equal("4", copy.GetDataString("c"));
