@@ -105,10 +105,20 @@ namespace CSharpAdaptor
             String sClass = json.GetValue("class", "");
             if (File.Exists(System.AppDomain.CurrentDomain.BaseDirectory + "/" + module))
             {
-                Assembly assembly = Assembly.LoadFile(System.AppDomain.CurrentDomain.BaseDirectory + "/" + module);
-                if (null != assembly ) {
-                    Type createType = assembly.GetType(sNameSpace + "." + sClass);
-                    createType.GetMethod("Create").Invoke(null, new object[] { info.InitInfo, info.CreateInfo });
+                try
+                {
+                    Assembly assembly = Assembly.LoadFile(System.AppDomain.CurrentDomain.BaseDirectory + "/" + module);
+                    if (null != assembly ) {
+                        Type createType = assembly.GetType(sNameSpace + "." + sClass);
+                        MethodInfo createMethod = null != createType ? createType.GetMethod("Create") : null;
+                        if (null != createMethod)
+                        {
+                            createMethod.Invoke(null, new object[] { info.InitInfo, info.CreateInfo });
+                        }
+                    }
+                }
+                catch (Exception)
+                {
                 }
             }
             Dispatcher.Run();
