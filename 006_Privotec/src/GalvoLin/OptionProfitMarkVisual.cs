@@ -112,7 +112,7 @@ namespace GalvoLin
                     dc.DrawLine(xyVerticalPen, new Point(start.X, item.Point.Y), new Point(start.X + area.Width, item.Point.Y));
                 }
 
-                var bkName = Fill(groups);
+                var bkName = Fill != null ? Fill(groups) : BrushKeys.C1;
                 var brush = Theme.Brushes[bkName];
                 var pen = Theme.Pens.MakePen(bkName);
                 var target = new Point((item.Point.X), (item.Point.Y));
