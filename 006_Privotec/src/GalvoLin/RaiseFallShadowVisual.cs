@@ -43,10 +43,10 @@ namespace GalvoLin
             var raiseDic = new Dictionary<IVariable, List<Point>>();
             var fallDic = new Dictionary<IVariable, List<Point>>();
 
-            // Runs are keyed by the X of the latest point lying exactly on the base, or by the
-            // first point's X before any such point. A series that crosses the base without
-            // landing on it keeps the same key, so its rise points and its fall points each
-            // collect into one list.
+            // Runs are keyed by the X of the latest point lying exactly on the base or of the
+            // first point past a crossing, or by the first point's X before any such point. A
+            // series that crosses the base without landing on it starts a new key at the first
+            // point on the other side, so each run collects into its own list.
             var key = croods[0].X;
             foreach (var item in croods)
             {
@@ -78,6 +78,10 @@ namespace GalvoLin
                 }
                 else if (item.Y.Data > RaiseFallBase) // up
                 {
+                    if (old.Y.Data < RaiseFallBase)
+                    {
+                        key = item.X;
+                    }
                     // A run that starts right after a base point is reset to begin with that
                     // point, replacing any older list under the same key.
                     if (old.Y.Data == RaiseFallBase)
@@ -96,6 +100,10 @@ namespace GalvoLin
                 }
                 else if (item.Y.Data < RaiseFallBase) // down
                 {
+                    if (old.Y.Data > RaiseFallBase)
+                    {
+                        key = item.X;
+                    }
 
                     if (old.Y.Data == RaiseFallBase)
                     {
