@@ -41,9 +41,18 @@ namespace Privotec.BusinessModule
 			foreach (CandlePoint point in current_series_data.points)
 			{
 				if (i == data_count)
+				{
+					if (last_candle != null)
+						CalculatePointToList(i, last_candle, current_series_data, CandleParameter.plot_area);
 					break;
+				}
 				if (current_series_data.stickWidth >= 1 || current_series_data.points.Count - 1 == i)
 				{
+					if (last_candle != null)
+					{
+						CalculatePointToList(i, last_candle, current_series_data, CandleParameter.plot_area);
+						last_candle = null;
+					}
 					CalculatePoint(i, point, current_series_data, CandleParameter.plot_area);
 				}
 				else
