@@ -65,7 +65,7 @@ namespace Privotec.BusinessModule
                 else
                 {
                     int nowUnionIndex = (int)(i * current_series_data.stickWidth + current_series_data.leftDefaultMargin);
-                    if (unionIndex != nowUnionIndex && i != 0)
+                    if (unionIndex != nowUnionIndex && statckCandlePoint != null)
                     {
                         CalculatePointToList(dc, i, statckCandlePoint, current_series_data, CandleParameter.plot_area);
                         statckCandlePoint = null;
