@@ -43,7 +43,7 @@ namespace Privotec.BusinessModule
                         }
                         else
                         {
-                            var pt = polyLineDataSet.points.LastOrDefault(f => f.XDateTime < i);
+                            var pt = polyLineDataSet.points.Where(f => f.XDateTime < i).OrderBy(f => f.XDateTime).LastOrDefault();
                             if (pt.XDateTime != DateTime.MinValue && Jalsavan.Sdk.NewProtocol.DataCenter.ServerTimeV2 > i)
                             {
                                 var noticePt = new PolyLinePoint(pt.YValue, i);
@@ -93,8 +93,7 @@ namespace Privotec.BusinessModule
                         polyLineSegment.Points.Add(pt);
                     }
                     if (pc.Count == 0){
-                        context.Close();
-                        return;
+                        continue;
                     }
                     figure.StartPoint = pc[0];
                     var pathSegments2 = new PathSegmentCollection();
