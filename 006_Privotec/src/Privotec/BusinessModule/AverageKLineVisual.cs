@@ -53,6 +53,11 @@ namespace Privotec.BusinessModule
                 // 若寬度大於且剛好到最後 直接畫該根
                 if (current_series_data.stickWidth >= 1 || current_series_data.points.Count - 1 == i)
                 {
+                    if (statckCandlePoint != null)
+                    {
+                        CalculatePointToList(i, statckCandlePoint, current_series_data, CandleParameter.plot_area);
+                        statckCandlePoint = null;
+                    }
                     CalculatePointToList(i, point_data, current_series_data, CandleParameter.plot_area);
                 }
                 else
@@ -85,6 +90,12 @@ namespace Privotec.BusinessModule
                     unionIndex = nowUnionIndex;
                 }
                 i++;
+            }
+
+            if (statckCandlePoint != null)
+            {
+                CalculatePointToList(i, statckCandlePoint, current_series_data, CandleParameter.plot_area);
+                statckCandlePoint = null;
             }
 
             streamGeoRedLine.Clear();
