@@ -83,6 +83,11 @@ namespace Privotec.BusinessModule
 
                 if (current_series_data.stickWidth >= 1 || current_series_data.points.Count - 1 == plot_count_in_area)
                 {
+                    if (percision_point != null)
+                    {
+                        CalculatePointToList(dc, plot_count_in_area, percision_point, current_series_data, CandleParameter.plot_area, base_line_y, total - 1);
+                        percision_point = null;
+                    }
                     CalculatePointToList(dc, plot_count_in_area, point_data, current_series_data, CandleParameter.plot_area, base_line_y, total - 1);
                 }
                 else
@@ -111,6 +116,27 @@ namespace Privotec.BusinessModule
                     last_index = curIndex;
                 }
                 plot_count_in_area++;
+            }
+
+            if (percision_point != null)
+            {
+                CalculatePointToList(dc, plot_count_in_area - 1, percision_point, current_series_data, CandleParameter.plot_area, base_line_y, total - 1);
+                percision_point = null;
+            }
+
+            if (list_top_point.Count > 0 && !list_top_point_list.Contains(list_top_point))
+            {
+                list_top_point_list.Add(list_top_point);
+            }
+            if (list_bottom_point.Count > 0 && !list_bottom_point_list.Contains(list_bottom_point))
+            {
+                list_bottom_point_list.Add(list_bottom_point);
+            }
+
+            if (list_all_point.Count == 0)
+            {
+                dc.Close();
+                return;
             }
 
             baseline_point.Add(new Point(list_all_point[list_all_point.Count - 1].X, base_line_y));
@@ -265,12 +291,12 @@ namespace Privotec.BusinessModule
                     line_y = ChartHelpers.fix_delta_value((int)(HL2_y + TopLeft.Y));
                     break;
                 case KLineSourcePrice.HLC3:
-                    var HLC3_y = y * (1 - CandleParameter.axis_y.ConvertValueToRatio((point_data.high + point_data.low + point_data.close) / 3, current_series_data.points[0].open, false));
+                    var HLC3_y = y * (1 - CandleParameter.axis_y.ConvertValueToRatio((point_data.high + point_data.low + point_data.close) / 3, current_series_data.points[0].open, IsUsePercentage));
                     line_y = ChartHelpers.fix_delta_value((int)(HLC3_y + TopLeft.Y));
                     break;
                 case KLineSourcePrice.modified_close:
                 case KLineSourcePrice.HLC4:
-                    var HLC4_y = y * (1 - CandleParameter.axis_y.ConvertValueToRatio((point_data.high + point_data.low + point_data.open + point_data.close) / 4, current_series_data.points[0].open, false));
+                    var HLC4_y = y * (1 - CandleParameter.axis_y.ConvertValueToRatio((point_data.high + point_data.low + point_data.open + point_data.close) / 4, current_series_data.points[0].open, IsUsePercentage));
                     line_y = ChartHelpers.fix_delta_value((int)(HLC4_y + TopLeft.Y));
                     break;
                 case KLineSourcePrice.close:
