@@ -134,11 +134,13 @@ namespace Privotec.BusinessModule
             {
                 if (security.Market.IsOneofBonds())
                 {
-                    BondToStockMap.TryGetValue(security, out sec);
+                    if (!BondToStockMap.TryGetValue(security, out sec))
+                        sec = new LinkData();
                 }
                 else if (security.Market.IsOneOfShanghaiShenzhenStockA())
                 {
-                    StockToBondMap.TryGetValue(security, out sec);
+                    if (!StockToBondMap.TryGetValue(security, out sec))
+                        sec = new LinkData();
                 }
             }
 
