@@ -131,6 +131,7 @@ namespace Privotec.BusinessModule
 
 			Radio1.Checked += Radio_Checked;
 			Radio2.Checked += Radio_Checked;
+			MakeItemPanel();
 			Content = dock;
 		}
 
