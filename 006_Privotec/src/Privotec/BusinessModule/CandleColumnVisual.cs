@@ -39,6 +39,11 @@ namespace Privotec.BusinessModule
                             continue;
                         }
                         if (!shouldCachePoints || candleCount == series.points.Count) {
+                            if (stayPoint != null && targetStayIndexDeciamals != (int)(index_10th * (columnParameter.stickWidth + columnParameter.stickInterval) +
+                                           columnParameter.leftDefaultMargin)) {
+                                CalculatePoint(width, dcRect, series, stayPoint, stayIndex, dc);
+                            }
+                            stayPoint = null;
                             CalculatePoint(width, dcRect, series, p, index_10th, dc);
                             continue;
                         }
@@ -52,6 +57,9 @@ namespace Privotec.BusinessModule
                         targetStayIndexDeciamals = targetIndexDecimals;
                         stayPoint = p;
                         stayIndex = index_10th;
+                    }
+                    if (stayPoint != null) {
+                        CalculatePoint(width, dcRect, series, stayPoint, stayIndex, dc);
                     }
                     geomertryCtx.Close();
                 }
