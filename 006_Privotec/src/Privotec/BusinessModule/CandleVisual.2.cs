@@ -82,6 +82,12 @@ namespace Privotec.BusinessModule
                 index++;
             }
 
+            if (pointTemp != null)
+            {
+                CalculatePointToList(index - 1, pointTemp, currentSeriesData, CandleParameter.plot_area);
+                pointTemp = null;
+            }
+
             streamGeoRedLine.Clear();
             streamGeoGreenLine.Clear();
             if (IsUseDrawLine)
@@ -335,6 +341,12 @@ namespace Privotec.BusinessModule
                 }
 
                 index++;
+            }
+
+            if (pointTemp != null)
+            {
+                CalculatePointToList(index - 1, pointTemp, currentSeriesData, CandleParameter.plot_area);
+                pointTemp = null;
             }
 
             streamGeoRedLine.Clear();
