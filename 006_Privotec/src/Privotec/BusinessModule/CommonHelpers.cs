@@ -143,7 +143,7 @@ namespace Privotec.BusinessModule
             var periods = new List<Period>();
             if (showPeriodStr.IndexOf("日线") >= 0)
             {
-                return periods;
+                showPeriodStr = string.Join(",", showPeriodStr.Split(',').Where(p => p.IndexOf("日线") < 0));
             }
 
             var arr = showPeriodStr.Split(',');
