@@ -80,6 +80,7 @@ namespace Privotec.BusinessModule
             catch (Exception ex)
             {
                 APMLogger.AddQuoteExceptionAndLocal(ex, $"{businessKey}.GetPaidSuccessAsync", "");
+                DialogWindowShow.OnlyLeftButtonShow("购买失败\r\n您可稍后手动刷新权限，或与我们联系\r\n联系电话：400-000-0000", null, null, "提示");
             }
         }
 
@@ -95,7 +96,7 @@ namespace Privotec.BusinessModule
                     RightButtonText = "稍后再说"
                 };
                 StandardDialogResult result = DialogWindowShow.Show(dwvm, null, null);
-                if (result == StandardDialogResult.Right)
+                if (result == StandardDialogResult.Left)
                 {
                     Jalsavan.Sdk.ConsoleEvents.InvokeChangeAccout();
                 }
