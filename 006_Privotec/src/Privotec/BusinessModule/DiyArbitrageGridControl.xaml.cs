@@ -33,7 +33,7 @@ namespace Privotec.BusinessModule
 
             InitializeComponent();
 
-            InitSecurityGrid();
+            StartInitSecurityGrid();
 
             IsVisibleChanged += DiyArbitrageGridControl_IsVisibleChanged;
             Loaded += DiyArbitrageGridControl_Loaded;
@@ -52,6 +52,11 @@ namespace Privotec.BusinessModule
             {
                 CloseGuideTip();
             }
+        }
+
+        private async void StartInitSecurityGrid()
+        {
+            await InitSecurityGrid();
         }
 
         async Task InitSecurityGrid()
