@@ -465,13 +465,13 @@ namespace Privotec.BusinessModule
                     continue;
                 }
 
-                Type[] typeLst = item.GetTypes();
-
                 // The try covers the whole type loop of one assembly. If reflection or an invoked
                 // getter throws on any type, the remaining types of that assembly are skipped, an
                 // error naming the assembly is logged, and the scan moves on to the next assembly.
                 try
                 {
+                    Type[] typeLst = item.GetTypes();
+
                     foreach (var type in typeLst)
                     {
                         if (type.IsEnum)
@@ -504,7 +504,7 @@ namespace Privotec.BusinessModule
                             continue;
                         }
 
-                        if (!allDelegateDic.ContainsKey(item.FullName))
+                        if (!allDelegateDic.ContainsKey(type.FullName))
                         {
                             allDelegateDic[type.FullName.ToString()] = new Dictionary<string, List<DelegateInfo>>();
                         }
