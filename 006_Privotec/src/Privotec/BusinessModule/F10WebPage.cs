@@ -40,6 +40,8 @@ namespace Privotec.BusinessModule
                         Background = Theme.Brushes[BrushKeys.Gray1],
                         Url = url
                     };
+                    boder.Child = _cefWinform;
+                    _cefWinform.CefWebBrowser.FrameLoadEnd += WebBrowser_FrameLoadEnd;
                 }
                 _cefWinform.nagevite(value);
             }
@@ -69,7 +71,7 @@ namespace Privotec.BusinessModule
         public F10WebPage()
         {
             // The border is the fixed content; the browser is put inside it later by
-            // SetCefWinformUrl.
+            // SetCefWinformUrl or NavigateUrl.
             IsVisibleChanged += F10WebPage_IsVisibleChanged;
             Content = boder;
         }
@@ -91,7 +93,7 @@ namespace Privotec.BusinessModule
                     Background = Theme.Brushes[BrushKeys.Gray1],
                     Url = url
                 };
-                // The load-end handler is attached only here, when the browser is first created,
+                // The load-end handler is attached only when the browser is first created,
                 // so it is never attached twice.
                 boder.Child = _cefWinform;
                 _cefWinform.CefWebBrowser.FrameLoadEnd += WebBrowser_FrameLoadEnd;
