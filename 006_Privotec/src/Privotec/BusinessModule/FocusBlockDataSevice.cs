@@ -60,7 +60,7 @@ namespace Privotec.BusinessModule
             if (list != null)
             {
                 list.RemoveAll(remove_addition);
-                if (list.Count> 20)
+                if (list.Count >= 20)
                 {
                     list = list.GetRange(0, 20);
                     var today_sort_args = new SortArgs(0, 9, SortOrder.DESC, QuoteFields.ZHANGDIFU_5D);
