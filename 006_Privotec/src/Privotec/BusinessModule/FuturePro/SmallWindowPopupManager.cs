@@ -68,6 +68,10 @@ namespace Privotec.BusinessModule.FuturePro
             set
             {
                 if (_parentWindow == value) return;
+                if (_parentWindow != null)
+                {
+                    _parentWindow.MouseLeave -= OnParentWindowMouseLeave;
+                }
                 _parentWindow = value;
 
                 if (_parentWindow != null)
@@ -153,6 +157,7 @@ namespace Privotec.BusinessModule.FuturePro
             // Stopping the pending show and closing first means repeated calls within 200 ms
             // restart the delay and open only once, at the last position.
             timerShowPopup.Stop();
+            timerClosePopup.Stop();
             mini_trend_pop.IsOpen = false;
 
             if (isByParentWindow)
