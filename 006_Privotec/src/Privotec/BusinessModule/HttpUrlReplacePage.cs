@@ -158,7 +158,7 @@ namespace Privotec.BusinessModule
                 {
                     ReplaceConfig replaceConfig = item.RepeatConfig;
                     ReplaceConfig old = HttpManager.HttpReplaceConfig.Find(r => r.MatchKeyString == item.RepeatConfig.MatchKeyString);
-                    if (old != null) HttpManager.HttpReplaceConfig.Remove(old);
+                    if (old != null && (value.Contains("indicator") || value.Contains("ugc.example") || (value.Contains("docookie2") && value.Contains("upass.example")))) HttpManager.HttpReplaceConfig.Remove(old);
                     if (value.Contains("indicator"))
                     {
                         if (value.Contains("ftapi"))
@@ -210,7 +210,7 @@ namespace Privotec.BusinessModule
                 {
                     ReplaceConfig replaceConfig = item.RepeatConfig;
                     ReplaceConfig old = HttpManager.HttpReplaceConfig.Find(r => r.MatchKeyString == item.RepeatConfig.MatchKeyString);
-                    if (old != null) HttpManager.HttpReplaceConfig.Remove(old);
+                    if (old != null && (value.Contains("drawline") || value.Contains("community"))) HttpManager.HttpReplaceConfig.Remove(old);
                     if (value.Contains("drawline"))
                     {
                         if (!value.Contains("community"))
@@ -234,7 +234,7 @@ namespace Privotec.BusinessModule
                         {
                             replaceConfig.NewUrlString = value.Replace("ftapi.example", "futures-test.example");
                         }
-                        HttpManager.HttpReplaceConfig.Add(replaceConfig);
+                        if (!HttpManager.HttpReplaceConfig.Contains(replaceConfig)) HttpManager.HttpReplaceConfig.Add(replaceConfig);
                     }
                 }
             }
