@@ -212,14 +212,11 @@ namespace Privotec.BusinessModule
 
                     foreach (var periodKey in extrasModel.IndicatorPeriodDic.Keys)
                     {
-                        if (TryAddUGCParamInfo(extrasModel.IndicatorPeriodDic[periodKey].ParamsList, out var paramValList, out var paramNameList))
+                        //非ALL周期不存储的参数，要用本地最新的
+                        var indicatorModel = IndicatorConfig.GetIndicatorModelById(paramModel.MetaModel.BizKey);
+                        if (indicatorModel != null && !string.IsNullOrEmpty(indicatorModel.Params)
+                            && TryAddUGCParamInfo(extrasModel.IndicatorPeriodDic[periodKey].ParamsList, out var paramValList, out var paramNameList))
                         {
-                            //非ALL周期不存储的参数，要用本地最新的
-                            var indicatorModel = IndicatorConfig.GetIndicatorModelById(paramModel.MetaModel.BizKey);
-                            if (indicatorModel == null || string.IsNullOrEmpty(indicatorModel.Params))
-                            {
-                                continue;
-                            }
 
                             var allIndicatorParamList = JsonParser.Instanse.DeserializeToObjectWithNoLog<List<IndicatorParamModel>>(indicatorModel.Params);
                             if (allIndicatorParamList == null)
@@ -585,7 +582,7 @@ namespace Privotec.BusinessModule
             }
 
             //拷贝
-            _defaultIndicatorParameterDic.TryAdd(destIndicatotIndicatorId, parameterCopy);
+            _defaultIndicatorParameterDic[destIndicatotIndicatorId] = parameterCopy;
 
             //更新到云端
             if(!destIndicatotIndicatorId.StartsWith(IndicatorConfig.TempIndicatorId))
