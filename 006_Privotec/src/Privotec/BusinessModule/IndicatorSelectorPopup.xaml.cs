@@ -197,8 +197,9 @@ namespace Privotec.BusinessModule
                     _allDeputyIndicatorsCollection.Remove(model);
                     _allIndicatorsList.Remove(model);
                     _cacheIndicatorSelectedMap.Remove(indicatorId);
-                    var reselected = AddIndicatorKey(indicatorId, indicatorId, model.IsMain, true);
-                    if (reselected != null && IsOverMaxCandleIndicator(model.IsMain, true) is false)
+                    bool isMain = IndicatorConfig.IsMainIndicator(indicatorId);
+                    var reselected = AddIndicatorKey(indicatorId, indicatorId, isMain, true);
+                    if (reselected != null && IsOverMaxCandleIndicator(isMain, true) is false)
                     {
                         reselected.IsSelected = model.IsSelected;
                     }
