@@ -44,8 +44,8 @@ namespace Privotec.BusinessModule
             if (lineNameList != null)
             {
                 // Names are paired with colors, and show flags with widths; one entry per name is
-                // built only when both pairs match in count.
-                if (lineNameList.Count == colorList.Count && showList.Count == lineWidthList.Count)
+                // built only when all four lists match in count.
+                if (lineNameList.Count == colorList.Count && showList.Count == lineWidthList.Count && lineNameList.Count == showList.Count)
                 {
                     for (int ii = 0; ii < lineNameList.Count; ii++)
                     {
