@@ -58,6 +58,12 @@ namespace Privotec.BusinessModule
 
                 if (plot_count_in_area == total)
                 {
+                    if (percision_point != null)
+                    {
+                        CalculatePointToList(dc, plot_count_in_area, percision_point, current_series_data, CandleParameter.plot_area
+                            , highest, lowest);
+                        percision_point = null;
+                    }
                     break;
                 }
 
@@ -148,7 +154,8 @@ namespace Privotec.BusinessModule
                 case LinearType.ladder:
                     using (StreamGeometryContext src = streamGeoLine.Open())
                     {
-                        src.BeginFigure(list_trapezoid_point[0], false, false);
+                        if (list_trapezoid_point.Count > 0)
+                            src.BeginFigure(list_trapezoid_point[0], false, false);
                         for (int i = 1; i < list_trapezoid_point.Count; i++)
                         {
                             src.LineTo(list_trapezoid_point[i], true, false);
