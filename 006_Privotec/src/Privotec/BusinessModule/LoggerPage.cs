@@ -36,16 +36,22 @@ namespace Privotec.BusinessModule
 
         public LoggerPage()
         {
-            LogHelper.Quote.LogOutput += (log_content, LogLevel) =>
+            LogHelper.Quote.LogOutput += OutLog;
+            Loaded += (s, e) =>
             {
-                Dispatcher.BeginInvoke(() =>
+                System.Windows.Window window = System.Windows.Window.GetWindow(this);
+                if (window != null)
                 {
-                    TextRange content = new TextRange(LogBox.Document.ContentEnd, LogBox.Document.ContentEnd);
-                    content.Text = "【" + LogLevel.ToString().PadRight(7, ' ') + "】-- " + log_content;
-                    content.ApplyPropertyValue(TextElement.ForegroundProperty, LogBrushDictionary[LogLevel]);
-                });
+                    window.Closed -= Window_Closed;
+                    window.Closed += Window_Closed;
+                }
             };
             this.Content = LogBox;
+        }
+
+        private void Window_Closed(object sender, EventArgs e)
+        {
+            LogHelper.Quote.LogOutput -= OutLog;
         }
 
         private void OutLog(string log_content, LogEventLevel LogLevel)
