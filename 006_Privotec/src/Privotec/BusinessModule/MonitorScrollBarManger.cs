@@ -57,9 +57,9 @@ namespace Privotec.BusinessModule
                 on_property_changed(nameof(maximum)); // update maximum, maximum computated by reset.
                 on_property_changed(nameof(visibility));
 
-                // Only notifications are raised here; the stored offset is re-clamped only when
-                // value is next assigned.
-                on_property_changed(nameof(value));// update offset
+                // The stored offset is re-clamped into the new range here, which also notifies
+                // bindings of value.
+                this.value = _value;// update offset
             }
         }
 
@@ -77,7 +77,7 @@ namespace Privotec.BusinessModule
                 on_property_changed(nameof(maximum));
                 on_property_changed(nameof(visibility));
 
-                on_property_changed(nameof(value));
+                this.value = _value;
             }
         }
 
