@@ -533,7 +533,7 @@ namespace Privotec.BusinessModule
             if (PackageGrid.SelectedIndex < 0) return;
             DataRowView dataRow = PackageGrid.SelectedItem as DataRowView;
             int idx = -1;
-            int.TryParse(dataRow["Index"].ToString(), out idx);
+            if (!int.TryParse(dataRow["Index"].ToString(), out idx)) return;
             if (idx == -1 || idx == CurrentSelectedIndex) return;
             CurrentSelectedIndex = idx;
             UpdateDetailView(CurrentSelectedIndex);
@@ -607,6 +607,10 @@ namespace Privotec.BusinessModule
                         }
 
                         this.ResponseTableDataGrid.ItemsSource = dtSecurity.DefaultView;
+                    }
+                    else
+                    {
+                        this.ResponseTableDataGrid.ItemsSource = null;
                     }
 
                     ResponseXmlTextBox.Text = pack.Response.ToXml() ?? "";
@@ -723,18 +727,21 @@ namespace Privotec.BusinessModule
 
                 bool GoToBottom = ((int)(this.L_Manger.value) == (int)(this.L_Manger.maximum));
                 L_Manger.maximum = IsFilterCombox ? FilterPackages.Count : Packages.Count;
-                if (GoToBottom)
+                this.Dispatcher.BeginInvoke(() =>
                 {
-                    if (this.FirstIndex == this.L_Manger.maximum)
+                    if (GoToBottom)
                     {
-                        this.FirstIndex = (int)this.L_Manger.maximum;
+                        if (this.FirstIndex == this.L_Manger.maximum)
+                        {
+                            this.FirstIndex = (int)this.L_Manger.maximum;
+                        }
+                        this.L_Manger.value = this.L_Manger.maximum;
                     }
-                    this.L_Manger.value = this.L_Manger.maximum;
-                }
-                else
-                {
-                    FirstIndex = (int)this.L_Manger.maximum;
-                }
+                    else
+                    {
+                        FirstIndex = (int)this.L_Manger.value;
+                    }
+                });
             }
         }
 
@@ -833,7 +840,7 @@ namespace Privotec.BusinessModule
             if (PackageGrid.SelectedIndex < 0) return;
             DataRowView dataRow = PackageGrid.SelectedItem as DataRowView;
             int idx = -1;
-            int.TryParse(dataRow["Index"].ToString(), out idx);
+            if (!int.TryParse(dataRow["Index"].ToString(), out idx)) return;
             if (idx == -1) return;
             CurrentSelectedIndex = idx;
             var res = GetNetPackage(CurrentSelectedIndex);
@@ -846,10 +853,10 @@ namespace Privotec.BusinessModule
             {
                 if (res.Request != null)
                 {
-                    string RqFile = res.Request.RequestString.Substring(0, Math.Min(res.Request.RequestString.Length - 1, 20)) + ".rq";
-                    string RsFile = res.Request.RequestString.Substring(0, Math.Min(res.Request.RequestString.Length - 1, 20)) + ".rs";
-                    string RqFileAllPath = Path.Combine(dlg.SelectedPath, RqFile.Replace("\n", ""));
-                    string RsFileAllPath = Path.Combine(dlg.SelectedPath, RsFile.Replace("\n", ""));
+                    string RqFile = res.Request.RequestString.Substring(0, Math.Min(res.Request.RequestString.Length, 20)) + ".rq";
+                    string RsFile = res.Request.RequestString.Substring(0, Math.Min(res.Request.RequestString.Length, 20)) + ".rs";
+                    string RqFileAllPath = Path.Combine(dlg.SelectedPath, string.Concat(RqFile.Replace("\n", "").Split(Path.GetInvalidFileNameChars())));
+                    string RsFileAllPath = Path.Combine(dlg.SelectedPath, string.Concat(RsFile.Replace("\n", "").Split(Path.GetInvalidFileNameChars())));
                     using (var fs = new FileStream(RqFileAllPath, FileMode.Create))
                     {
                         using (var sw = new StreamWriter(fs, Encoding.Default))
@@ -906,7 +913,7 @@ namespace Privotec.BusinessModule
                     }
                 }
 
-                if (!String.IsNullOrEmpty(ResponseFileAllPath))
+                if (!String.IsNullOrEmpty(ResponseFileAllPath) && File.Exists(ResponseFileAllPath))
                 {
                     var binary_pack = new BinaryPack();
                     binary_pack.ImportBytes(File.ReadAllBytes(ResponseFileAllPath));
