@@ -226,6 +226,10 @@ namespace Privotec.BusinessModule
                                     {
                                         ip_item.Header = ip_str + " 无响应";
                                     }
+                                    finally
+                                    {
+                                        ping.Dispose();
+                                    }
                                 }
                             };
                             ip_item.Click += async (sender, e) =>
