@@ -135,7 +135,7 @@ namespace Privotec.BusinessModule
             }
             else
             {
-                this.FirstIndex = (int)this.L_Manger.maximum;
+                this.FirstIndex = (int)this.L_Manger.value;
             }
         }
 
