@@ -489,7 +489,7 @@ namespace Privotec.BusinessModule
             sv.SetForegroundKey(BrushKeys.C2);
             pop_window.Content = sv;
             pop_window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-            pop_window.Owner = ownerWindow;
+            pop_window.Owner = ownerWindow == PopuWin ? null : ownerWindow;
             pop_window.Loaded += (sender2, e2) =>
             {
                 pop_window.SetTitleContent(title);
