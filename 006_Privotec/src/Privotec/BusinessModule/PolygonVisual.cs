@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
+using Privotec.Util;
 
 namespace Privotec.BusinessModule
 {
@@ -48,11 +49,12 @@ namespace Privotec.BusinessModule
                     PathGeometry myPathGeometry = new PathGeometry();
                     myPathGeometry.Figures.Add(myPathFigure);
                     Pen tempPen = DataParameter.pen == null ? polygonstemp.pen : DataParameter.pen;
-                    dc.DrawGeometry(tempPen.Brush, tempPen, myPathGeometry);
+                    dc.DrawGeometry(tempPen?.Brush, tempPen, myPathGeometry);
                 }
             }
-            catch (Exception)
+            catch (Exception exp)
             {
+                APMLogger.AddQuoteExceptionAndLocal(exp, "DoPlot.PolygonVisual", "");
             }
             dc.Close();
         }
