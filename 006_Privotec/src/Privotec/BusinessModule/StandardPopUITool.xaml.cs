@@ -52,9 +52,9 @@ namespace Privotec.BusinessModule
                 {
                     ContentPart1 = "正文内容不宜过长，简要准确说明表达的内容。正文内容不宜过长，简要准确说明表达的内容。正文内容不宜过长，简要准确说明表达的内容。"
                 };
-                _dicWindows.Add("MessageTipType.Default", _usualTipWin);
+                _dicWindows.Add("MessageTipWindowType.Default", _usualTipWin);
             }
-            _constructorPara = "MessageTipType.Default";
+            _constructorPara = "MessageTipWindowType.Default";
             ShowWindowStyle();
         }
 
@@ -71,9 +71,9 @@ namespace Privotec.BusinessModule
                 {
                     ContentPart1 = "正文内容不宜过长，简要准确说明表达的内容。正文内容不宜过长，简要准确说明表达的内容。"
                 };
-                _dicWindows.Add("MessageTipType.NoActionButton", _noButtonWin);
+                _dicWindows.Add("MessageTipWindowType.NoActionButton", _noButtonWin);
             }
-            _constructorPara = "MessageTipType.NoActionButton";
+            _constructorPara = "MessageTipWindowType.NoActionButton";
             ShowWindowStyle();
         }
 
@@ -89,9 +89,9 @@ namespace Privotec.BusinessModule
                 {
                     Title = "仅标题无附属文案"
                 };
-                _dicWindows.Add("MessageTipType.OnlyHeader", _globalWin);
+                _dicWindows.Add("MessageTipWindowType.OnlyHeader", _globalWin);
             }
-            _constructorPara = "MessageTipType.OnlyHeader";
+            _constructorPara = "MessageTipWindowType.OnlyHeader";
             ShowWindowStyle();
         }
 
@@ -110,9 +110,9 @@ namespace Privotec.BusinessModule
                     ContentPart1 = "点击跳转",
                     HyperlinkLocation = HyperlinkLocation.AfterPart2
                 };
-                _dicWindows.Add("MessageTipType.HeaderWithLink", _globalWithLinkWin);
+                _dicWindows.Add("MessageTipWindowType.HeaderWithLink", _globalWithLinkWin);
             }
-            _constructorPara = "MessageTipType.HeaderWithLink";
+            _constructorPara = "MessageTipWindowType.HeaderWithLink";
             ShowWindowStyle();
         }
 
@@ -132,9 +132,9 @@ namespace Privotec.BusinessModule
                     ContentPart1 = "正文内容不宜过长，简要准确说明表达的内容。正文内容不宜过长，简要准确说明表达的内容。最多四行多余的文案会被省略省略",
                     ContentPart2 = "查看详情",
                 };
-                _dicWindows.Add("MessageTipType.InforPushWithLink", _inforPushWithLinkWin);
+                _dicWindows.Add("MessageTipWindowType.InforPushWithLink", _inforPushWithLinkWin);
             }
-            _constructorPara = "MessageTipType.InforPushWithLink";
+            _constructorPara = "MessageTipWindowType.InforPushWithLink";
             ShowWindowStyle();
         }
 
@@ -153,9 +153,9 @@ namespace Privotec.BusinessModule
                     ContentPart1 = "到期提示内容，到期提示内容，到期提示内容，到期提示内容，到期提示内容，到期提示内容，最多四行多余的文案会被省略",
                     LeftButtonText = "前往查看"
                 };
-                _dicWindows.Add("MessageTipType.InforPushWithBtn", _inforPushWithBtnWin);
+                _dicWindows.Add("MessageTipWindowType.InforPushWithBtn", _inforPushWithBtnWin);
             }
-            _constructorPara = "MessageTipType.InforPushWithBtn";
+            _constructorPara = "MessageTipWindowType.InforPushWithBtn";
             ShowWindowStyle();
         }
 
