@@ -51,7 +51,7 @@ namespace Privotec.BusinessModule {
                     else if (value < -10000 && value > -100000000) return new KeyValuePair<string, string>((value / 10000).ToString("F2") + "万", BrushKeys.Cyan8);
                     else if (value <= -100000000 && value > -1000000000000) return new KeyValuePair<string, string>((value / 100000000).ToString("F2") + "亿", BrushKeys.Cyan8);
                     else if (value <= -1000000000000) return new KeyValuePair<string, string>((value / 1000000000000).ToString("F2") + "万亿", BrushKeys.Cyan8);
-                    else return new KeyValuePair<string, string>(((int)value).ToString("F2"), BrushKeys.Cyan8);
+                    else return new KeyValuePair<string, string>(value.ToString("F2"), BrushKeys.Cyan8);
                 case "position": return new KeyValuePair<string, string>(value.ToString("F0"), BrushKeys.Cyan8);
                 case "position_increase_daily": return new KeyValuePair<string, string>(value.ToString("F0"), BrushKeys.Cyan8);
                 case "position_increase_daily_pre": return new KeyValuePair<string, string>(value.ToString("F2"), BrushKeys.Cyan8);
