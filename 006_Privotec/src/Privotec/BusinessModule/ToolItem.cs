@@ -197,7 +197,7 @@ namespace Privotec.BusinessModule
 					var brush = currentSchme.ResourceDictionary[BrushKey] as SolidColorBrush;
 					if(brush!=null && $"{OriginalBrush}" != $"{brush}")
 					{
-						OriginalBrush = currentBrush?.Clone();
+						OriginalBrush = brush.Clone();
 					}
 				}
 			}
