@@ -69,11 +69,21 @@ namespace Privotec.BusinessModule
             {
                 if (index == maxDrawBarCount)
                 {
+                    if (pack_point != null)
+                    {
+                        CalculatePointToList(index, pack_point, current_series_data, CandleParameter.plot_area, fieldValueCacheList);
+                        pack_point = null;
+                    }
                     break;
                 }
 
                 if (current_series_data.stickWidth >= 1 || current_series_data.points.Count - 1 == index)
                 {
+                    if (pack_point != null)
+                    {
+                        CalculatePointToList(index, pack_point, current_series_data, CandleParameter.plot_area, fieldValueCacheList);
+                        pack_point = null;
+                    }
                     CalculatePointToList(index, point_data, current_series_data, CandleParameter.plot_area, fieldValueCacheList);
                 }
                 else //小于1个像素，理应打包成一个  .
