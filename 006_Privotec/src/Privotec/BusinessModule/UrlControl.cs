@@ -104,6 +104,7 @@ namespace Privotec.BusinessModule
                 spTest.Children.Add(tbTestTitle);
                 spTest.Children.Add(_tbtest);
 
+                Children.Clear();
                 Children.Add(tbType);
                 Children.Add(spMatch);
                 Children.Add(spTest);
