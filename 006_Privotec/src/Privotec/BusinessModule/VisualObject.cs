@@ -163,7 +163,7 @@ namespace Privotec.BusinessModule
 
                     streamGeometry2.Freeze();
                     drawingContext1.DrawGeometry(paramter.series_pen.Brush, paramter.series_pen, streamGeometry2);
-                    if (listParameter[0].isTrend)
+                    if (listParameter[0].isTrend && fillBackgroundPoints.Count > 0)
                     {
                         Brush FillBrushInUse = paramter.series_pen.Brush;
                         if (paramter.IsTrendLinearBrush)
@@ -236,6 +236,7 @@ namespace Privotec.BusinessModule
 
             catch (Exception exp)
             {
+                APMLogger.AddQuoteExceptionAndLocal(exp, "DoPlot.PolyLineVisual", "");
                 drawingContext1.Close();
                 return;
             }
@@ -645,7 +646,7 @@ namespace Privotec.BusinessModule
                     var hMonitor = UI.Theming.WinApi.MonitorFromWindow(hWnd, 2u);
                     UI.Theming.WinApi.MONITORINFO monitorInfo = new UI.Theming.WinApi.MONITORINFO { cbSize = (uint)sizeof(UI.Theming.WinApi.MONITORINFO) };
                     UI.Theming.WinApi.GetMonitorInfo(hMonitor, ref monitorInfo);
-                    winHeight = (monitorInfo.rcWork.bottom) * 0.88;
+                    winHeight = (monitorInfo.rcWork.bottom - monitorInfo.rcWork.top) * 0.88;
                     winWidth = (monitorInfo.rcWork.right - monitorInfo.rcWork.left) * 0.7;
                     if (winWidth < 700)
                         winWidth = 700;
