@@ -18,30 +18,38 @@ namespace Privotec.BusinessModule
     {
         List<DataPushJob> PushJobShas = new List<DataPushJob>();
 
+        private readonly object _PushLock = new object();
+
         private SecurityPackage _Package;
         public void PushPackage(SecurityPackage package)
         {
-            _Package = package;
-            StartDoSubcribe(package);
+            lock (_PushLock)
+            {
+                _Package = package;
+                StartDoSubcribe(package);
+            }
         }
 
         public void StartDoSubcribe(SecurityPackage package)
         {
             // Old jobs are stopped and cleared before subscribing, so a repeated PushPackage
             // replaces the subscription instead of adding one.
-            PushJobShas?.Stop();
-            PushJobShas.Clear();
-            var job = NewProtocol.DataCenter.SubscribeDataV2Async(package._SendMessage);
-            if (job is not null)
+            lock (_PushLock)
             {
-                if (job.IsBad)
+                PushJobShas?.Stop();
+                PushJobShas.Clear();
+                var job = NewProtocol.DataCenter.SubscribeDataV2Async(package._SendMessage);
+                if (job is not null)
                 {
-                    package._Result = ResultType.Fail;
-                }
-                else
-                {
-                    PushJobShas.Add(job);
-                    job.Pushed += PushJob_Pushed;
+                    if (job.IsBad)
+                    {
+                        package._Result = ResultType.Fail;
+                    }
+                    else
+                    {
+                        PushJobShas.Add(job);
+                        job.Pushed += PushJob_Pushed;
+                    }
                 }
             }
         }
@@ -51,19 +59,28 @@ namespace Privotec.BusinessModule
             // Stopping on the first push means each subscription delivers one reply. _Result
             // becomes Sucess when UnusualEventReplyData holds any item and Empty otherwise, and it
             // is set before the handler is called.
-            PushJobShas?.Stop();
-            PushJobShas.Clear();
-            _Package._Response = data_response;
+            SecurityPackage package;
+            lock (_PushLock)
+            {
+                if (!PushJobShas.Contains(push_job))
+                {
+                    return;
+                }
+                PushJobShas?.Stop();
+                PushJobShas.Clear();
+                package = _Package;
+            }
+            package._Response = data_response;
             UnusualEventReplyData reply_data = new(data_response as DataResponseV2);
             if (reply_data.data.Count > 0)
             {
-                _Package._Result = ResultType.Sucess;
+                package._Result = ResultType.Sucess;
             }
             else
             {
-                _Package._Result = ResultType.Empty;
+                package._Result = ResultType.Empty;
             }
-            PushJobPage.ReceiveResponseHandler?.Invoke(_Package);
+            PushJobPage.ReceiveResponseHandler?.Invoke(package);
         }
 
     }
