@@ -194,7 +194,7 @@ namespace Privotec.BusinessModule
                         str.Append("=");
                         str.Append(itemstr);
                         CbasControl.SendActionAnywhere(24592, item.page,
-                          Privotec.Cbas.CbasKeyInput.NoneKey, Privotec.Cbas.CbasMouseInput.NoneMouse, CbasBurying.Block, null, new string[] { index_name });
+                          Privotec.Cbas.CbasKeyInput.NoneKey, Privotec.Cbas.CbasMouseInput.NoneMouse, CbasBurying.Block, null, new string[] { str.ToString(), index_name });
                     }
                     else if (itemstr != "-1")
                     {
