@@ -59,7 +59,7 @@ namespace Privotec.BusinessModule
             }
             if (double.IsNaN(value1))
             {
-                return 1;
+                return double.IsNaN(value2) ? 0 : 1;
             }
             if (double.IsNaN(value2))
             {
@@ -132,9 +132,12 @@ namespace Privotec.BusinessModule
 
         public async Task<List<Security>?> get_stock_list()
         {
-            if (null != stock_securites && stock_securites.Count > 0)
+            lock (_async)
             {
-                return stock_securites;
+                if (null != stock_securites && stock_securites.Count > 0)
+                {
+                    return stock_securites;
+                }
             }
             DataResponseV2 rsp_v2 = await DataCenterExtension.RequestInfoServerFileV2(Jalsavan.Sdk.NewProtocol.DataCenter, 2000);
             if (rsp_v2.IsBad)
@@ -151,8 +154,8 @@ namespace Privotec.BusinessModule
             List<Security> result = new List<Security>();
             lock (_async)
             {
-                result.AddRange(stock_securites);
-                result.AddRange(stock_hk_securites);
+                if (stock_securites != null) result.AddRange(stock_securites);
+                if (stock_hk_securites != null) result.AddRange(stock_hk_securites);
             }
 
             return result;
@@ -292,7 +295,7 @@ namespace Privotec.BusinessModule
 
             lock (_async)
             {
-                foreach (Security stock in stock_hk_securites)
+                foreach (Security stock in stock_hk_securites ?? new List<Security>())
                 {
                     result.Add(stock);
                 }
