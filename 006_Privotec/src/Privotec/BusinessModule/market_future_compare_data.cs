@@ -24,7 +24,7 @@ namespace Privotec.BusinessModule
             {
                 List<KeyValuePair<Market, List<Security>>> securityList = await BlockRequestSecurityClass.GetListSecuritiesByMarket(new List<Market>() { market });
                 KeyValuePair<Market, List<Security>> t = securityList.FirstOrDefault((KeyValuePair<Market, List<Security>> it) => it.Key.Equals(market));
-                bool contains = !t.Equals(default(KeyValuePair<string, Security>));
+                bool contains = !t.Equals(default(KeyValuePair<Market, List<Security>>));
                 if (contains && t.Value.Any())
                 {
                     stock_future_securites.Add(market, t.Value.Where(it => !Security.IsNullOrBad(it)).ToList());
@@ -35,7 +35,7 @@ namespace Privotec.BusinessModule
                 }
 
             }
-            return stock_future_securites[market];
+            return stock_future_securites.TryGetValue(market, out List<Security>? list) ? list : new List<Security>();
         }
     }
 }
