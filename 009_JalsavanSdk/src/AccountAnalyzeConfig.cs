@@ -115,6 +115,11 @@ namespace Jalsavan.Sdk
             {
                 var root = _xmlDocument.DocumentElement;
                 XmlNode node = root.SelectSingleNode(key);
+                if (node == null)
+                {
+                    node = _xmlDocument.CreateElement(key);
+                    root.AppendChild(node);
+                }
                 node.InnerText = version;
                 _xmlDocument.Save(_configPath);
             }
