@@ -135,7 +135,7 @@ namespace Jalsavan.Sdk
         public bool MoveSecurityAfter(Security taget, Security code)
         {
             
-            if (securities.IndexOf(taget) < 0)
+            if (securities.IndexOf(taget) < 0 || securities.IndexOf(code) == securities.IndexOf(taget))
             {
                 return false ;
             }
@@ -161,7 +161,7 @@ namespace Jalsavan.Sdk
         public bool MoveSecurityBefore(Security taget, Security code)
         {
             
-            if (securities.IndexOf(taget) < 0)
+            if (securities.IndexOf(taget) < 0 || securities.IndexOf(code) == securities.IndexOf(taget))
             {
                 return false;
             }
