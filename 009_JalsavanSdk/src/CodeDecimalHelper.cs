@@ -19,7 +19,7 @@ public class CodeDecimalHelper
         else
         {
             var code = security.Code.ToString();
-            var secMarket = defaults_special_decimal.code_decimal.Keys.FirstOrDefault(p => p.ToString().EndsWith("_" + (security.Market.Info.OldID != 0 ? security.Market.Info.OldID.ToString() : security.Market.ToString())));
+            var secMarket = defaults_special_decimal.code_decimal.Keys.FirstOrDefault(p => p.ToString().EndsWith("_" + (security.Market.Info != null && security.Market.Info.OldID != 0 ? security.Market.Info.OldID.ToString() : security.Market.ToString())));
             if (secMarket != null)
             {
                 var secPriceDict = defaults_special_decimal.code_decimal[secMarket];
