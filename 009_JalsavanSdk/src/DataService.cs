@@ -156,8 +156,12 @@ namespace Jalsavan.Sdk
                 return;
             }
 
-            NewProtocol.DataCenter.MarketInitial += (DataResponse response) =>
-            {
+            NewProtocol.DataCenter.MarketInitial -= OnMarketInitial;
+            NewProtocol.DataCenter.MarketInitial += OnMarketInitial;
+        }
+
+        private static void OnMarketInitial(DataResponse response)
+        {
                 string reply_string = string.Empty;
                 var isV2 = true;
                 if (response is DataResponseV2)
@@ -218,7 +222,6 @@ namespace Jalsavan.Sdk
                 {
                     LogHelper.Quote.LogWhenInnerUser("MarketChanged is Empty");
                 }
-            };
         }
 
         internal static void RaiseMarketChangedEvent(string market)
