@@ -129,6 +129,7 @@ public class DelayVarietyManager
             .Distinct()
             .ToList();
 
+        var dic = new Dictionary<string, List<Tuple<string, string>>>();
         foreach (var key in uniqueMarketList)
         {
             // 得到每个market下 对应的varietyList
@@ -142,16 +143,17 @@ public class DelayVarietyManager
                 {
                     foreach (var eachIdTuple in idList.AsArray())
                     {
-                        if (!_dicDelayKind.TryGetValue(key.ToString(), out List<Tuple<string, string>> list))
+                        if (!dic.TryGetValue(key.ToString(), out List<Tuple<string, string>> list))
                         {
-                            _dicDelayKind[key.ToString()] = new List<Tuple<string, string>>();
+                            dic[key.ToString()] = new List<Tuple<string, string>>();
                         }
 
-                        _dicDelayKind[key.ToString()].Add(
+                        dic[key.ToString()].Add(
                             new Tuple<string, string>(eachIdTuple["quote_variety"].ToString(), time.ToString()));
                     }
                 }
             }
         }
+        _dicDelayKind = dic;
     }
 }
