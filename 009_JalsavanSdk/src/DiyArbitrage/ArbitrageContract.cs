@@ -214,7 +214,7 @@ namespace Jalsavan.Sdk.DiyArbitrage
         /// <returns></returns>
         public override int GetHashCode()
         {
-            return this.Code.GetHashCode();
+            return this.Code == null ? 0 : this.Code.GetHashCode();
         }
 
         /// <summary>
@@ -261,17 +261,11 @@ namespace Jalsavan.Sdk.DiyArbitrage
         /// <returns></returns>
         public int Compare(ArbitrageContract x, ArbitrageContract y)
         {
-            if (string.IsNullOrEmpty(x.CreateTime) || string.IsNullOrEmpty(y.CreateTime))
+            bool valid1 = !string.IsNullOrEmpty(x.CreateTime) & DateTime.TryParseExact(x.CreateTime, "yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out var time1);
+            bool valid2 = !string.IsNullOrEmpty(y.CreateTime) & DateTime.TryParseExact(y.CreateTime, "yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out var time2);
+            if (!valid1 || !valid2)
             {
-                return 0;
-            }
-            if (!DateTime.TryParseExact(x.CreateTime, "yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out var time1))
-            {
-                return -1;
-            }
-            if (!DateTime.TryParseExact(y.CreateTime, "yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out var time2))
-            {
-                return 1;
+                return valid1 == valid2 ? 0 : (valid1 ? 1 : -1);
             }
             return DateTime.Compare(time1, time2);
         }
