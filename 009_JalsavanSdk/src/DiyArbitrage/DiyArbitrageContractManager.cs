@@ -101,9 +101,17 @@ namespace Jalsavan.Sdk.DiyArbitrage
         //请求远端合约列表
         public static async Task<List<Security>> RequestDiyArbitrageList()
         {
-            List<Security> oldList = _contractDic.Keys.ToList();
+            List<Security> oldList;
+            lock (_objLock)
+            {
+                oldList = _contractDic.Keys.ToList();
+            }
             await InitDiyArbitrageList();
-            List<Security> newList = _contractDic.Keys.ToList();
+            List<Security> newList;
+            lock (_objLock)
+            {
+                newList = _contractDic.Keys.ToList();
+            }
             if (GetIsListChanged(oldList, newList))
             {
                 DiyArbitrageListChanged?.Invoke(newList);
@@ -124,7 +132,10 @@ namespace Jalsavan.Sdk.DiyArbitrage
                     }
                 }
             }
-            return _contractDic.Keys.ToList();
+            lock (_objLock)
+            {
+                return _contractDic.Keys.ToList();
+            }
         }
 
         //新增合约
@@ -164,7 +175,10 @@ namespace Jalsavan.Sdk.DiyArbitrage
             {
                 return ret;
             }
-            ArbitrageContract exist = _contractDic[security];
+            if (!_contractDic.TryGetValue(security, out ArbitrageContract exist) && !_contractDicAll.TryGetValue(security, out exist))
+            {
+                return new ResultInfo(RSP_NO_CONTRACT_CODE, "contract not found");
+            }
             Security newSecurity = security;
             if (exist.Detail != arg.PrefixExpression || exist.Name != arg.Name || exist.Digits != arg.Digits)
             {
@@ -210,7 +224,7 @@ namespace Jalsavan.Sdk.DiyArbitrage
             }
 
             //走更新列表
-            RequestDiyArbitrageList();
+            await RequestDiyArbitrageList();
         }
 
         //删除单个合约
@@ -265,7 +279,10 @@ namespace Jalsavan.Sdk.DiyArbitrage
                     }
                 }
             }
-            return _contractDicAll.Values.ToList();
+            lock (_objLock)
+            {
+                return _contractDicAll.Values.ToList();
+            }
         }
 
         public static ArbitrageContract TryGetDiyArbitrageInfo(Security security)
@@ -339,14 +356,17 @@ namespace Jalsavan.Sdk.DiyArbitrage
         public static CalculateResult GetDiyArbitrageCalculateResult(Security security)
         {
             CalculateResult result = new CalculateResult();
-            if (_dicCalculating.ContainsKey(security))
+            lock (_dicCalculating)
             {
-                result.Status = CalculateStatus.Calculating;
-                result.ProgressValue = _dicCalculating[security];
-            }
-            else
-            {
-                result.Status = CalculateStatus.Success;
+                if (_dicCalculating.ContainsKey(security))
+                {
+                    result.Status = CalculateStatus.Calculating;
+                    result.ProgressValue = _dicCalculating[security];
+                }
+                else
+                {
+                    result.Status = CalculateStatus.Success;
+                }
             }
             return result;
         }
@@ -368,11 +388,14 @@ namespace Jalsavan.Sdk.DiyArbitrage
                 }
             }
             List<Security> result = new List<Security>();
-            foreach (var security in _contractDic.Keys)
+            lock (_objLock)
             {
-                if (codes.Contains(((Code)security.Code).ToString()))
+                foreach (var security in _contractDic.Keys)
                 {
-                    result.Add(security);
+                    if (codes.Contains(((Code)security.Code).ToString()))
+                    {
+                        result.Add(security);
+                    }
                 }
             }
             return result;
@@ -485,9 +508,13 @@ namespace Jalsavan.Sdk.DiyArbitrage
         //轮询计算进度，完成后通知合约就绪
         private static void PollingCalculateStatus(Security security)
         {
-            if (_dicCalculating.ContainsKey(security))
+            lock (_dicCalculating)
             {
-                return;
+                if (_dicCalculating.ContainsKey(security))
+                {
+                    return;
+                }
+                _dicCalculating[security] = 0;
             }
 
             Task.Run(async () =>
@@ -497,7 +524,10 @@ namespace Jalsavan.Sdk.DiyArbitrage
                 for (int i = 0; i < 50; i++)
                 {
                     progress += step;
-                    _dicCalculating[security] = progress;
+                    lock (_dicCalculating)
+                    {
+                        _dicCalculating[security] = progress;
+                    }
                     try
                     {
                         //这个是用于蒙层修改进度的
@@ -510,7 +540,10 @@ namespace Jalsavan.Sdk.DiyArbitrage
 
                     await Task.Delay(1000);
                 }
-                _dicCalculating.Remove(security);
+                lock (_dicCalculating)
+                {
+                    _dicCalculating.Remove(security);
+                }
                 //这个是用于解除蒙层的
                 DiyArbitrageDataReady?.Invoke(security);
             });
@@ -536,7 +569,11 @@ namespace Jalsavan.Sdk.DiyArbitrage
 
         private static ResultInfo CheckName(string contractName, string contractCode = null)
         {
-            List<ArbitrageContract> allContracts = _contractDic.Values.ToList();
+            List<ArbitrageContract> allContracts;
+            lock (_objLock)
+            {
+                allContracts = _contractDic.Values.ToList();
+            }
             if (allContracts != null && allContracts.Any())
             {
                 ArbitrageContract exist = allContracts.Find(r => string.Compare(r.Name, contractName) == 0 && string.Compare(contractCode, r.Code) != 0);
@@ -556,7 +593,15 @@ namespace Jalsavan.Sdk.DiyArbitrage
                 return;
             }
             _refreshTime = obj;
-            RequestDiyArbitrageList();
+            _ = RefreshByTimerAsync();
+        }
+
+        private static async Task RefreshByTimerAsync()
+        {
+            using (await _lockAsync.LockAsync())
+            {
+                await RequestDiyArbitrageList();
+            }
         }
 
         private static void SaveFile(List<ArbitrageContract> contracts)
