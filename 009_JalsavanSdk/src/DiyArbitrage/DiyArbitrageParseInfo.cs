@@ -185,7 +185,7 @@ namespace Jalsavan.Sdk.DiyArbitrage
         /// <returns></returns>
         public Dictionary<Security, int> GetPeibiDic()
         {
-            if (_dicSecurityPeibi.Any())
+            if (_dicSecurityPeibi.Any() && GetAllSecurities().All(_dicSecurityPeibi.ContainsKey))
             {
                 return _dicSecurityPeibi;
             }
@@ -198,20 +198,43 @@ namespace Jalsavan.Sdk.DiyArbitrage
                 {
                     var nextOpt = first.Previous;
                     List<int> peibiFactor = new List<int>();
+                    // 括号层级
+                    int depth = 0;
+                    // 是否跳至所在括号的左括号
+                    bool toOpen = false;
                     // 倒查符号
                     while (nextOpt != null)
                     {
-                        if (nextOpt.Value.ItemType == ExpItemType.Operator && ExpressionParse.IsOperator(nextOpt.Value.Content)) 
+                        if (nextOpt.Value.ItemType == ExpItemType.Operator && nextOpt.Value.Content == ")")
+                        {
+                            depth++;
+                        }
+                        else if (nextOpt.Value.ItemType == ExpItemType.Operator && nextOpt.Value.Content == "(")
+                        {
+                            if (depth > 0)
+                            {
+                                depth--;
+                            }
+                            else
+                            {
+                                toOpen = false;
+                            }
+                        }
+                        else if (depth > 0 || toOpen)
+                        {
+                            // 跳过括号内的内容
+                        }
+                        else if (nextOpt.Value.ItemType == ExpItemType.Operator && ExpressionParse.IsOperator(nextOpt.Value.Content)) 
                         {
                             if (nextOpt.Value.Content == "+")
                             {
                                 peibiFactor.Add(1);
-                                break;
+                                toOpen = true;
                             }
                             else if (nextOpt.Value.Content == "-")
                             {
                                 peibiFactor.Add(-1);
-                                break;
+                                toOpen = true;
                             }
                             else
                             {
@@ -226,7 +249,7 @@ namespace Jalsavan.Sdk.DiyArbitrage
                             if (flag && coefficient < 0)
                             {
                                 peibiFactor.Add(-1);
-                                break;
+                                toOpen = true;
                             }
                         }
                         nextOpt = nextOpt.Previous;
@@ -334,7 +357,7 @@ namespace Jalsavan.Sdk.DiyArbitrage
                     ExpItemInfo itemInfo = new ExpItemInfo { ItemType = ExpItemType.Security, Security = security, Content = symbol };
                     AddItem(itemInfo);
                     // 配比优先取口诀配比
-                    if (!_dicSecurityPeibi.ContainsKey(security))
+                    if (!_dicSecurityPeibi.ContainsKey(itemInfo.Security))
                     {
                         _dicSecurityPeibi[itemInfo.Security] = peibi;
                     }
