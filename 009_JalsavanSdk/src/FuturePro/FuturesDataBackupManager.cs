@@ -302,14 +302,17 @@ namespace Jalsavan.Sdk.FuturePro
 		private bool IsColumnExist(string columnName)
 		{
 			bool result = true;
-			try
+			lock (_objLock)
 			{
-				using System.Data.DataTable dataTable = _connection.GetSchema("Columns");
-				result = dataTable.Select($"COLUMN_NAME='{columnName}' AND TABLE_NAME='{_tableName}'").Length != 0;
-			}
-			catch (Exception ex)
-			{
-				LogHelper.Quote.LogInfo(ex.ToString());
+				try
+				{
+					using System.Data.DataTable dataTable = _connection.GetSchema("Columns");
+					result = dataTable.Select($"COLUMN_NAME='{columnName}' AND TABLE_NAME='{_tableName}'").Length != 0;
+				}
+				catch (Exception ex)
+				{
+					LogHelper.Quote.LogInfo(ex.ToString());
+				}
 			}
 			return result;
 		}
