@@ -219,8 +219,18 @@ namespace Jalsavan.Sdk
                     {
                         await HandleTask(task);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        APMLogger.AddQuoteExceptionAndLocal(ex, "FileCloudStorage.HandleTask", "");
+                        try
+                        {
+                            task.ResultHandler?.Invoke(null, false, task.IsUpload, task.Version, task.StorePath);
+                        }
+                        catch (Exception handlerEx)
+                        {
+                            APMLogger.AddQuoteExceptionAndLocal(handlerEx, "FileCloudStorage.HandleTask", "");
+                        }
+                        task.ResultHandler = null;
                     }
 
                     _timer.Interval = 200;
@@ -337,9 +347,10 @@ namespace Jalsavan.Sdk
                     return false;
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                return false;
+                LogHelper.Quote.LogError("从云端下载文件出错：" + ex.ToString());
+                throw;
             }
         }
 
@@ -394,6 +405,8 @@ namespace Jalsavan.Sdk
                     bool downloadSuccess = await DownloadFilesAsync(task);
                     if (!downloadSuccess)
                     {
+                        task.ResultHandler?.Invoke(task.CloudFiles, true, true, version, task.StorePath);
+                        task.ResultHandler = null;
                         return;
                     }
                 }
