@@ -18,7 +18,7 @@ namespace Jalsavan.Sdk
     {
         public void Write(string value)
         {
-            OutPut(value, null);
+            OutPut?.Invoke(value, null);
         }
 
         public event EventHandler OutPut;
