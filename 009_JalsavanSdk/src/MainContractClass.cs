@@ -243,8 +243,7 @@ public class MainContractClass
 
                 if (mainContracts.Any())
                 {
-                    _mainContractSecutiry.Clear();
-                    _mainContractSecutiry.AddRange(mainContracts);
+                    _mainContractSecutiry = new List<Security>(mainContracts);
                 }
 
                 _isLoadedMaincontract = true;
@@ -296,7 +295,7 @@ public class MainContractClass
             await GetMainContractAndName();
         lock (_loadKindLock)
         {
-            return _maincontractNameDic;
+            return new Dictionary<string, Security>(_maincontractNameDic);
         }
     }
 
