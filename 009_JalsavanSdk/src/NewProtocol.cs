@@ -55,7 +55,10 @@ namespace Jalsavan.Sdk
 
             var new_market_daily_info = MarketDailyInfo.LoadFromIniString(reply_string);
 
-            MarketDailyInfos[parent_market] = new_market_daily_info;
+            if (!string.IsNullOrEmpty(reply_string) && new_market_daily_info != null)
+            {
+                MarketDailyInfos[parent_market] = new_market_daily_info;
+            }
 
             return new_market_daily_info;
         }
