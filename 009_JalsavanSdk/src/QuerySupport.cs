@@ -186,6 +186,7 @@ namespace Jalsavan.Sdk
                             if (ret.IsError || ret.Data == null || ret.Data.Count == 0)
                             {
                                 LogHelper.Trade.LogError("GetFuturesContractInfos Error：" + ret.ErrorMsg + "...");
+                                return;
                             }
 
                             DataInited[InitDataType.FuturesContractInfos] = DateTime.Now;
@@ -328,7 +329,7 @@ namespace Jalsavan.Sdk
 
         private static async Task<ResultInfo<Dictionary<string, FutureTradeContract>>> GetTradeContractInfosAsync()
         {
-            _dicFuturesContractInfos.Clear();
+            var dicTrade = new Dictionary<string, FutureTradeContract>();
             string url = HttpManager.GetReplaceUrl(UrlType.GetFutureContractExpirationDate);
             var rusult = await HttpHelper.HttpGetStringAsync(url);
             try
@@ -348,7 +349,7 @@ namespace Jalsavan.Sdk
                                 item.ContractCode = code.InstrumentId;
                             }
 
-                            _dicFuturesContractInfos[item.ContractCode] = item;
+                            dicTrade[item.ContractCode] = item;
                         });
                     }
                 }
@@ -357,12 +358,16 @@ namespace Jalsavan.Sdk
             {
                 return new ResultInfo<Dictionary<string, FutureTradeContract>>(-1, "获取交易合约数据失败");
             }
-            return new ResultInfo<Dictionary<string, FutureTradeContract>>(0, "ok", _dicFuturesContractInfos);
+            lock (LockObjDic)
+            {
+                _dicFuturesContractInfos = dicTrade;
+            }
+            return new ResultInfo<Dictionary<string, FutureTradeContract>>(0, "ok", dicTrade);
         }
 
         private static async Task<ResultInfo<Dictionary<string, bool>>> GetInactiveContractInfosAsync()
         {
-            _dicQryInactiveInfos.Clear();
+            var dicInactive = new Dictionary<string, bool>();
             string url = HttpManager.GetReplaceUrl(UrlType.GetInactiveContractInfo);
             var rusult = await HttpHelper.HttpGetStringAsync(url);
             try
@@ -383,10 +388,10 @@ namespace Jalsavan.Sdk
                             {
                                 if (code.IsBad)
                                     continue;
-                                _dicQryInactiveInfos[code.InstrumentId] = true;
+                                dicInactive[code.InstrumentId] = true;
                             }
                             else
-                                _dicQryInactiveInfos[symbol] = true;
+                                dicInactive[symbol] = true;
                         }
                     }
                 }
@@ -395,30 +400,40 @@ namespace Jalsavan.Sdk
             {
                 return new ResultInfo<Dictionary<string, bool>>(-1, "获取不活跃合约失败");
             }
-            return new ResultInfo<Dictionary<string, bool>>(0, "ok", _dicQryInactiveInfos);
+            lock (LockObjDic)
+            {
+                _dicQryInactiveInfos = dicInactive;
+            }
+            return new ResultInfo<Dictionary<string, bool>>(0, "ok", dicInactive);
         }
 
         public static bool IsInactive(string symbol)
         {
             symbol = symbol.ToUpper();
-            if (_dicQryInactiveInfos.ContainsKey(symbol))
+            lock (LockObjDic)
             {
-                return _dicQryInactiveInfos[symbol];
-            }
-            else
-            {
-                _dicQryInactiveInfos.Add(symbol, false);
-                return false;
+                if (_dicQryInactiveInfos.ContainsKey(symbol))
+                {
+                    return _dicQryInactiveInfos[symbol];
+                }
+                else
+                {
+                    _dicQryInactiveInfos.Add(symbol, false);
+                    return false;
+                }
             }
         }
 
         public static FutureTradeContract GetFuturesContractExpiredate(string symbol)
         {
-            if (_dicFuturesContractInfos.ContainsKey(symbol))
+            lock (LockObjDic)
             {
-                return _dicFuturesContractInfos[symbol];
+                if (_dicFuturesContractInfos.ContainsKey(symbol))
+                {
+                    return _dicFuturesContractInfos[symbol];
+                }
+                return null;
             }
-            return null;
         }
 
         public static async Task<Dictionary<string, DateTime>> GetOptionExpireDay(List<Code_F> symbols)
@@ -429,7 +444,7 @@ namespace Jalsavan.Sdk
             symbols?.ForEach(o =>
             {
                 var sc = ConvertSymbolToSecurity(o.InstrumentId);
-                if (sc.Market.IsOption())
+                if (sc != null && sc.Market.IsOption())
                 {
                     securities.Add(sc);
                     if (!dicSc.ContainsKey(sc))
@@ -1131,6 +1146,7 @@ namespace Jalsavan.Sdk
             catch (Exception ex)
             {
                 APMLogger.AddTradeExceptionAndLocal(ex, "QuerySupport.DownloadFile", ex.ToString());
+                return false;
             }
 
             return true;
