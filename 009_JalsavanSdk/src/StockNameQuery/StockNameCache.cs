@@ -108,6 +108,7 @@ namespace Jalsavan.Sdk.StockNameQuery
                 //数据源
                 DataSource = this.DatabasePath
             };
+            _connection?.Dispose();
             _connection = new SQLiteConnection(connectionStringBuilder.ToString());
             _connection.Open();
         }
@@ -448,6 +449,10 @@ namespace Jalsavan.Sdk.StockNameQuery
                         {
                             temp = temp2.Substring(0, index);
                         }
+                        else
+                        {
+                            temp = key;
+                        }
                     }
 
                     return temp;
@@ -520,10 +525,10 @@ namespace Jalsavan.Sdk.StockNameQuery
                             //遍历每个配置文件
                             foreach (var kvp in iniDic)
                             {
-                                string[] array = kvp.ToString().Split(new char[] { '_', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
+                                string[] array = kvp.Key.Split(new char[] { '_', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
 
                                 //判断配置文件是否符合【xxx_xxx】格式
-                                if (array.Length < 3)
+                                if (array.Length < 2)
                                 {
                                     continue;
                                 }
@@ -586,6 +591,7 @@ namespace Jalsavan.Sdk.StockNameQuery
                     //提交SQL
                     transaction.Commit();
                     transaction.Dispose();
+                    transaction = null;
 
                     //重新写入数据库CRC
                     ReWriteDBCrc(ListTuple);
@@ -594,7 +600,7 @@ namespace Jalsavan.Sdk.StockNameQuery
                 {
                     LogHelper.Quote.LogError("stockname catchInsertDiffData" + ex.Message);
                     transaction?.Rollback();
-                    transaction.Dispose();
+                    transaction?.Dispose();
                     throw ex;
                 }
             }
@@ -673,7 +679,7 @@ namespace Jalsavan.Sdk.StockNameQuery
                 if (ifIndependentTransaction)
                 {
                     transaction?.Rollback();
-                    transaction.Dispose();
+                    transaction?.Dispose();
                 }
                 command.Dispose();
 
@@ -714,9 +720,9 @@ namespace Jalsavan.Sdk.StockNameQuery
                             //遍历每个配置文件
                             foreach (var kvp in iniDic)
                             {
-                                string[] array = kvp.ToString().Split(new char[] { '_', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
+                                string[] array = kvp.Key.Split(new char[] { '_', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
                                 //判断配置文件是否符合【xxx_xxx】格式
-                                if (array.Length < 3)
+                                if (array.Length < 2)
                                 {
                                     continue;
                                 }
@@ -765,7 +771,7 @@ namespace Jalsavan.Sdk.StockNameQuery
                 {
                     LogHelper.Quote.LogError("stockname catchInsertAllData" + ex.ToString());
                     transaction?.Rollback();
-                    transaction.Dispose();
+                    transaction?.Dispose();
                     throw ex;
                 }
             }
@@ -805,9 +811,12 @@ namespace Jalsavan.Sdk.StockNameQuery
         /// <returns>表CONFIGVER，DATATAG，MARKETNAME</returns>
         public DataTable GetMarketConfigVer(string market, string dataTag)
         {
-            string sql = $"SELECT CONFIGVER,DATATAG,MARKETNAME FROM {TABLEVERNAME} WHERE MARKET = @market {(string.IsNullOrEmpty(dataTag) ? "" : "AND DATATAG = @dataTag")}";
+            lock (_sync)
+            {
+                string sql = $"SELECT CONFIGVER,DATATAG,MARKETNAME FROM {TABLEVERNAME} WHERE MARKET = @market {(string.IsNullOrEmpty(dataTag) ? "" : "AND DATATAG = @dataTag")}";
 
-            return this.GetData(sql, new SQLiteParameter("@market", market ?? string.Empty), new SQLiteParameter("@dataTag", dataTag ?? string.Empty));
+                return this.GetData(sql, new SQLiteParameter("@market", market ?? string.Empty), new SQLiteParameter("@dataTag", dataTag ?? string.Empty));
+            }
         }
 
         /// <summary>
