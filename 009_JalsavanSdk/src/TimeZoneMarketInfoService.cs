@@ -146,19 +146,20 @@ namespace Jalsavan.Sdk
                         {
                             {
                                 // Each integer token is passed through
-                                // from_garvitia_time_with_long and written back by string
-                                // replacement, so separators and non-numeric text stay as
+                                // from_garvitia_time_with_long and written back in its own
+                                // place, so separators and non-numeric text stay as
                                 // received.
                                 var item = group[1].Split(',');
-                                foreach (var elem1 in item)
+                                for (int i = 0; i < item.Length; i++)
                                 {
                                     long result = 0;
-                                    if (long.TryParse(elem1, out result))
+                                    if (long.TryParse(item[i], out result))
                                     {
                                         long temp_time = JalsavanSdkHelper.from_garvitia_time_with_long(result);
-                                        group[1] = group[1].Replace(elem1, temp_time.ToString());
+                                        item[i] = temp_time.ToString();
                                     }
                                 }
+                                group[1] = string.Join(",", item);
                             }
                             this.SetSession(code, group[1]);
 
