@@ -55,12 +55,13 @@ public class VarietyManager
                 }
 
                 
+                bool resultArbitrage = true;
                 if (isNeedArbitrageVariety)
                 {
-                    await InitArbitrageVariety();
+                    resultArbitrage = await InitArbitrageVariety().ConfigureAwait(false);
                 }
 
-                return resultFutures && resultOption;
+                return resultFutures && resultOption && resultArbitrage;
             }
         }
         catch (Exception ex)
