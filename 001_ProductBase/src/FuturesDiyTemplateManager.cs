@@ -40,10 +40,10 @@ namespace Product.Base
                 {
                     if (instance == null)
                     {
-                        instance = new FuturesDiyTemplateManager();
                         var accountId = Jalsavan.Sdk.NewProtocol.CurrentToken.Info.Account;
                         FuturesDiyTemplateManager.directory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "users\\" + accountId + "\\FuturesDiy");
                         FuturesDiyTemplateManager.filePath = Path.Combine(FuturesDiyTemplateManager.directory, "DiyMyTemplate.Json");
+                        instance = new FuturesDiyTemplateManager();
                     }
                 }
             }
@@ -60,11 +60,13 @@ namespace Product.Base
                 }
                 // FileMode.Create truncates the file, so text must hold the whole list, not just a
                 // change.
-                FileStream fs = new FileStream(FuturesDiyTemplateManager.filePath, FileMode.Create, FileAccess.Write);
-                StreamWriter sw = new StreamWriter(fs);
-                sw.WriteLine(text);
-                sw.Close();
-                fs.Close();
+                using (FileStream fs = new FileStream(FuturesDiyTemplateManager.filePath, FileMode.Create, FileAccess.Write))
+                using (StreamWriter sw = new StreamWriter(fs))
+                {
+                    sw.WriteLine(text);
+                    sw.Close();
+                    fs.Close();
+                }
             }
             catch (Exception ex)
             {
