@@ -76,6 +76,15 @@ namespace Program.Tests.Adaptor
         }
 
         [Fact]
+        public void CreateOfAClassTheModuleLacksLeavesTheHostRunning()
+        {
+            string[] output = RunHost("create EchoForm nosuch1 {\"namespace\":\"WinFormEcho\",\"class\":\"NoSuchForm\"}", Create1);
+
+            Assert.Contains("create nosuch1: no setevent", output);
+            Assert.Contains("[echo1] OnInitComponet", output);
+        }
+
+        [Fact]
         public void MessagesReachTheComponentsHandlers()
         {
             string[] output = RunHost(Create1,
