@@ -55,11 +55,24 @@ namespace Privotec.BusinessModule
                     continue;
                 }
 
-                if (i == pixel_count) break;
+                if (i == pixel_count)
+                {
+                    if (statckCandlePoint != null)
+                    {
+                        CalculatePointToList(dc, i, statckCandlePoint, current_series_data, CandleParameter.plot_area);
+                        statckCandlePoint = null;
+                    }
+                    break;
+                }
 
                 // 若寬度大於且剛好到最後 直接畫該根
                 if (current_series_data.stickWidth >= 1 || current_series_data.points.Count - 1 == i)
                 {
+                    if (statckCandlePoint != null)
+                    {
+                        CalculatePointToList(dc, i, statckCandlePoint, current_series_data, CandleParameter.plot_area);
+                        statckCandlePoint = null;
+                    }
                     CalculatePointToList(dc, i, point_data, current_series_data, CandleParameter.plot_area);
                 }
                 else
