@@ -69,6 +69,12 @@ namespace Privotec.BusinessModule
 
                 if (current_series_data.stickWidth >= 1 || current_series_data.points.Count - 1 == plot_count_in_area)
                 {
+                    if (percision_point != null)
+                    {
+                        CalculatePointToList(dc, plot_count_in_area, percision_point, current_series_data, CandleParameter.plot_area
+                            , highest, lowest);
+                        percision_point = null;
+                    }
                     CalculatePointToList(dc, plot_count_in_area, point_data, current_series_data, CandleParameter.plot_area
                         , highest, lowest);
                 }
