@@ -149,6 +149,13 @@ namespace Privotec.BusinessModule
                                 continue;
                             }
 
+                            if (ismaybeWrong && lastLeftMargin != -1 && lastLeftMargin != (int)(j * paramter.stickWidth + paramter.leftDefaultMargin))
+                            {
+                                CalculatePoint(lastItem, plot_area, drawingContext1,
+                                    paramter, fillBackgroundPoints, streamGeometryContext, isSingleData,
+                                    ref isfirst);
+                            }
+
                             var cond = CalculatePoint(item, plot_area, drawingContext1,
                                 paramter, fillBackgroundPoints, streamGeometryContext, isSingleData,
                                 ref isfirst);
