@@ -103,5 +103,60 @@ namespace Program.Tests.BusinessModule
             IndicatorConfig.SetIndicatorCache(null);
             Assert.DoesNotContain(IndicatorRequestHelper.RequestIndicatorParameterMetaListAsync().Result, m => m.BizKey == "CloudMacd");
         }
+
+        [Fact]
+        public void Name_and_colour_lists_longer_than_show_and_width_lists_store_no_line_instead_of_throwing()
+        {
+            var set = new IndicatorSetParameter();
+
+            set.SetLineStyle("ALL", new List<int> { 1 }, new List<string> { "#FF0000", "#00FF00" }, new List<string> { "DIF", "DEA" }, new List<double> { 1 }, null);
+
+            Assert.Empty(set.GetLineInfo("ALL"));
+        }
+
+        [Fact]
+        public void Cloud_line_styles_apply_to_an_indicator_missing_from_local_config()
+        {
+            IndicatorConfig.SetIndicatorCache(null);
+            var extras = new IndicatorCloudModel.UGCIndicatorExtrasModel
+            {
+                IndicatorPeriodDic = new Dictionary<string, IndicatorCloudModel.UGCIndicatorPeriodModel>
+                {
+                    [Periods.day.Id().ToString()] = new IndicatorCloudModel.UGCIndicatorPeriodModel
+                    {
+                        ParamsList = new List<IndicatorCloudModel.UGCIndicatorParamModel> { new IndicatorCloudModel.UGCIndicatorParamModel { ParamName = "N", Default = 7 } },
+                        LineStyleList = new List<IndicatorLineInfoModel> { new IndicatorLineInfoModel { LineName = "DIF", ColorKey = "#123456", LineThick = 3, IsSelected = 1 } },
+                    },
+                },
+            };
+            var record = new IndicatorCloudModel.UGCBatchFindReturnModel
+            {
+                MetaModel = new IndicatorCloudModel.UGCMetaModel { BizKey = "CloudOnly" },
+                Data = Privotec.Util.JsonParser.Instanse.Serialize(extras),
+            };
+
+            IndicatorParameterManager.Instance.UpdateIndicatorParamCache(new List<IndicatorCloudModel.UGCBatchFindReturnModel> { record });
+
+            Assert.Equal("DIF", IndicatorParameterManager.Instance.GetLineInfoList("CloudOnly", Periods.day).Single().Name);
+        }
+
+        [Fact]
+        public void Copying_parameters_replaces_those_already_cached_for_the_destination()
+        {
+            IndicatorConfig.SetIndicatorCache(new[]
+            {
+                new IndicatorModel { IndicatorId = "CopySrc", Params = ListParams, LineStyles = ListLines },
+                new IndicatorModel { IndicatorId = "Temp_CopyDst", Params = @"[{""ParamName"":""K"",""Default"":3,""Low"":1,""High"":9}]" },
+            });
+            Assert.Equal(new List<double> { 3 }, IndicatorParameterManager.Instance.GetParamValList("Temp_CopyDst", Periods.day));
+
+            IndicatorParameterManager.Instance.CopyLineInfoListAsync("CopySrc", "Temp_CopyDst").Wait();
+
+            var values = IndicatorParameterManager.Instance.GetParamValList("Temp_CopyDst", Periods.day);
+            var lines = IndicatorParameterManager.Instance.GetLineInfoList("Temp_CopyDst", Periods.day);
+            IndicatorConfig.SetIndicatorCache(null);
+            Assert.Equal(new List<double> { 12, 26 }, values);
+            Assert.Equal(new[] { "DIF", "DEA" }, lines.Select(l => l.Name));
+        }
     }
 }
