@@ -42,5 +42,14 @@ namespace Program.Tests.BusinessModule
             Assert.False(BondLinkStock.instance.IsLinkedSecurity(new Security("ShenzhenStockA", "000003")));
             BondLinkStock.instance.Clear();
         }
+
+        [Fact]
+        public void Unlinked_stock_or_bond_gives_an_empty_link()
+        {
+            BondLinkStock.instance.Clear();
+
+            Assert.Equal(Security.BadSecurity, BondLinkStock.instance.GetLinkedSecurity(new Security("ShanghaiStockA", "600000")).security);
+            Assert.Equal(Security.BadSecurity, BondLinkStock.instance.GetLinkedSecurity(new Security("ShanghaiBond", "113001")).security);
+        }
     }
 }
