@@ -155,5 +155,20 @@ namespace Program.Tests.BusinessModule
                 hToA.Clear();
             }
         }
+
+        /// <summary>
+        /// Two entries without a premium, or an entry and itself, rank equal, so the comparer
+        /// stays consistent for List.Sort.
+        /// </summary>
+        [Fact]
+        public void Entries_without_a_premium_rank_equal()
+        {
+            var a = new Security("ShanghaiStockA", "600000");
+            var b = new Security("ShanghaiStockA", "600001");
+            var comparer = new extrange_list_comparer(90, new Dictionary<Security, Dictionary<Field, object>>(), true);
+
+            Assert.Equal(0, comparer.Compare(a, b));
+            Assert.Equal(0, comparer.Compare(a, a));
+        }
     }
 }
