@@ -11,6 +11,7 @@ namespace Program.Tests.JalsavanSdk
     {
         private static readonly Security Rebar = new Security(Markets.ShangHaiFutures, "rb2605");
         private static readonly Security IronOre = new Security(Markets.DaLianFutures, "i2605");
+        private static readonly Security Coke = new Security(Markets.DaLianFutures, "j2605");
 
         private static ExpItemInfo Leg(Security security) => new ExpItemInfo { ItemType = ExpItemType.Security, Security = security, Content = security.Code.ToString() };
 
@@ -37,6 +38,32 @@ namespace Program.Tests.JalsavanSdk
             Assert.Equal("rb2605-2*i2605", loaded.GetInfixShowTip());
             Assert.Equal(new[] { Rebar, IronOre }, loaded.GetDistinctSecurities());
             Assert.Equal(prefix, loaded.GetPrefixRequestArg());
+        }
+
+        [Fact]
+        public void Legs_added_inside_brackets_after_a_minus_are_sold()
+        {
+            var info = new DiyArbitrageParseInfo();
+            foreach (var item in new[] { Leg(Rebar), Op("-"), Op("("), Leg(IronOre), Op("+"), Leg(Coke), Op(")") })
+            {
+                info.AddItem(item);
+            }
+
+            var ratios = info.GetPeibiDic();
+            Assert.Equal(new[] { 1, -1, -1 }, new[] { ratios[Rebar], ratios[IronOre], ratios[Coke] });
+        }
+
+        [Fact]
+        public void A_leg_added_after_the_ratios_were_read_gets_its_own_ratio()
+        {
+            var info = new DiyArbitrageParseInfo("+,ShangHaiFutures:rb2605:1,DaLianFutures:i2605:1");
+            info.GetPeibiDic();
+
+            info.AddItem(Op("-"));
+            info.AddItem(Leg(Coke));
+
+            Assert.Equal(-1, info.GetPeibiDic()[Coke]);
+            Assert.Equal("-,+,ShangHaiFutures:rb2605:1,DaLianFutures:i2605:1,DaLianFutures:j2605:-1", info.GetPrefixRequestArg());
         }
 
         [Theory]
