@@ -139,6 +139,37 @@ namespace Program.Tests.JalsavanSdk
         }
 
         [Fact]
+        public async Task Deleting_several_contracts_leaves_the_list_empty_on_return()
+        {
+            await DiyArbitrageContractManager.AddDiyArbitrageAsync(Arg("甲"));
+            await DiyArbitrageContractManager.AddDiyArbitrageAsync(Arg("乙"));
+
+            await DiyArbitrageContractManager.DeleteDiyArbitrageRange(await DiyArbitrageContractManager.GetDiyArbitrageList());
+
+            Assert.Empty(await DiyArbitrageContractManager.GetDiyArbitrageList());
+        }
+
+        [Fact]
+        public async Task Modifying_a_contract_that_is_not_in_the_list_is_an_error()
+        {
+            var result = await DiyArbitrageContractManager.ModifyDiyArbitrageAsync(DiyArbitrageHelper.GetSecurity("DIY999"), Arg("无"));
+
+            Assert.True(result.IsError);
+        }
+
+        [Fact]
+        public void Contracts_without_a_code_or_a_create_time_can_be_kept_and_sorted()
+        {
+            Assert.Single(new HashSet<ArbitrageContract> { new ArbitrageContract(), new ArbitrageContract() });
+
+            var contracts = new[] { "2026-12-01 09:00:00", "", "2026-12-03 09:00:00", "2026-12-02 09:00:00" }
+                .Select(time => new ArbitrageContract { Code = time, CreateTime = time });
+            var sorted = contracts.OrderByDescending(r => r, new ArbitrageContractComparer()).Select(r => r.CreateTime);
+
+            Assert.Equal(new[] { "2026-12-03 09:00:00", "2026-12-02 09:00:00", "2026-12-01 09:00:00", "" }, sorted);
+        }
+
+        [Fact]
         public async Task A_repeated_name_is_refused_before_the_server_is_asked()
         {
             await DiyArbitrageContractManager.AddDiyArbitrageAsync(Arg("同名"));
