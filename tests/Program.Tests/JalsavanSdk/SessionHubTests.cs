@@ -96,6 +96,26 @@ namespace Program.Tests.JalsavanSdk
         }
 
         [Fact]
+        public void After_a_second_login_each_market_reply_is_handled_once()
+        {
+            var changed = new List<string>();
+            Action<string> onChanged = changed.Add;
+            Privotec.Core.DataPool.MarketChangedEvent += onChanged;
+            try
+            {
+                DataService.OnLoginOK(CancellationToken.None);
+                DataService.OnLoginOK(CancellationToken.None);
+                NewProtocol.DataCenter.RaiseMarketInitial(new DataResponseV2(Encoding.UTF8.GetBytes("market=ShangHaiFutures&timeindexday=20261218")));
+            }
+            finally
+            {
+                Privotec.Core.DataPool.MarketChangedEvent -= onChanged;
+            }
+
+            Assert.Equal(new[] { "ShangHaiFutures" }, changed);
+        }
+
+        [Fact]
         public void A_cancelled_login_releases_the_login_lock()
         {
             LoginStatus.LoginingLocker = 1;
