@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading.Tasks;
 using Jalsavan.Sdk;
 using Xunit;
@@ -27,6 +28,25 @@ namespace Program.Tests.JalsavanSdk
 
             await db.DeleteAllAsync(key);
             Assert.Empty(db.Query(SettlementType.Asset, key));
+        }
+
+        [Fact]
+        public void Saving_a_setting_that_an_older_file_lacks_keeps_the_other_settings()
+        {
+            var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"users\AccountAnalyzeConfig.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, "<?xml version=\"1.0\" encoding=\"utf-8\"?><AccountAnalyzeConfig><LuaVersion>7</LuaVersion></AccountAnalyzeConfig>");
+            try
+            {
+                AccountAnalyzeConfig.Instance.SetValue(AccountAnalyzeConfig.AGREEMENT, "true");
+
+                Assert.Equal("7", AccountAnalyzeConfig.Instance.GetValue(AccountAnalyzeConfig.LUAVERSION));
+                Assert.Equal("true", AccountAnalyzeConfig.Instance.GetValue(AccountAnalyzeConfig.AGREEMENT));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
 
         [Fact]
