@@ -126,6 +126,27 @@ namespace Program.Tests.JalsavanSdk
             Assert.Equal("cloud", Assert.Single(result.files).FileContent);
         }
 
+        /// <summary>Refuses every upload as older than its copy, and can't be read from.</summary>
+        private sealed class RefusingCloud : ICloudStorageServer
+        {
+            public byte[] Pull(string account, string appName, string path, int version) => null;
+
+            public byte[] Push(string account, string appName, string path, int version, string listName, byte[] uploadRequest) => new UploadResponse { Code = 0, Version = 0 }.ToByteArray();
+        }
+
+        [Fact]
+        public async Task A_refused_upload_whose_cloud_copy_cannot_be_read_is_still_reported()
+        {
+            AccountStorage.Server = new RefusingCloud();
+            var upload = new CloudFileTask(2) { StorePath = "p" };
+            upload.CloudFiles.Add(new CloudFile { FileName = "a", FileContent = "local" });
+
+            var result = await Run(upload, true);
+
+            Assert.True(result.upload);
+            Assert.Equal("local", Assert.Single(result.files).FileContent);
+        }
+
         [Fact]
         public async Task A_download_from_an_unreachable_cloud_reports_no_files()
         {
