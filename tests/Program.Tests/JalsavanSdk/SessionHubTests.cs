@@ -74,6 +74,25 @@ namespace Program.Tests.JalsavanSdk
         }
 
         [Fact]
+        public async Task Market_daily_information_is_asked_again_after_the_server_gave_none()
+        {
+            byte[] reply = null;
+            DataCenter.Current.Server = request => request.Name == "RequestMarketIniFileV2" && Markets.DaLianFutures.Equals(request.Args[0]) ? reply : null;
+
+            await NewProtocol.QueryMarketDailyInfo(Markets.DaLianFutures);
+            reply = Encoding.UTF8.GetBytes("[market]\nname=大商所\n");
+            var second = await NewProtocol.QueryMarketDailyInfo(Markets.DaLianFutures);
+
+            Assert.Equal("大商所", second.Values["name"]);
+        }
+
+        [Fact]
+        public void Login_progress_written_before_anyone_listens_is_dropped()
+        {
+            new LoginProcess().Write("登录中");
+        }
+
+        [Fact]
         public void Market_initialisation_after_login_records_the_time_index_and_drops_the_market_cache()
         {
             var changed = new List<string>();
