@@ -92,6 +92,17 @@ namespace Program.Tests.JalsavanSdk
         }
 
         [Fact]
+        public void An_empty_session_slot_leaves_the_other_session_times_whole()
+        {
+            var security = new Security(Markets.ShangHaiFutures, "tz" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            long open = JalsavanSdkHelper.to_garvitia_time(new DateTime(2026, 12, 10, 9, 0, 0));
+
+            TimeZoneMarketInfoService.instance.SaveData(security, $"timeindex=0,{open}");
+
+            Assert.Equal("190000000000,202612100900", TimeZoneMarketInfoService.instance.GetSession(security));
+        }
+
+        [Fact]
         public void A_security_without_saved_text_falls_back_to_beijing_time()
         {
             var security = new Security(Markets.DaLianFutures, "none" + Guid.NewGuid().ToString("N").Substring(0, 6));
