@@ -75,6 +75,19 @@ namespace Program.Tests.JalsavanSdk
         }
 
         [Fact]
+        public void An_option_name_without_its_exchange_part_keeps_the_option_code()
+        {
+            var cache = WriteAll();
+            cache.DiffDataCache = new List<StockNameData[]>
+            {
+                new[] { Data(StockNameDataTag.STOCK, StockNameSize.STOCK_DIFF, Markets.ZZOption, new Dictionary<string, string> { { "90002", "白糖705沽6000|SR705P6000" } }, "option_65_70") },
+            };
+            cache.InsertDiffData(new List<Market> { Markets.ZZOption });
+
+            Assert.Equal("90002", cache.GetOptionCodeByKey(new Security(Markets.ZZOption, "90002")));
+        }
+
+        [Fact]
         public void A_query_with_quotes_is_taken_as_text()
         {
             var cache = WriteAll();
