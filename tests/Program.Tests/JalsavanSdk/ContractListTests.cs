@@ -56,6 +56,10 @@ namespace Program.Tests.JalsavanSdk
             var contract = QuerySupport.ConvertSecurityToContractInfo(new Security(Markets.ZhengZhouFutures, "SR2705"));
             Assert.Equal(("SR705", "白糖2705", 10d, Exchange_F.CZCE), (contract.Symbol, contract.ContractName, contract.Lots, contract.Exchange));
             Assert.Null(QuerySupport.ConvertSecurityToContractInfo(new Security(Markets.ShangHaiFutures, "rb8888")));
+
+            DataCenter.Current.Server = request => request.Name == "RequestRealtimeV2" ? Encoding.UTF8.GetBytes("DLOption,80001,option_expire_day=20260507,option_exercise_day=20260508") : null;
+            var expiry = await QuerySupport.GetOptionExpireDay(new List<Code_F> { new Code_F("zz999"), new Code_F("m2605-C-3000") });
+            Assert.Equal(new DateTime(2026, 5, 7), expiry["m2605-C-3000"]);
         }
 
         internal static string EncryptCompanies(string json)
