@@ -69,10 +69,10 @@ public static unsafe class Module1
 	}
 
 	// deleting destructor
-	public static void ul(void* p, uint flags) { Release(p); }
+	public static void JsonDelete(void* p, uint flags) { Release(p); }
 
 	// frees a marshaled string buffer
-	public static void aex(void* p)
+	public static void FreeString(void* p)
 	{
 		if (p != null) {
 			Marshal.FreeHGlobal((IntPtr)p);
@@ -125,8 +125,7 @@ public static unsafe class Module1
 		return null;
 	}
 
-	// DeepCopyFrom
-	public static void aft(void* pDst, void* pSrc)
+	public static void UIDataDeepCopyFrom(void* pDst, void* pSrc)
 	{
 		UIData d = Of<UIData>(pDst);
 		UIData s = Of<UIData>(pSrc);
@@ -141,8 +140,8 @@ public static unsafe class Module1
 		}
 	}
 
-	// CombineData: true when the source's items were added
-	public static bool afy(void* pDst, void* pSrc)
+	// true when the source's items were added
+	public static bool UIDataCombine(void* pDst, void* pSrc)
 	{
 		UIData d = Of<UIData>(pDst);
 		UIData s = Of<UIData>(pSrc);
@@ -155,8 +154,7 @@ public static unsafe class Module1
 		return true;
 	}
 
-	// Iter_FetchHead
-	public static bool agm(void* p)
+	public static bool UIDataIterFetchHead(void* p)
 	{
 		UIData d = Of<UIData>(p);
 		if (d == null) {
@@ -168,8 +166,7 @@ public static unsafe class Module1
 		return d.Iter.Count > 0;
 	}
 
-	// Iter_FetchNext
-	public static bool agn(void* p)
+	public static bool UIDataIterFetchNext(void* p)
 	{
 		UIData d = Of<UIData>(p);
 		if (d == null || d.IterPos < 0 || d.IterPos >= d.Iter.Count) {
@@ -179,8 +176,7 @@ public static unsafe class Module1
 		return d.IterPos < d.Iter.Count;
 	}
 
-	// Iter_GetDataType
-	public static int agp(void* p)
+	public static int UIDataIterGetDataType(void* p)
 	{
 		UIData d = Of<UIData>(p);
 		if (d == null || d.IterPos < 0 || d.IterPos >= d.Iter.Count) {
@@ -189,8 +185,7 @@ public static unsafe class Module1
 		return d.Iter[d.IterPos].Type;
 	}
 
-	// clear
-	public static void agu(void* p)
+	public static void UIDataClear(void* p)
 	{
 		UIData d = Of<UIData>(p);
 		if (d != null) {
@@ -299,8 +294,7 @@ public static unsafe class Module1
 		j.Token = v;
 	}
 
-	// operator=
-	public static void aez(void* pDst, void* pSrc)
+	public static void JsonAssign(void* pDst, void* pSrc)
 	{
 		Json s = Of<Json>(pSrc);
 		if (s != null && s != Of<Json>(pDst)) {
@@ -308,22 +302,19 @@ public static unsafe class Module1
 		}
 	}
 
-	// DeepCopyFrom
-	public static void afa(void* pDst, void* pSrc) { aez(pDst, pSrc); }
+	public static void JsonDeepCopyFrom(void* pDst, void* pSrc) { JsonAssign(pDst, pSrc); }
 
-	// SetValue
-	public static void afh(void* p, double dValue) { SetToken(p, new JValue(dValue)); }
+	public static void JsonSetValue(void* p, double dValue) { SetToken(p, new JValue(dValue)); }
 
-	public static void afh(void* p, ulong ui64Value) { SetToken(p, new JValue(ui64Value)); }
+	public static void JsonSetValue(void* p, ulong ui64Value) { SetToken(p, new JValue(ui64Value)); }
 
-	public static void afh(void* p, long i64Value) { SetToken(p, new JValue(i64Value)); }
+	public static void JsonSetValue(void* p, long i64Value) { SetToken(p, new JValue(i64Value)); }
 
-	public static void afh(void* p, int iValue) { SetToken(p, new JValue(iValue)); }
+	public static void JsonSetValue(void* p, int iValue) { SetToken(p, new JValue(iValue)); }
 
-	public static void afh(void* p, bool bValue) { SetToken(p, new JValue(bValue)); }
+	public static void JsonSetValue(void* p, bool bValue) { SetToken(p, new JValue(bValue)); }
 
-	// PushArrayValue
-	public static bool afj(void* p, void* pObj)
+	public static bool JsonPushArrayValue(void* p, void* pObj)
 	{
 		Json j = Of<Json>(p);
 		Json o = Of<Json>(pObj);
@@ -331,7 +322,7 @@ public static unsafe class Module1
 			return false;
 		}
 		if (!(j.Token is JArray)) {
-			if (!afp(p)) {
+			if (!JsonIsEmpty(p)) {
 				return false;
 			}
 			SetToken(p, new JArray());
@@ -340,8 +331,7 @@ public static unsafe class Module1
 		return true;
 	}
 
-	// EraseArrayValue
-	public static bool afk(void* p, void* pObj)
+	public static bool JsonEraseArrayValue(void* p, void* pObj)
 	{
 		Json j = Of<Json>(p);
 		Json o = Of<Json>(pObj);
@@ -358,15 +348,15 @@ public static unsafe class Module1
 		return false;
 	}
 
-	// CombineTwoJson: members of the other object are added or replace this one's
-	public static void afl(void* p, void* pObj)
+	// members of the other object are added or replace this one's
+	public static void JsonCombine(void* p, void* pObj)
 	{
 		Json j = Of<Json>(p);
 		Json o = Of<Json>(pObj);
 		if (j == null || o == null || !(o.Token is JObject)) {
 			return;
 		}
-		if (afp(p)) {
+		if (JsonIsEmpty(p)) {
 			SetToken(p, new JObject());
 		}
 		JObject dst = j.Token as JObject;
@@ -375,8 +365,7 @@ public static unsafe class Module1
 		}
 	}
 
-	// IsEmpty
-	public static bool afp(void* p)
+	public static bool JsonIsEmpty(void* p)
 	{
 		Json j = Of<Json>(p);
 		if (j == null || j.Token == null || j.Token.Type == JTokenType.Null) {
@@ -413,8 +402,8 @@ public static unsafe class Module1
 		return row;
 	}
 
-	// InsertItem(nRow): a new empty row; past the end it is appended
-	public static int adv(void* p, int nRow)
+	// a new empty row at nRow; past the end it is appended
+	public static int TableInsertItem(void* p, int nRow)
 	{
 		Table t = Of<Table>(p);
 		if (t == null) {
@@ -427,8 +416,8 @@ public static unsafe class Module1
 		return nRow;
 	}
 
-	// InsertItem(data, i): appends a copy of row i of data
-	public static int adv(void* p, void* pSrc, int i)
+	// appends a copy of row i of the other table
+	public static int TableInsertItem(void* p, void* pSrc, int i)
 	{
 		Table t = Of<Table>(p);
 		Table s = Of<Table>(pSrc);
@@ -439,8 +428,7 @@ public static unsafe class Module1
 		return t.Rows.Count - 1;
 	}
 
-	// DeleteAllItems
-	public static void adw(void* p)
+	public static void TableDeleteAllItems(void* p)
 	{
 		Table t = Of<Table>(p);
 		if (t != null) {
@@ -448,8 +436,7 @@ public static unsafe class Module1
 		}
 	}
 
-	// DeleteItem
-	public static int adx(void* p, int nRow)
+	public static int TableDeleteItem(void* p, int nRow)
 	{
 		Table t = Of<Table>(p);
 		if (t == null || nRow < 0 || nRow >= t.Rows.Count) {
@@ -459,8 +446,8 @@ public static unsafe class Module1
 		return 1;
 	}
 
-	// Empty: rows and header
-	public static void ady(void* p)
+	// empties rows and header
+	public static void TableEmpty(void* p)
 	{
 		Table t = Of<Table>(p);
 		if (t != null) {
@@ -469,29 +456,25 @@ public static unsafe class Module1
 		}
 	}
 
-	// PF_GetRef
-	public static int adz(void* p)
+	public static int TableGetRef(void* p)
 	{
 		Table t = Of<Table>(p);
 		return t == null ? 0 : t.Refs;
 	}
 
-	// GetItemInt64
-	public static long aec(void* p, int nRow, int nCol)
+	public static long TableGetItemInt64(void* p, int nRow, int nCol)
 	{
 		object v = Cell(p, nRow, nCol);
 		return v == null ? 0 : Convert.ToInt64(v, CultureInfo.InvariantCulture);
 	}
 
-	// GetItemDouble
-	public static double aed(void* p, int nRow, int nCol)
+	public static double TableGetItemDouble(void* p, int nRow, int nCol)
 	{
 		object v = Cell(p, nRow, nCol);
 		return v == null ? 0 : Convert.ToDouble(v, CultureInfo.InvariantCulture);
 	}
 
-	// SetColumnNumber
-	public static void aeg(void* p, int iColumn)
+	public static void TableSetColumnNumber(void* p, int iColumn)
 	{
 		Table t = Of<Table>(p);
 		if (t == null || iColumn < 0) {
@@ -503,48 +486,45 @@ public static unsafe class Module1
 		}
 	}
 
-	// GetColumnNumber
-	public static int aeh(void* p)
+	public static int TableGetColumnNumber(void* p)
 	{
 		Table t = Of<Table>(p);
 		return t == null ? 0 : t.Columns;
 	}
 
-	// GetItemCount
-	public static int aei(void* p)
+	public static int TableGetItemCount(void* p)
 	{
 		Table t = Of<Table>(p);
 		return t == null ? 0 : t.Rows.Count;
 	}
 
-	// FindItem: the first row from nStart whose data id (column 0) is dwDataID
-	public static int aeo(void* p, uint dwDataID, int nStart)
+	// the first row from nStart whose data id (column 0) is dwDataID
+	public static int TableFindItem(void* p, uint dwDataID, int nStart)
 	{
 		Table t = Of<Table>(p);
 		if (t == null) {
 			return -1;
 		}
 		for (int i = Math.Max(nStart, 0); i < t.Rows.Count; i++) {
-			if (t.Columns > 0 && aec(p, i, 0) == dwDataID) {
+			if (t.Columns > 0 && TableGetItemInt64(p, i, 0) == dwDataID) {
 				return i;
 			}
 		}
 		return -1;
 	}
 
-	// CopyHeader
-	public static bool aer(void* p, void* pSrc)
+	public static bool TableCopyHeader(void* p, void* pSrc)
 	{
 		Table s = Of<Table>(pSrc);
 		if (Of<Table>(p) == null || s == null) {
 			return false;
 		}
-		aeg(p, s.Columns);
+		TableSetColumnNumber(p, s.Columns);
 		return true;
 	}
 
-	// InsertTable: appends copies of all rows of the other table
-	public static void aes(void* p, void* pSrc)
+	// appends copies of all rows of the other table
+	public static void TableInsertTable(void* p, void* pSrc)
 	{
 		Table t = Of<Table>(p);
 		Table s = Of<Table>(pSrc);
@@ -556,8 +536,8 @@ public static unsafe class Module1
 		}
 	}
 
-	// MergeTable: rows of the other table replace rows with the same data id, the rest are appended
-	public static void aet(void* p, void* pSrc)
+	// rows of the other table replace rows with the same data id, the rest are appended
+	public static void TableMergeTable(void* p, void* pSrc)
 	{
 		Table t = Of<Table>(p);
 		Table s = Of<Table>(pSrc);
@@ -565,7 +545,7 @@ public static unsafe class Module1
 			return;
 		}
 		for (int i = 0; i < s.Rows.Count; i++) {
-			int found = s.Columns > 0 ? aeo(p, (uint)aec(pSrc, i, 0), 0) : -1;
+			int found = s.Columns > 0 ? TableFindItem(p, (uint)TableGetItemInt64(pSrc, i, 0), 0) : -1;
 			if (found >= 0) {
 				t.Rows[found] = CopyRow(t, s.Rows[i]);
 			} else {

@@ -8,7 +8,7 @@ namespace DataAdaptor
 		public unsafe int InsertItem(CSharpDataTable data, int i) {
 			int result;
 			if(m_pDataTable != null){
-				result = Module1.adv(m_pDataTable, data.m_pDataTable, i);
+				result = Module1.TableInsertItem(m_pDataTable, data.m_pDataTable, i);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);
@@ -20,7 +20,7 @@ namespace DataAdaptor
 		public unsafe int InsertItem(int nRow) {
 			int result;
 			if(m_pDataTable != null){
-				result = Module1.adv(m_pDataTable, nRow);
+				result = Module1.TableInsertItem(m_pDataTable, nRow);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);
@@ -31,7 +31,7 @@ namespace DataAdaptor
 
 		public unsafe void DeleteAllItems() {
 			if(m_pDataTable != null){
-				Module1.adw(m_pDataTable);
+				Module1.TableDeleteAllItems(m_pDataTable);
 			}
 			GC.KeepAlive(this);
 		}
@@ -39,7 +39,7 @@ namespace DataAdaptor
 		public unsafe int DeleteItem(int nRow) {
 			int result;
 			if(m_pDataTable != null){
-				result = Module1.adx(m_pDataTable, nRow);
+				result = Module1.TableDeleteItem(m_pDataTable, nRow);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);
@@ -50,14 +50,14 @@ namespace DataAdaptor
 
 		public unsafe void Empty() {
 			if(m_pDataTable != null){
-				Module1.ady(m_pDataTable);
+				Module1.TableEmpty(m_pDataTable);
 			}
 		}
 
 		public unsafe int PF_GetRef() {
 			int result;
 			if(m_pDataTable != null){
-				result = Module1.adz(m_pDataTable);
+				result = Module1.TableGetRef(m_pDataTable);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);
@@ -69,7 +69,7 @@ namespace DataAdaptor
 		public unsafe long GetItemInt64(int nRow, int nCol) {
 			long result;
 			if(m_pDataTable != null){
-				result = Module1.aec(m_pDataTable, nRow, nCol);
+				result = Module1.TableGetItemInt64(m_pDataTable, nRow, nCol);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);
@@ -81,7 +81,7 @@ namespace DataAdaptor
 		public unsafe double GetItemDouble(int nRow, int nCol) {
 			double result;
 			if(m_pDataTable != null){
-				result = Module1.aed(m_pDataTable, nRow, nCol);
+				result = Module1.TableGetItemDouble(m_pDataTable, nRow, nCol);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);
@@ -92,7 +92,7 @@ namespace DataAdaptor
 
 		public unsafe void SetColumnNumber(int iColumn) {
 			if(m_pDataTable != null){
-				Module1.aeg(m_pDataTable, iColumn);
+				Module1.TableSetColumnNumber(m_pDataTable, iColumn);
 			}
 			GC.KeepAlive(this);
 		}
@@ -100,7 +100,7 @@ namespace DataAdaptor
 		public unsafe int GetColumnNumber() {
 			int result;
 			if(m_pDataTable != null){
-				result = Module1.aeh(m_pDataTable);
+				result = Module1.TableGetColumnNumber(m_pDataTable);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);
@@ -112,7 +112,7 @@ namespace DataAdaptor
 		public unsafe int GetItemCount() {
 			int result;
 			if(m_pDataTable != null){
-				result = Module1.aei(m_pDataTable);
+				result = Module1.TableGetItemCount(m_pDataTable);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);
@@ -124,7 +124,7 @@ namespace DataAdaptor
 		public unsafe int FindItem(uint dwDataID, int nStart) {
 			int result;
 			if(m_pDataTable != null){
-				result = Module1.aeo(m_pDataTable, dwDataID, nStart);
+				result = Module1.TableFindItem(m_pDataTable, dwDataID, nStart);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);
@@ -136,7 +136,7 @@ namespace DataAdaptor
 		public unsafe bool CopyHeader(CSharpDataTable data) {
 			bool result;
 			if(m_pDataTable != null && data.m_pDataTable != null){
-				result = Module1.aer(m_pDataTable, data.m_pDataTable);
+				result = Module1.TableCopyHeader(m_pDataTable, data.m_pDataTable);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);
@@ -147,14 +147,14 @@ namespace DataAdaptor
 
 		public unsafe void InsertTable(CSharpDataTable data) {
 			if(m_pDataTable != null && data.m_pDataTable != null){
-				Module1.aes(m_pDataTable, data.m_pDataTable);
+				Module1.TableInsertTable(m_pDataTable, data.m_pDataTable);
 			}
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void MergeTable(CSharpDataTable data) {
 			if(m_pDataTable != null && data.m_pDataTable != null){
-				Module1.aet(m_pDataTable, data.m_pDataTable);
+				Module1.TableMergeTable(m_pDataTable, data.m_pDataTable);
 			}
 			GC.KeepAlive(this);
 		}

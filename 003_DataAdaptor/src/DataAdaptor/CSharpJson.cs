@@ -10,7 +10,7 @@ namespace DataAdaptor
 		[SpecialName]
 		public unsafe CSharpJson op_Assign(CSharpJson inobj) {
 			if(m_pJson != null && inobj.m_pJson != null){
-				Module1.aez(m_pJson, inobj.m_pJson);
+				Module1.JsonAssign(m_pJson, inobj.m_pJson);
 			}
 			GC.KeepAlive(this);
 			CSharpJson result = this;
@@ -19,49 +19,49 @@ namespace DataAdaptor
 
 		public unsafe void DeepCopyFrom(CSharpJson srcObj) {
 			if(m_pJson != null && srcObj.m_pJson != null){
-				Module1.afa(m_pJson, srcObj.m_pJson);
+				Module1.JsonDeepCopyFrom(m_pJson, srcObj.m_pJson);
 			}
 			GC.KeepAlive(this);
 		}
 
 		private unsafe void ReleaseJson()
 		{
-			if (m_pJson != null) { Module1.ul(m_pJson, 1u); }
+			if (m_pJson != null) { Module1.JsonDelete(m_pJson, 1u); }
 			m_pJson = null;
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void SetValue(double dValue) {
 			if(m_pJson != null){
-				Module1.afh(m_pJson, dValue);
+				Module1.JsonSetValue(m_pJson, dValue);
 			}
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void SetValue(ulong ui64Value) {
 			if(m_pJson != null){
-				Module1.afh(m_pJson, ui64Value);
+				Module1.JsonSetValue(m_pJson, ui64Value);
 			}
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void SetValue(long i64Value) {
 			if(m_pJson != null){
-				Module1.afh(m_pJson, i64Value);
+				Module1.JsonSetValue(m_pJson, i64Value);
 			}
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void SetValue(int iValue) {
 			if(m_pJson != null){
-				Module1.afh(m_pJson, iValue);
+				Module1.JsonSetValue(m_pJson, iValue);
 			}
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void SetValue(bool bValue) {
 			if(m_pJson != null){
-				Module1.afh(m_pJson, bValue);
+				Module1.JsonSetValue(m_pJson, bValue);
 			}
 			GC.KeepAlive(this);
 		}
@@ -69,7 +69,7 @@ namespace DataAdaptor
 		public unsafe bool PushArrayValue(CSharpJson pObject) {
 			bool result;
 			if(m_pJson != null){
-				result = Module1.afj(m_pJson, pObject.m_pJson);
+				result = Module1.JsonPushArrayValue(m_pJson, pObject.m_pJson);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);
@@ -81,7 +81,7 @@ namespace DataAdaptor
 		public unsafe bool EraseArrayValue(CSharpJson pObject) {
 			bool result;
 			if(m_pJson != null){
-				result = Module1.afk(m_pJson, pObject.m_pJson);
+				result = Module1.JsonEraseArrayValue(m_pJson, pObject.m_pJson);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);
@@ -92,14 +92,14 @@ namespace DataAdaptor
 
 		public unsafe void CombineTwoJson(CSharpJson @object) {
 			if(m_pJson != null){
-				Module1.afl(m_pJson, @object.m_pJson);
+				Module1.JsonCombine(m_pJson, @object.m_pJson);
 			}
 		}
 
 		public unsafe bool IsEmpty() {
 			bool result;
 			if(m_pJson != null){
-				result = Module1.afp(m_pJson);
+				result = Module1.JsonIsEmpty(m_pJson);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);

@@ -7,7 +7,7 @@ namespace DataAdaptor
 
 		public unsafe void DeepCopyFrom(CSharpUIData srcObj) {
 			if(m_pUiData != null){
-				Module1.aft(m_pUiData, srcObj.m_pUiData);
+				Module1.UIDataDeepCopyFrom(m_pUiData, srcObj.m_pUiData);
 			}
 			GC.KeepAlive(this);
 		}
@@ -15,7 +15,7 @@ namespace DataAdaptor
 		public unsafe bool CombineData(CSharpUIData Obj) {
 			bool result = false;
 			if(m_pUiData != null){
-				result = Module1.afy(m_pUiData, Obj.m_pUiData);
+				result = Module1.UIDataCombine(m_pUiData, Obj.m_pUiData);
 			}
 			GC.KeepAlive(this);
 			return result;
@@ -30,7 +30,7 @@ namespace DataAdaptor
 		public unsafe bool Iter_FetchHead() {
 			bool result;
 			if(m_pUiData != null){
-				result = Module1.agm(m_pUiData);
+				result = Module1.UIDataIterFetchHead(m_pUiData);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);
@@ -42,7 +42,7 @@ namespace DataAdaptor
 		public unsafe bool Iter_FetchNext() {
 			bool result;
 			if(m_pUiData != null){
-				result = Module1.agn(m_pUiData);
+				result = Module1.UIDataIterFetchNext(m_pUiData);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);
@@ -54,7 +54,7 @@ namespace DataAdaptor
 		public unsafe DATA_TYPE Iter_GetDataType() {
 			DATA_TYPE result;
 			if(m_pUiData != null){
-				result = (DATA_TYPE)Module1.agp(m_pUiData);
+				result = (DATA_TYPE)Module1.UIDataIterGetDataType(m_pUiData);
 				GC.KeepAlive(this);
 			} else {
 				GC.KeepAlive(this);
@@ -65,7 +65,7 @@ namespace DataAdaptor
 
 		public unsafe void clear() {
 			if(m_pUiData != null){
-				Module1.agu(m_pUiData);
+				Module1.UIDataClear(m_pUiData);
 			}
 			GC.KeepAlive(this);
 		}

@@ -25,7 +25,7 @@ namespace msclr.interop
 
 		private unsafe void FreeBuffer()
 		{
-			Module1.aex((void*)_ptr);
+			Module1.FreeString((void*)_ptr);
 			GC.KeepAlive(this);
 		}
 
