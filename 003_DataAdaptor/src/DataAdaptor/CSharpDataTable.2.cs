@@ -6,7 +6,7 @@ namespace DataAdaptor
 			m_pDataTable = (CDataTable*)Module1.CreateDataTable();
 		}
 
-		private unsafe void aho() {
+		private unsafe void ReleaseDataTable() {
 			if(m_pDataTable != null){
 				Module1.Release(m_pDataTable);
 			}

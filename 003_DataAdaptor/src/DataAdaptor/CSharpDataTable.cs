@@ -171,7 +171,7 @@ namespace DataAdaptor
 
 		protected virtual void Dispose(bool disposing) {
 			if (disposing) {
-				aho();
+				ReleaseDataTable();
 			}
 		}
 

@@ -52,7 +52,7 @@ namespace DataAdaptor
 			return result ?? "";
 		}
 
-		private unsafe void akr() {
+		private unsafe void ReleaseUIData() {
 			if(m_pUiData != null && m_bOwner){
 				Module1.Release(m_pUiData);
 			}

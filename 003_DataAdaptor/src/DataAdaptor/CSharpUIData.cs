@@ -72,7 +72,7 @@ namespace DataAdaptor
 
 		protected virtual void Dispose(bool disposing) {
 			if (disposing) {
-				akr();
+				ReleaseUIData();
 			}
 		}
 
