@@ -159,10 +159,10 @@ namespace Jalsavan.Sdk.FuturePro
 
 		private void UpdateData(string sql)
 		{
-			using SQLiteCommand sQLiteCommand = new SQLiteCommand();
-			sQLiteCommand.Connection = _connection;
-			sQLiteCommand.CommandText = sql;
-			sQLiteCommand.ExecuteNonQuery();
+			using SQLiteCommand command = new SQLiteCommand();
+			command.Connection = _connection;
+			command.CommandText = sql;
+			command.ExecuteNonQuery();
 		}
 
 		private System.Data.DataTable QueryColumn(string columnName)
@@ -178,15 +178,15 @@ namespace Jalsavan.Sdk.FuturePro
 		{
 			try
 			{
-				using SQLiteCommand sQLiteCommand = new SQLiteCommand
+				using SQLiteCommand command = new SQLiteCommand
 				{
 					Connection = _connection,
 					CommandText = sql
 				};
-				using SQLiteDataAdapter sQLiteDataAdapter = new SQLiteDataAdapter();
-				sQLiteDataAdapter.SelectCommand = sQLiteCommand;
+				using SQLiteDataAdapter adapter = new SQLiteDataAdapter();
+				adapter.SelectCommand = command;
 				using System.Data.DataTable dataTable = new System.Data.DataTable();
-				sQLiteDataAdapter.Fill(dataTable);
+				adapter.Fill(dataTable);
 				return dataTable;
 			}
 			catch (Exception ex)
@@ -200,39 +200,39 @@ namespace Jalsavan.Sdk.FuturePro
 		{
 			lock (_objLock)
 			{
-				using SQLiteTransaction sQLiteTransaction = _connection.BeginTransaction();
+				using SQLiteTransaction transaction = _connection.BeginTransaction();
 				try
 				{
-					using SQLiteCommand sQLiteCommand = new SQLiteCommand();
-					string text = null;
+					using SQLiteCommand command = new SQLiteCommand();
+					string columnList = null;
 					for (int i = 0; i < columnNames.Count(); i++)
 					{
-						text += columnNames[i];
+						columnList += columnNames[i];
 						if (i != columnNames.Count() - 1)
 						{
-							text += ",";
+							columnList += ",";
 						}
 					}
-					string text2 = null;
+					string valueList = null;
 					for (int j = 0; j < columnContents.Count(); j++)
 					{
-						text2 = text2 + "@p" + j;
-						sQLiteCommand.Parameters.AddWithValue("@p" + j, columnContents[j]);
+						valueList = valueList + "@p" + j;
+						command.Parameters.AddWithValue("@p" + j, columnContents[j]);
 						if (j != columnContents.Count() - 1)
 						{
-							text2 += ",";
+							valueList += ",";
 						}
 					}
-					string text3 = $"INSERT INTO {_tableName} ({text}) VALUES ({text2})";
-					sQLiteCommand.Connection = _connection;
-					sQLiteCommand.CommandText = text3;
-					sQLiteCommand.ExecuteNonQuery();
-					sQLiteTransaction.Commit();
+					string insertSql = $"INSERT INTO {_tableName} ({columnList}) VALUES ({valueList})";
+					command.Connection = _connection;
+					command.CommandText = insertSql;
+					command.ExecuteNonQuery();
+					transaction.Commit();
 				}
 				catch (Exception ex)
 				{
 					LogHelper.Quote.LogInfo($"{ex}");
-					sQLiteTransaction?.Rollback();
+					transaction?.Rollback();
 				}
 			}
 		}
@@ -245,21 +245,21 @@ namespace Jalsavan.Sdk.FuturePro
 			}
 			lock (_objLock)
 			{
-				using SQLiteTransaction sQLiteTransaction = _connection.BeginTransaction();
+				using SQLiteTransaction transaction = _connection.BeginTransaction();
 				try
 				{
-					using SQLiteCommand sQLiteCommand = new SQLiteCommand();
-					string text = $"UPDATE {_tableName} SET {columnName} = @content";
-					sQLiteCommand.Parameters.AddWithValue("@content", columnContent);
-					sQLiteCommand.Connection = _connection;
-					sQLiteCommand.CommandText = text;
-					sQLiteCommand.ExecuteNonQuery();
-					sQLiteTransaction.Commit();
+					using SQLiteCommand command = new SQLiteCommand();
+					string sql = $"UPDATE {_tableName} SET {columnName} = @content";
+					command.Parameters.AddWithValue("@content", columnContent);
+					command.Connection = _connection;
+					command.CommandText = sql;
+					command.ExecuteNonQuery();
+					transaction.Commit();
 				}
 				catch (Exception ex)
 				{
 					LogHelper.Quote.LogInfo($"{ex}");
-					sQLiteTransaction?.Rollback();
+					transaction?.Rollback();
 				}
 			}
 		}
@@ -274,21 +274,21 @@ namespace Jalsavan.Sdk.FuturePro
 					{
 						return;
 					}
-					using (SQLiteTransaction sQLiteTransaction = _connection.BeginTransaction())
+					using (SQLiteTransaction transaction = _connection.BeginTransaction())
 					{
 						try
 						{
-							using SQLiteCommand sQLiteCommand = new SQLiteCommand();
-							string text = $"ALTER TABLE {_tableName} ADD COLUMN {columnName} Text";
-							sQLiteCommand.Connection = _connection;
-							sQLiteCommand.CommandText = text;
-							sQLiteCommand.ExecuteNonQuery();
-							sQLiteTransaction.Commit();
+							using SQLiteCommand command = new SQLiteCommand();
+							string sql = $"ALTER TABLE {_tableName} ADD COLUMN {columnName} Text";
+							command.Connection = _connection;
+							command.CommandText = sql;
+							command.ExecuteNonQuery();
+							transaction.Commit();
 						}
 						catch (Exception ex)
 						{
 							LogHelper.Quote.LogInfo($"{ex}");
-							sQLiteTransaction?.Rollback();
+							transaction?.Rollback();
 						}
 					}
 				}
