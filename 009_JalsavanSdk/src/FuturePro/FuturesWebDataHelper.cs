@@ -12,20 +12,20 @@ namespace Jalsavan.Sdk.FuturePro
 		{
 			try
 			{
-				string text = null;
+				string response = null;
 				if (!isGetFromWebFirst)
 				{
-					text = await FuturesDataBackupManager.Instance.QueryAsync(FuturesDataType.COMPANIESDETAIL.ToString());
+					response = await FuturesDataBackupManager.Instance.QueryAsync(FuturesDataType.COMPANIESDETAIL.ToString());
 				}
-				if (isGetFromWebFirst || !ValidFuturesResponse(text, FuturesDataType.COMPANIESDETAIL))
+				if (isGetFromWebFirst || !ValidFuturesResponse(response, FuturesDataType.COMPANIESDETAIL))
 				{
-					text = await GetFuturesDataFromWebAsync(url).ConfigureAwait(continueOnCapturedContext: false);
+					response = await GetFuturesDataFromWebAsync(url).ConfigureAwait(continueOnCapturedContext: false);
 				}
-				if (!ValidFuturesResponse(text, FuturesDataType.COMPANIESDETAIL))
+				if (!ValidFuturesResponse(response, FuturesDataType.COMPANIESDETAIL))
 				{
 					APMLogger.AddErrorLog("FuturesWebRequestFailed", FuturesDataType.COMPANIESDETAIL.ToString(), "", FuturesDataType.COMPANIESDETAIL.GetDescription() ?? "");
-					text = await FuturesDataBackupManager.Instance.QueryAsync(FuturesDataType.COMPANIESDETAIL.ToString());
-					if (!ValidFuturesResponse(text, FuturesDataType.COMPANIESDETAIL))
+					response = await FuturesDataBackupManager.Instance.QueryAsync(FuturesDataType.COMPANIESDETAIL.ToString());
+					if (!ValidFuturesResponse(response, FuturesDataType.COMPANIESDETAIL))
 					{
 						LogHelper.Trade.LogError("GetFuturesDataAsync:Get COMPANIESDETAIL cache failed");
 						return null;
@@ -34,15 +34,13 @@ namespace Jalsavan.Sdk.FuturePro
 				}
 				else
 				{
-					await FuturesDataBackupManager.Instance.UpdateDataAsync(FuturesDataType.COMPANIESDETAIL.ToString(), text);
+					await FuturesDataBackupManager.Instance.UpdateDataAsync(FuturesDataType.COMPANIESDETAIL.ToString(), response);
 					await FuturesDataBackupManager.Instance.UpdateDataAsync(FuturesDataType.COMPANYVERSION.ToString(), remoteVersion);
 				}
-				string jsonStr = text;
-				JsonObject jObject = JsonHelper.GetJObjectByString(jsonStr);
-				string text2 = jObject["data"]?.ToString();
-				text2 = CryptoUtil.Cryptography.DecryptByAES(text2, "AES_KEY_PLACEHOLDER");
-				List<ServerCompany> list = JsonParser.Instanse.DeserializeToStr<List<ServerCompany>>(text2);
-				return list;
+				JsonObject jObject = JsonHelper.GetJObjectByString(response);
+				string jsonText = jObject["data"]?.ToString();
+				jsonText = CryptoUtil.Cryptography.DecryptByAES(jsonText, "AES_KEY_PLACEHOLDER");
+				return JsonParser.Instanse.DeserializeToStr<List<ServerCompany>>(jsonText);
 			}
 			catch (Exception ex)
 			{
@@ -55,20 +53,20 @@ namespace Jalsavan.Sdk.FuturePro
 		{
 			try
 			{
-				string text = null;
+				string response = null;
 				if (!isGetFromWebFirst)
 				{
-					text = await FuturesDataBackupManager.Instance.QueryAsync(dataType.ToString());
+					response = await FuturesDataBackupManager.Instance.QueryAsync(dataType.ToString());
 				}
-				if (isGetFromWebFirst || !ValidFuturesResponse(text, FuturesDataType.COMPANIESDETAIL))
+				if (isGetFromWebFirst || !ValidFuturesResponse(response, FuturesDataType.COMPANIESDETAIL))
 				{
-					text = await GetFuturesDataFromWebAsync(url).ConfigureAwait(continueOnCapturedContext: false);
+					response = await GetFuturesDataFromWebAsync(url).ConfigureAwait(continueOnCapturedContext: false);
 				}
-				if (!ValidFuturesResponse(text, FuturesDataType.COMPANIESDETAIL))
+				if (!ValidFuturesResponse(response, FuturesDataType.COMPANIESDETAIL))
 				{
 					APMLogger.AddErrorLog("FuturesWebRequestFailed", dataType.ToString(), "", dataType.GetDescription() ?? "");
-					text = await FuturesDataBackupManager.Instance.QueryAsync(dataType.ToString());
-					if (!ValidFuturesResponse(text, FuturesDataType.COMPANIESDETAIL))
+					response = await FuturesDataBackupManager.Instance.QueryAsync(dataType.ToString());
+					if (!ValidFuturesResponse(response, FuturesDataType.COMPANIESDETAIL))
 					{
 						LogHelper.Trade.LogError($"GetFuturesDataAsync:Get {dataType} cache failed");
 						return default(T);
@@ -77,13 +75,11 @@ namespace Jalsavan.Sdk.FuturePro
 				}
 				else
 				{
-					await FuturesDataBackupManager.Instance.UpdateDataAsync(dataType.ToString(), text);
+					await FuturesDataBackupManager.Instance.UpdateDataAsync(dataType.ToString(), response);
 				}
-				string jsonStr = text;
-				JsonObject jObject = JsonHelper.GetJObjectByString(jsonStr);
+				JsonObject jObject = JsonHelper.GetJObjectByString(response);
 				string jsonText = jObject["data"]?.ToString();
-				T result = JsonParser.Instanse.DeserializeToStr<T>(jsonText);
-				return result;
+				return JsonParser.Instanse.DeserializeToStr<T>(jsonText);
 			}
 			catch (Exception ex)
 			{
@@ -99,15 +95,13 @@ namespace Jalsavan.Sdk.FuturePro
 			{
 				return default(T);
 			}
-			string jsonStr = response;
-			JsonObject jObject = JsonHelper.GetJObjectByString(jsonStr);
+			JsonObject jObject = JsonHelper.GetJObjectByString(response);
 			string jsonText = jObject["data"]?.ToString();
 			if (dataType == FuturesDataType.COMPANIESDETAIL)
 			{
 				jsonText = CryptoUtil.Cryptography.DecryptByAES(jsonText, "AES_KEY_PLACEHOLDER");
 			}
-			T result = JsonParser.Instanse.DeserializeToStr<T>(jsonText);
-			return result;
+			return JsonParser.Instanse.DeserializeToStr<T>(jsonText);
 		}
 
 		public static async Task<string> GetFuturesDataAsStringAsync(string url, FuturesDataType dataType, Func<string, FuturesDataType, bool> validFunc = null)
@@ -176,8 +170,7 @@ namespace Jalsavan.Sdk.FuturePro
 		{
 			try
 			{
-				string text = await HttpHelper.HttpGetStringAsync(url, "application/x-www-form-urlencoded", 3000, null, null, null, null, 1).ConfigureAwait(continueOnCapturedContext: false);
-				return text;
+				return await HttpHelper.HttpGetStringAsync(url, "application/x-www-form-urlencoded", 3000, null, null, null, null, 1).ConfigureAwait(continueOnCapturedContext: false);
 			}
 			catch (Exception ex)
 			{
@@ -199,8 +192,8 @@ namespace Jalsavan.Sdk.FuturePro
 				{
 					return false;
 				}
-				string text = jObjectByString["code"].ToString();
-				if (text != "0")
+				string code = jObjectByString["code"].ToString();
+				if (code != "0")
 				{
 					return false;
 				}
