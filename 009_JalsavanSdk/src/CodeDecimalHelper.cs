@@ -11,10 +11,10 @@ public class CodeDecimalHelper
     /// <returns></returns>
     public static uint GetCodeDecimal(Privotec.Core.Security security)
     {
-        uint num;
+        uint decimalDigits;
         if (security.Market.IsDiyArbitrageMarket())
         {
-            num = DiyArbitrage.DiyArbitrageContractManager.GetDiyArbitrageCodeDecimal(security);
+            decimalDigits = DiyArbitrage.DiyArbitrageContractManager.GetDiyArbitrageCodeDecimal(security);
         }
         else
         {
@@ -27,14 +27,13 @@ public class CodeDecimalHelper
                 {
                     if (code.StartsWith(item.Key))
                     {
-                        num = item.Value;
-                        return num;
+                        return item.Value;
                     }
                 }
             }
-            num = GetDefaultDecimal(security);
+            decimalDigits = GetDefaultDecimal(security);
         }
-        return num;
+        return decimalDigits;
     }
 
     public static uint GetDefaultDecimal(Privotec.Core.Security security)

@@ -173,11 +173,11 @@ namespace Jalsavan.Sdk
                         }
                         else if (group[0] == "markettimezone")
                         {
-                            var num = 0;
+                            var timeZoneOffset = 0;
                             // A value that isn't an integer leaves the previous offset, or the
                             // default from GetTimeZone, in place.
-                            if (int.TryParse(group[1], out num))
-                                this.SetTimeZone(code, num);
+                            if (int.TryParse(group[1], out timeZoneOffset))
+                                this.SetTimeZone(code, timeZoneOffset);
                         }
                         else if (group[0] == "newminute")
                         {

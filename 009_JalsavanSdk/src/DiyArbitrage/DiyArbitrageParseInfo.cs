@@ -245,8 +245,7 @@ namespace Jalsavan.Sdk.DiyArbitrage
                         else if (nextOpt.Value.ItemType == ExpItemType.Coefficient) // 系数
                         {
                             // 负数系数按-1处理
-                            bool flag = double.TryParse(nextOpt.Value.Content, out double coefficient);
-                            if (flag && coefficient < 0)
+                            if (double.TryParse(nextOpt.Value.Content, out double coefficient) && coefficient < 0)
                             {
                                 peibiFactor.Add(-1);
                                 toOpen = true;

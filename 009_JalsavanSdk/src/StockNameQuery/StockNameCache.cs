@@ -525,15 +525,15 @@ namespace Jalsavan.Sdk.StockNameQuery
                             //遍历每个配置文件
                             foreach (var kvp in iniDic)
                             {
-                                string[] array = kvp.Key.Split(new char[] { '_', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
+                                string[] sectionParts = kvp.Key.Split(new char[] { '_', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
 
                                 //判断配置文件是否符合【xxx_xxx】格式
-                                if (array.Length < 2)
+                                if (sectionParts.Length < 2)
                                 {
                                     continue;
                                 }
 
-                                string marketGroup = array[0] + "_" + array[1];
+                                string marketGroup = sectionParts[0] + "_" + sectionParts[1];
 
                                 foreach (var key in kvp.Value)
                                 {
@@ -720,15 +720,15 @@ namespace Jalsavan.Sdk.StockNameQuery
                             //遍历每个配置文件
                             foreach (var kvp in iniDic)
                             {
-                                string[] array = kvp.Key.Split(new char[] { '_', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
+                                string[] sectionParts = kvp.Key.Split(new char[] { '_', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
                                 //判断配置文件是否符合【xxx_xxx】格式
-                                if (array.Length < 2)
+                                if (sectionParts.Length < 2)
                                 {
                                     continue;
                                 }
 
                                 //获取市场组
-                                string marketGroup = array[0] + "_" + array[1];
+                                string marketGroup = sectionParts[0] + "_" + sectionParts[1];
 
                                 foreach (var key in kvp.Value)
                                 {
