@@ -46,10 +46,10 @@ namespace Privotec.BusinessModule
         {
             try
             {
-                var array = JsonNode.Parse(data)?.AsArray();
+                var bonds = JsonNode.Parse(data)?.AsArray();
                 var serverTime = Jalsavan.Sdk.NewProtocol.DataCenter.ServerTimeV2;
 
-                foreach (var idx in array)
+                foreach (var idx in bonds)
                 {
                     try
                     {

@@ -229,8 +229,8 @@ namespace Privotec.BusinessModule
 
         private void TimerTagVisibleChanged(object sender, DependencyPropertyChangedEventArgs args)
         {
-            bool flag = (bool)args.NewValue;
-            if (flag)
+            bool isVisible = (bool)args.NewValue;
+            if (isVisible)
             {
                 var index = this.CurrentSelectedIndex;
                 if (index == -1)
@@ -577,7 +577,7 @@ namespace Privotec.BusinessModule
                         DataTable dtSecurity = new DataTable();
                         var codeColumn = new DataColumn("code", typeof(string)) { ReadOnly = true, ColumnMapping = MappingType.Attribute };
                         dtSecurity.Columns.Add(codeColumn);
-                        bool flag = false;
+                        bool columnsAdded = false;
                         foreach (var item in typeDicList)
                         {
                             string code = item.Key;
@@ -593,7 +593,7 @@ namespace Privotec.BusinessModule
                                 int index = 1;
                                 foreach (var fdItem in fd)
                                 {
-                                    if (!flag)
+                                    if (!columnsAdded)
                                     {
                                         var dc = new DataColumn($"{fdItem.Key}", typeof(string)) { ReadOnly = true, ColumnMapping = MappingType.Attribute };
                                         dtSecurity.Columns.Add(dc);
@@ -601,7 +601,7 @@ namespace Privotec.BusinessModule
                                     row[index] = fdItem.Value;
                                     index++;
                                 }
-                                flag = true;
+                                columnsAdded = true;
                                 dtSecurity.Rows.Add(row);
                             }
                         }

@@ -448,11 +448,10 @@ namespace Privotec.BusinessModule.Support
             try
             {
                 // base64
-                var array = Convert.FromBase64String(data);
+                var compressed = Convert.FromBase64String(data);
                 // snappy解压
-                var data_array = PrivotecHelper.GbkEncoding.GetString(
-                                 PublicSnappyDecompressor.Decompress(array, 0, array.Length));
-                return data_array;
+                return PrivotecHelper.GbkEncoding.GetString(
+                                 PublicSnappyDecompressor.Decompress(compressed, 0, compressed.Length));
             }
             catch(Exception ex)
             {
