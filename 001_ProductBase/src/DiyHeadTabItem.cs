@@ -1920,8 +1920,8 @@ namespace Product.Base
             {
                 if (!DiyGroup.IsEmptyGroup(diyWidgetContainer.Group))
                 {
-                    bool flag = DiyGroup.IsUsualGroup(diyWidgetContainer.Group);
-                    if (GroupSecurityDic.ContainsKey(diyWidgetContainer.Group) && flag)
+                    bool isUsualGroup = DiyGroup.IsUsualGroup(diyWidgetContainer.Group);
+                    if (GroupSecurityDic.ContainsKey(diyWidgetContainer.Group) && isUsualGroup)
                     {
                         diyWidgetContainer.SelectedSecurity = GroupSecurityDic[diyWidgetContainer.Group];
                     }
@@ -1942,7 +1942,7 @@ namespace Product.Base
                         GroupSecurityDic[diyWidgetContainer.Group] = diyWidgetContainer.SelectedSecurity;
                     }
 
-                    if (GroupTradeAccountDic.ContainsKey(diyWidgetContainer.Group) && flag)
+                    if (GroupTradeAccountDic.ContainsKey(diyWidgetContainer.Group) && isUsualGroup)
                     {
                         diyWidgetContainer.SetTradeAccount(GroupTradeAccountDic[diyWidgetContainer.Group].Item1, GroupTradeAccountDic[diyWidgetContainer.Group].Item2);
                     }
@@ -1963,7 +1963,7 @@ namespace Product.Base
                         GroupTradeAccountDic[diyWidgetContainer.Group] = new Tuple<BrokerAccount, string>(diyWidgetContainer.SelectedTradeAccount, diyWidgetContainer.SelectedTradeGroup);
                     }
 
-                    if (GroupProductClassDic.ContainsKey(diyWidgetContainer.Group) && flag)
+                    if (GroupProductClassDic.ContainsKey(diyWidgetContainer.Group) && isUsualGroup)
                     {
                         diyWidgetContainer.SetProductClass(GroupProductClassDic[diyWidgetContainer.Group]);
                     }
