@@ -2155,9 +2155,9 @@ namespace WelroRix
             if (__temp != null) __temp(pInputOrderAction, pRspInfo, nRequestID, bIsLast);
             System.GC.KeepAlive(this);
         }
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 Release();
             }
