@@ -285,7 +285,7 @@ namespace Jalsavan.Sdk
         public void MarketChanged(string market)
         {
             // Does nothing unless market is exactly two characters long; otherwise six caches are
-            // rebuilt, filtered on where that text appears in each market name, while the trade
+            // rebuilt without the entries whose market name holds that text, while the trade
             // date, auction, pre/post-session and new-time caches and the PublicDictionary copies
             // are left as they are.
             if (market.Length == 2)
@@ -294,12 +294,12 @@ namespace Jalsavan.Sdk
                 {
                     // Rebuilt with ToDictionary and ToList rather than removed in place, so
                     // afterwards the fields point to new collections.
-                    this._combinecodeToTimeZone = _combinecodeToTimeZone.Where(item => item.Key.Market.ToString().IndexOf(market) != 1).ToDictionary(item => item.Key, item => item.Value);
-                    this._marketToTimeZone      = _marketToTimeZone.Where(item => item.Key.ToString().IndexOf(market) != 1).ToDictionary(item => item.Key, item => item.Value);
-                    this._marketToDayLight      = _marketToDayLight.Where(item => item.ToString().IndexOf(market) != 1).ToList();
-                    this._combinecodeToDaylight = _combinecodeToDaylight.Where(item => item.Market.ToString().IndexOf(market) != 1).ToList();
-                    this._combinecodeToTimeasix = _combinecodeToTimeasix.Where(item => item.Key.Market.ToString().IndexOf(market) != 1).ToDictionary(item => item.Key, item => item.Value);
-                    this._marketToTimeasix      = _marketToTimeasix.Where(item => item.Key.ToString().IndexOf(market) != 1).ToDictionary(item => item.Key, item => item.Value);
+                    this._combinecodeToTimeZone = _combinecodeToTimeZone.Where(item => item.Key.Market.ToString().IndexOf(market) == -1).ToDictionary(item => item.Key, item => item.Value);
+                    this._marketToTimeZone      = _marketToTimeZone.Where(item => item.Key.ToString().IndexOf(market) == -1).ToDictionary(item => item.Key, item => item.Value);
+                    this._marketToDayLight      = _marketToDayLight.Where(item => item.ToString().IndexOf(market) == -1).ToList();
+                    this._combinecodeToDaylight = _combinecodeToDaylight.Where(item => item.Market.ToString().IndexOf(market) == -1).ToList();
+                    this._combinecodeToTimeasix = _combinecodeToTimeasix.Where(item => item.Key.Market.ToString().IndexOf(market) == -1).ToDictionary(item => item.Key, item => item.Value);
+                    this._marketToTimeasix      = _marketToTimeasix.Where(item => item.Key.ToString().IndexOf(market) == -1).ToDictionary(item => item.Key, item => item.Value);
                 }
             }
         }

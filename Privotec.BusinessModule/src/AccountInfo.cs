@@ -1,3 +1,5 @@
+using System.Security;
+
 /// <summary>
 /// Holds one brokerage account's settings as strings and writes them out as a single self-closing
 /// XML item element. The thirteen-argument constructor copies each value in order; account,
@@ -44,14 +46,14 @@ public class AccountInfo
     }
 
     /// <summary>
-    /// Attributes follow the constructor's parameter order, and each value goes in unchanged
+    /// Attributes follow the constructor's parameter order, and each value goes in XML-escaped
     /// between double quotes; empty fields still appear, so a default instance yields account=""
     /// and so on for every attribute.
     /// </summary>
     public string GetAccountStringXml()
     {
         string acc = "";
-        acc = $"<item account=\"{account}\" accounttype=\"{accounttype}\" cursel=\"{cursel}\" drawsel = \"{drawsel}\" lastsel =\"{lastsel}\" pwd=\"{pwd}\" qsid=\"{qsid}\" qsname=\"{qsname}\" rzrqtype=\"{rzrqtype}\" status=\"{status}\" usekey=\"{usekey}\" username=\"{username}\" yybrid=\"{yybrid}\"/>";
+        acc = $"<item account=\"{SecurityElement.Escape(account)}\" accounttype=\"{SecurityElement.Escape(accounttype)}\" cursel=\"{SecurityElement.Escape(cursel)}\" drawsel = \"{SecurityElement.Escape(drawsel)}\" lastsel =\"{SecurityElement.Escape(lastsel)}\" pwd=\"{SecurityElement.Escape(pwd)}\" qsid=\"{SecurityElement.Escape(qsid)}\" qsname=\"{SecurityElement.Escape(qsname)}\" rzrqtype=\"{SecurityElement.Escape(rzrqtype)}\" status=\"{SecurityElement.Escape(status)}\" usekey=\"{SecurityElement.Escape(usekey)}\" username=\"{SecurityElement.Escape(username)}\" yybrid=\"{SecurityElement.Escape(yybrid)}\"/>";
         return acc;
     }
 

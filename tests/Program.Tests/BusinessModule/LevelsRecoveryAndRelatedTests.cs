@@ -39,7 +39,8 @@ namespace Program.Tests.BusinessModule
                 ServiceContract.Instance.EncodeToFile(DataContract.BadValue);
                 Assert.False(File.Exists(file));
 
-                ServiceContract.Instance.EncodeToFile(new DataContract { ToPage = "QuotationPage", Account = "acc", CBASPath = "a/b", Exception = new InvalidOperationException("boom") });
+                ServiceContract.Instance.EncodeToFile(new DataContract { ToPage = "QuotationPage", Account = "acc", CBASPath = "a/b", SecurityPassword = "pw-7351", Exception = new InvalidOperationException("boom") });
+                Assert.DoesNotContain("pw-7351", File.ReadAllText(file));
                 var loaded = ServiceContract.Instance.DecodeFromFile();
 
                 Assert.False(loaded.IsBad);
@@ -51,6 +52,16 @@ namespace Program.Tests.BusinessModule
                 File.Delete(file);
                 Environment.CurrentDirectory = oldDirectory;
             }
+        }
+
+        [Fact]
+        public void Account_values_with_quotes_ampersands_and_angle_brackets_read_back_from_the_xml()
+        {
+            var info = new AccountInfo("8001", "0", "1", "", "", "a\"b&c<d", "", "Broker & Sons", "", "", "", "O'Neil", "");
+
+            var item = System.Xml.Linq.XElement.Parse(info.GetAccountStringXml());
+
+            Assert.Equal(("a\"b&c<d", "Broker & Sons", "O'Neil"), ((string)item.Attribute("pwd"), (string)item.Attribute("qsname"), (string)item.Attribute("username")));
         }
 
         [Fact]

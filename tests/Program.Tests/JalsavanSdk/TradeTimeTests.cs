@@ -103,6 +103,23 @@ namespace Program.Tests.JalsavanSdk
         }
 
         [Fact]
+        public void A_market_change_drops_the_sessions_and_zones_of_markets_named_by_the_code()
+        {
+            var guangzhou = new Security(Markets.GuangZhouFutures, "mc" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            var dalian = new Security(Markets.DaLianFutures, "mc" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            var service = TimeZoneMarketInfoService.instance;
+            service.SetSession(guangzhou, "202612180900");
+            service.SetSession(dalian, "202612180900");
+            service.SetTimeZone(guangzhou, 0);
+
+            service.MarketChanged("Gu");
+
+            Assert.Equal(string.Empty, service.GetSession(guangzhou));
+            Assert.Equal(-28800, service.GetTimeZone(guangzhou));
+            Assert.Equal("202612180900", service.GetSession(dalian));
+        }
+
+        [Fact]
         public void A_security_without_saved_text_falls_back_to_beijing_time()
         {
             var security = new Security(Markets.DaLianFutures, "none" + Guid.NewGuid().ToString("N").Substring(0, 6));

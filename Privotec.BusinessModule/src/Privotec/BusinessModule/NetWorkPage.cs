@@ -828,6 +828,7 @@ namespace Privotec.BusinessModule
                 FirstIndex = 0;
                 RequestStringTextBox.Text = "";
                 this.ResponseTableDataGrid.ItemsSource = null;
+                this.responseTimeTableDataGrid.ItemsSource = null;
                 ResponseXmlTextBox.Text = "";
                 ReqFlowCalc = 0.0;
                 PushFlowCalc = 0.0;

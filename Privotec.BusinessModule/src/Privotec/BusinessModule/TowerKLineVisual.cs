@@ -554,13 +554,14 @@ namespace Privotec.BusinessModule
                         Point _end = ots[1];
                         if (point_data.close > _towerStartClose)//不满足转向条件，但是收盘价大于_towerStartClose
                         {
-                            if (point_data.close <= currentPre)
+                            if (point_data.close <= _towerEndClose)
                             {
                                 list_fall_line.Add(new LinePoint
                                 {
                                     Start = _start,
                                     End = _end
                                 });
+                                _towerEndClose = point_data.close;
                             }
                             else
                             {
@@ -569,18 +570,21 @@ namespace Privotec.BusinessModule
                                     Start = _start,
                                     End = _end
                                 });
+                                double swap = _towerStartClose;
                                 _towerStartClose = point_data.close;
+                                _towerEndClose = swap;
                             }
                         }
                         else //不满足转向条件，但是收盘价小于_towerStartClose
                         {
-                            if (point_data.close >= currentPre)
+                            if (point_data.close >= _towerEndClose)
                             {
                                 list_rise_line.Add(new LinePoint
                                 {
                                     Start = _start,
                                     End = _end
                                 });
+                                _towerEndClose = point_data.close;
                             }
                             else
                             {
@@ -589,7 +593,9 @@ namespace Privotec.BusinessModule
                                     Start = _start,
                                     End = _end
                                 });
+                                double swap = _towerStartClose;
                                 _towerStartClose = point_data.close;
+                                _towerEndClose = swap;
                             }
                         }
                     }

@@ -1,5 +1,6 @@
 /*
- * Saves one session record as JSON text in a fixed-name file and reads it back. ServiceContract
+ * Saves one session record, less its security password, as JSON text in a fixed-name file and
+ * reads it back. ServiceContract
  * writes a DataContract unless it is the BadValue sentinel, and it returns that same sentinel when
  * no file exists, so callers test IsBad rather than null.
  */
@@ -30,6 +31,7 @@ namespace Privotec.BusinessModule.Recovery
         public Exception Exception { get; set; }
         public string CBASPath { get; set; }
         public string Account { get; set; }
+        [JsonIgnore]
         public string SecurityPassword { get; set; }
 
 
